@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class GOPool
+{
+    public static void Allocate<T>(GameObject root, ref List<T> pool, int allocateCount, System.Action<T> AllocateInit, System.Action<T> Deactivate) where T : MonoBehaviour
+    {
+        // An empty pool is seeded from the first matching child, inactive ones included; that
+        // child becomes the template.
+        if (pool.Count == 0)
+        {
+            var temp = root.GetComponentInChildren<T>(true);
+            if (temp == null)
+            {
+                Debug.LogErrorFormat("[Pool] Not found {0} Object in Root {1}", typeof(T).ToString(), root.name, root.gameObject);
+                return;
+            }
+            AllocateInit.Call(temp);
+            pool.Add(temp);
+        }
+
+        // Clones copy pool[0] under its parent, so the pool only grows and never shrinks.
+        while (allocateCount > pool.Count)
+        {
+            var root_item = pool[0];
+            var item = Object.Instantiate(root_item, root_item.transform.parent, false);
+            AllocateInit.Call(item);
+            pool.Add(item);
+        }
+
+        if (Deactivate != null)
+        {
+            // Items past allocateCount are handed to Deactivate rather than destroyed, keeping
+            // them for reuse.
+            for (int i = allocateCount; i < pool.Count; i++)
+            {
+                Deactivate.Invoke(pool[i]);
+            }
+        }
+    }
+}

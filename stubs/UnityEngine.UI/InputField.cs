@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.UI.InputField: keeps the text typed or set.
+namespace UnityEngine.UI
+{
+    public class InputField : Selectable
+    {
+        public string text = "";
+        public int characterLimit;
+    }
+}

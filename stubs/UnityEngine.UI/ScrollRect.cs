@@ -1,0 +1,10 @@
+// Stand-in for Unity's UnityEngine.UI.ScrollRect: keeps its content and scroll position.
+namespace UnityEngine.UI
+{
+    public class ScrollRect : MonoBehaviour
+    {
+        public RectTransform content;
+        public float horizontalNormalizedPosition;
+        public float verticalNormalizedPosition;
+    }
+}

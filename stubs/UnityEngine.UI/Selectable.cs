@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.UI.Selectable.
+namespace UnityEngine.UI
+{
+    public class Selectable : MonoBehaviour
+    {
+        public bool interactable = true;
+        public Graphic targetGraphic;
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for Unity's UnityEngine.Animator: keeps the triggers and parameters set.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Animator : Behaviour
+    {
+        public readonly List<string> triggers = new List<string>();
+        public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+
+        public void SetTrigger(string name) { triggers.Add(name); }
+        public void ResetTrigger(string name) { triggers.Remove(name); }
+        public void SetBool(string name, bool value) { parameters[name] = value; }
+        public void SetInteger(string name, int value) { parameters[name] = value; }
+        public void SetFloat(string name, float value) { parameters[name] = value; }
+        public void Play(string stateName) { triggers.Add(stateName); }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for Unity's UnityEngine.RuntimePlatform.
+namespace UnityEngine
+{
+    public enum RuntimePlatform { WindowsEditor, OSXEditor, IPhonePlayer, Android }
+}

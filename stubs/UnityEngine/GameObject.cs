@@ -76,6 +76,9 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type)) return m_transform;
+            foreach (RequireComponentAttribute r in type.GetCustomAttributes(typeof(RequireComponentAttribute), true))
+                foreach (var required in r.types)
+                    if (GetComponent(required) == null) AddComponent(required);
             var c = AttachComponent(type);
             if (c is Behaviour b && activeInHierarchy) b.OnBecameActive();
             return c;

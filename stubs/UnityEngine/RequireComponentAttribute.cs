@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.RequireComponentAttribute: an inspector marker with no effect here.
+// Stand-in for Unity's UnityEngine.RequireComponentAttribute: AddComponent adds the required
+// components first, as Unity does.
 using System;
 
 namespace UnityEngine
@@ -6,7 +7,9 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponentAttribute : Attribute
     {
-        public RequireComponentAttribute(System.Type type) { }
-        public RequireComponentAttribute(System.Type type, System.Type type2) { }
+        public readonly Type[] types;
+
+        public RequireComponentAttribute(Type type) { types = new[] { type }; }
+        public RequireComponentAttribute(Type type, Type type2) { types = new[] { type, type2 }; }
     }
 }

@@ -73,6 +73,8 @@ namespace UnityEngine
             return Euler(pitch, yaw, 0);
         }
 
+        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
+
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
         {
             t = Mathf.Clamp01(t);

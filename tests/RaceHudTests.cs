@@ -1,0 +1,111 @@
+using Cameras;
+using UI.Animation.TweenedComponents;
+using UnityEngine;
+using Xunit;
+
+public class RaceHudTests
+{
+	/// <summary>Boots the game and sets up the race scene's objects: the race, the player car, the camera switch.</summary>
+	static PlayerCar StartRace()
+	{
+		Boot.Game();
+		var go = new GameObject("PlayerCar", typeof(PelvaLix.Car), typeof(CarNitro));
+		var car = go.AddComponent<PlayerCar>();
+		car.baseCar = go.AddComponent<BaseCar>();
+		car.baseCar.pelvaLix = go.GetComponent<PelvaLix.Car>();
+		new GameObject("Race").AddComponent<RaceGameCtx>().playerCar = car;
+		new GameObject("CameraSwitch").AddComponent<CameraSwitch>().car = car.baseCar;
+		return car;
+	}
+
+	[Fact]
+	public void CountdownCameraTakesOneViewpointASecondAndDrifts()
+	{
+		var car = StartRace();
+		car.transform.position = new Vector3(0, 0, 100);
+		var camera = Boot.Spawn<StartCountdownCamera>();
+		camera.offsetPoints = new[] { new Vector3(0, 2, -5), new Vector3(5, 2, 0) };
+		camera.SetTarget(car.baseCar.pelvaLix);
+		Boot.Frames(0.1f);
+		Assert.Equal(new Vector3(0, 2, 95), camera.transform.position);
+		Assert.True(Vector3.Dot(camera.transform.forward, new Vector3(0, -2, 5).normalized) > 0.999f);
+		Boot.Frames(0.5f);
+		Assert.InRange(Vector3.Distance(camera.transform.position, new Vector3(0, 2, 95)), 4.5f, 5.1f);
+		Boot.Frames(0.5f);
+		Assert.InRange(Vector3.Distance(camera.transform.position, new Vector3(5, 2, 100)), 0f, 1.01f);
+		var last = camera.transform.position;
+		Boot.Frames(1f);
+		Assert.InRange(Vector3.Distance(camera.transform.position, last), 7f, 10.1f);
+	}
+
+	[Fact]
+	public void KnockedOutBannerSlidesInBlinksAndLeaves()
+	{
+		StartRace();
+		var banner = Boot.Spawn<OpponentKnockedOutAnimator>();
+		banner.fadeDuration = 0.5f;
+		banner.PlaySequence();
+		Assert.Equal(-400f, banner.mainTransform.localPosition.x);
+		Boot.Frames(0.6f);
+		Assert.Equal(0f, banner.mainTransform.localPosition.x, 2);
+		Assert.Equal(1f, banner.alphaFader.alpha);
+		float minAlpha = 1f;
+		for (int i = 0; i < 12; i++) { Boot.Frames(0.1f); minAlpha = Mathf.Min(minAlpha, banner.alphaFader.alpha); }
+		Assert.Equal(0f, minAlpha);
+		Boot.Frames(2f);
+		Assert.False(banner.gameObject.activeSelf);
+		Assert.Equal(400f, banner.mainTransform.localPosition.x, 2);
+	}
+
+	[Fact]
+	public void NitroSoundPlaysClipsInRangeOnly()
+	{
+		StartRace();
+		var nitro = Boot.Spawn<NitroAudioSource>();
+		nitro.startClips = new[] { Resources.Load<AudioClip>("start") };
+		nitro.endClips = new[] { Resources.Load<AudioClip>("end0"), Resources.Load<AudioClip>("end1") };
+		nitro.SetStartClipIndexAndPlay(0);
+		Assert.Same(nitro.startClips[0], nitro.audioSource.clip);
+		Assert.True(nitro.audioSource.isPlaying);
+		nitro.SetEndClipIndexAndPlay(2);
+		nitro.SetStartClipIndexAndPlay(-1);
+		Assert.Same(nitro.startClips[0], nitro.audioSource.clip);
+		nitro.SetEndClipIndexAndPlay(1);
+		Assert.Same(nitro.endClips[1], nitro.audioSource.clip);
+	}
+
+	[Fact]
+	public void AudioSourcePoolReusesIdleSourcesUpToFive()
+	{
+		Boot.Game();
+		var first = AudioSourcePool.instance.GetFreeAudioSource();
+		Assert.Same(first, AudioSourcePool.instance.GetFreeAudioSource());
+		first.Play();
+		var second = AudioSourcePool.instance.GetFreeAudioSource();
+		Assert.NotSame(first, second);
+		Assert.Same(AudioSourcePool.instance.transform, second.transform.parent);
+		for (int i = 0; i < 4; i++) AudioSourcePool.instance.GetFreeAudioSource().Play();
+		Assert.Equal(AudioSourcePool.POOL_SIZE, AudioSourcePool.instance.transform.childCount);
+		Assert.True(AudioSourcePool.instance.GetFreeAudioSource().isPlaying);
+	}
+
+	[Fact]
+	public void DebugRenderShowsCollidersOfVisibleLayersOnly()
+	{
+		StartRace();
+		var debug = new GameObject("DebugRender").AddComponent<DebugRender>();
+		var road = new GameObject("road").AddComponent<CollisionMeshRenderer>();
+		road.viewLayer = DebugRender.ColViewLayer.Road;
+		var wall = new GameObject("wall").AddComponent<CollisionMeshRenderer>();
+		Assert.False(road.enabled);
+		debug.SetVisibleColliders(DebugRender.ColViewLayer.Road);
+		Assert.True(road.enabled);
+		Assert.False(wall.enabled);
+		debug.SetVisibleColliders();
+		Assert.True(wall.enabled);
+		Object.DestroyImmediate(wall.gameObject);
+		debug.SetVisibleColliders(DebugRender.ColViewLayer.None);
+		Assert.False(road.enabled);
+		Assert.False(new GameObject("late").AddComponent<CollisionMeshRenderer>().enabled);
+	}
+}

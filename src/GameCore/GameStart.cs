@@ -1,3 +1,4 @@
+using DI;
 using UnityEngine;
 
 namespace GameCore
@@ -9,7 +10,14 @@ namespace GameCore
 	{
 		void Awake()
 		{
+			States.Init();
+			gameObject.AddComponent<TimeController>();
+			var ui = new GameObject("UI", typeof(Canvas));
+			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = ui.AddComponent<ContextOwner>() });
+
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
+
+			States.Change<WorldMapState>();
 		}
 	}
 }

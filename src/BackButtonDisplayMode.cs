@@ -1,0 +1,5 @@
+public enum BackButtonDisplayMode
+{
+	Hide,
+	Show
+}

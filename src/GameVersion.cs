@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class GameVersion
+{
+	public static string versionAsString { get { return Application.version; } }
+}

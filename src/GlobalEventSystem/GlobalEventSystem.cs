@@ -1,0 +1,17 @@
+using System;
+
+namespace GlobalEventSystem
+{
+	/// <summary>
+	/// Game-wide event of type T: anyone listens to EventHappened, anyone raises it.
+	/// </summary>
+	public static class GlobalEventSystem<T>
+	{
+		public static event Action<T> EventHappened;
+
+		public static void Raise(T eventData)
+		{
+			EventHappened.Call(eventData);
+		}
+	}
+}

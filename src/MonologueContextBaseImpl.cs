@@ -1,0 +1,18 @@
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// A character's line: portrait and localised message.
+/// </summary>
+public class MonologueContextBaseImpl : BaseContext
+{
+	public Image characterImage;
+	public TextMeshProUGUI messageText;
+
+	public virtual void SetData(int monologueID, Sprite characterSprite, string characterName, string Message)
+	{
+		characterImage.sprite = characterSprite;
+		messageText.text = LocDB.Get(Message);
+	}
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// The world map screen.
+/// </summary>
+public class UIMapContext : BaseContext
+{
+	/// <summary>
+	/// Redraws the map's nodes from the current data; the map here has no nodes of its own.
+	/// </summary>
+	public void UpdateMapContents()
+	{
+	}
+}

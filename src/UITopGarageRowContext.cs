@@ -1,0 +1,17 @@
+/// <summary>
+/// The garage's top row; in restart mode it stands over the boosters panel of a race restart.
+/// </summary>
+public class UITopGarageRowContext : BaseContext
+{
+	public bool restartMode { get; private set; }
+
+	public void SetRestartMode()
+	{
+		restartMode = true;
+	}
+
+	public override void OnDeactivate()
+	{
+		restartMode = false;
+	}
+}

@@ -1,0 +1,25 @@
+using DI;
+
+/// <summary>
+/// The world map: shows UIMapContext and owns the queue of map pop-ups.
+/// </summary>
+public class WorldMapState : BaseState
+{
+	public static WorldMapEventQueue eventQueue { get; private set; }
+
+	public WorldMapState()
+	{
+		eventQueue = new WorldMapEventQueue();
+	}
+
+	public override void Enter()
+	{
+		ContextOwner owner = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner;
+		owner.Push<UIMapContext>();
+	}
+
+	public override void Exit()
+	{
+		DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.UnsafeRemove<UIMapContext>();
+	}
+}

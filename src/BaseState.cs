@@ -1,5 +1,8 @@
+using DI;
+
 /// <summary>
-/// A state of the game, entered and left through States.Change.
+/// A state of the game, entered and left through States.Change. Each state shows its own screens:
+/// leaving one closes every screen.
 /// </summary>
 public class BaseState
 {
@@ -9,5 +12,10 @@ public class BaseState
 
 	public virtual void Exit()
 	{
+		ContextOwner owner = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner;
+		while (owner.GetTopContextItem() != null)
+		{
+			owner.Pop();
+		}
 	}
 }

@@ -11,6 +11,7 @@ using UnityEngine.UI;
 public class ContextOwner : MonoBehaviour
 {
 	public Graphic canvas;
+	public int lockCount { get; set; }
 
 	readonly List<BaseContext> m_stack = new List<BaseContext>();
 	readonly Dictionary<Type, BaseContext> m_contexts = new Dictionary<Type, BaseContext>();

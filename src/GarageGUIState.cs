@@ -11,9 +11,4 @@ public class GarageGUIState : BaseState
 		DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Push<UITopGarageRowContext>();
 		GlobalEventSystem.GlobalEventSystem<GarageEnteredEvent>.Raise(new GarageEnteredEvent());
 	}
-
-	public override void Exit()
-	{
-		DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.UnsafeRemove<UITopGarageRowContext>();
-	}
 }

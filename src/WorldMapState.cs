@@ -17,9 +17,4 @@ public class WorldMapState : BaseState
 		ContextOwner owner = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner;
 		owner.Push<UIMapContext>();
 	}
-
-	public override void Exit()
-	{
-		DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.UnsafeRemove<UIMapContext>();
-	}
 }

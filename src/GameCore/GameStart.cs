@@ -12,8 +12,10 @@ namespace GameCore
 		{
 			States.Init();
 			gameObject.AddComponent<TimeController>();
-			var ui = new GameObject("UI", typeof(Canvas));
-			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = ui.AddComponent<ContextOwner>() });
+			GlobalEventSystem.EventListeners.Clear();
+			var owner = new GameObject("UI", typeof(Canvas)).AddComponent<ContextOwner>();
+			owner.canvas = owner.gameObject.AddComponent<UnityEngine.UI.Image>();
+			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
 
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 

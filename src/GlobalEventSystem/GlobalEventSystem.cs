@@ -9,6 +9,11 @@ namespace GlobalEventSystem
 	{
 		public static event Action<T> EventHappened;
 
+		static GlobalEventSystem()
+		{
+			EventListeners.ClearEvent += () => EventHappened = null;
+		}
+
 		public static void Raise(T eventData)
 		{
 			EventHappened.Call(eventData);

@@ -1,22 +1,22 @@
+using DI;
+
 namespace UI
 {
 	/// <summary>
-	/// Locks the UI while a scripted step runs; locks nest.
+	/// Locks the UI of a context owner while a scripted step runs; locks nest.
 	/// </summary>
 	public static class GameUI
 	{
-		static int s_locks;
-
-		public static bool isLocked { get { return s_locks > 0; } }
+		public static bool isLocked { get { return DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.lockCount > 0; } }
 
 		public static void Lock(ContextOwner owner)
 		{
-			s_locks++;
+			owner.lockCount++;
 		}
 
 		public static void Unlock(ContextOwner owner)
 		{
-			s_locks--;
+			owner.lockCount--;
 		}
 	}
 }

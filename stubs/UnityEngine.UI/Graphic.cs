@@ -7,5 +7,6 @@ namespace UnityEngine.UI
         public Material material;
         public bool raycastTarget = true;
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
+        public Canvas canvas { get { return GetComponentInParent<Canvas>(); } }
     }
 }

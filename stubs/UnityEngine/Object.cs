@@ -105,7 +105,7 @@ namespace UnityEngine
             for (var type = src.GetType(); type != null && type != typeof(Component) && type != typeof(Object); type = type.BaseType)
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.Name == "m_gameObject" || f.Name == "m_started" || f.Name == "m_awoken") continue;
+                    if (f.Name == "m_gameObject" || f.Name == "m_started" || f.Name == "m_awoken" || f.Name == "m_parent") continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
         }

@@ -1,3 +1,4 @@
+using DI;
 using UnityEngine;
 
 namespace GameCore
@@ -9,7 +10,16 @@ namespace GameCore
 	{
 		void Awake()
 		{
+			States.Init();
+			gameObject.AddComponent<TimeController>();
+			GlobalEventSystem.EventListeners.Clear();
+			var owner = new GameObject("UI", typeof(Canvas)).AddComponent<ContextOwner>();
+			owner.canvas = owner.gameObject.AddComponent<UnityEngine.UI.Image>();
+			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
+
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
+
+			States.Change<WorldMapState>();
 		}
 	}
 }

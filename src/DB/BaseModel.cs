@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using GromDatabase;
+using UnityEngine;
 
 namespace DB
 {
@@ -19,5 +22,30 @@ namespace DB
     public class ObjectDoesNotExistException: Exception
     {
         public ObjectDoesNotExistException(){}
+    }
+    /// <summary>
+    /// Queries over the tables of the database file loaded from Resources.
+    /// </summary>
+    public class BaseModel
+    {
+        public BaseModel(string databaseResource = "Database")
+        {
+            new DatabasesAccessor(Resources.Load<TextAsset>(databaseResource).text);
+        }
+
+        public List<T> QueryAll<T>() where T : IDbItem
+        {
+            return new List<T>(DatabasesAccessor.Instance.GetSchema<T>());
+        }
+
+        public T Get<T>(Predicate<T> predicate) where T : IDbItem
+        {
+            return DatabasesAccessor.Instance.GetSchema<T>().Find(predicate);
+        }
+
+        public T GetById<T>(int id) where T : IDbItem
+        {
+            return Get<T>(item => item.id == id);
+        }
     }
 }

@@ -1,0 +1,10 @@
+namespace DB.Enums
+{
+	public enum CarClassAcceptance
+	{
+		AnyClass,
+		SpecifiedClasses,
+		HardcodedCar,
+		SpecificCar
+	}
+}

@@ -1,0 +1,10 @@
+namespace DB.Enums
+{
+	public enum InventoryItemType
+	{
+		Soft,
+		Container,
+		CarDrawing,
+		CarPart
+	}
+}

@@ -1,0 +1,6 @@
+namespace DB
+{
+	public interface IDBMeta
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace DB.Meta
+{
+	public static class DayWeekDefinitions
+	{
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using DB.Meta.SmallSerializables;
+using GromDatabase;
+
+namespace DB.Meta
+{
+	/// <summary>
+	/// The reward for reaching the level equal to the id.
+	/// </summary>
+	[Serializable]
+	public class PlayerLevelUpDropMetaGrom : IDbItem
+	{
+		public DropReward dropReward;
+
+		public int id { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace DB.Meta
+{
+	[Serializable]
+	public class StageDifficultyMeta
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DB.Meta
+{
+	public enum StageType
+	{
+		Race,
+		Duel,
+		TimeTrial
+	}
+}

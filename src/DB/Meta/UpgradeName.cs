@@ -1,0 +1,10 @@
+namespace DB.Meta
+{
+	public enum UpgradeName
+	{
+		PistonBlock,
+		Turbo,
+		Gearbox,
+		Tires
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+using GromDatabase;
+
+namespace DB.Meta
+{
+	[Serializable]
+	public class WheelRimMeta : IDbItem
+	{
+		public int id { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace GromDatabase
+{
+	public interface IDbItem
+	{
+		int id { get; }
+	}
+}

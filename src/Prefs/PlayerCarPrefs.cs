@@ -1,0 +1,19 @@
+using System;
+using DB.Meta;
+
+namespace Prefs
+{
+	/// <summary>
+	/// Settings of one player car.
+	/// </summary>
+	[Serializable]
+	public class PlayerCarPrefs
+	{
+		public CarColorMetaGrom customColor;
+
+		public void SetCustomColor(CarColorMetaGrom color)
+		{
+			customColor = color;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace SaveData
+{
+	/// <summary>
+	/// Per stage id: tries, successful tries and the best finish rank (stars).
+	/// </summary>
+	[Serializable]
+	public class StageStatisticsSaveData : ISaveData
+	{
+		public event Action<ISaveData> DataInvalidatedEvent;
+
+		public Dictionary<int, int> tries = new Dictionary<int, int>();
+		public Dictionary<int, int> successfulTries = new Dictionary<int, int>();
+		public Dictionary<int, int> finishRanks = new Dictionary<int, int>();
+
+		public void SetNumberOfTries(int stageId, int count)
+		{
+			tries[stageId] = count;
+			DataInvalidatedEvent?.Invoke(this);
+		}
+
+		public int GetNumberOfSuccessfullTries(int stageId)
+		{
+			return successfulTries.TryGetValue(stageId, out int count) ? count : 0;
+		}
+
+		public int GetFinishRankOnStage(int stageId)
+		{
+			return finishRanks.TryGetValue(stageId, out int rank) ? rank : 0;
+		}
+	}
+}

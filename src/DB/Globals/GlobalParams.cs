@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DB.Meta;
 
 namespace DB.Globals
@@ -26,6 +27,7 @@ namespace DB.Globals
 			public float carSellCostPercent;
 			public float racePointHorzDistNear;
 			public float racePointHorzDistFar;
+			public List<int> carPartGoldPrices;
 		}
 
 		[Serializable]

@@ -22,6 +22,12 @@ public class TrackCountdownTimer : MonoBehaviour
         m_label.text = string.Empty;
 
         instance = this;
+        GlobalEventSystem.GlobalEventSystem<Utils.CustomEvents.GameTimeChangedEvent>.EventHappened += OnGameTimeChanged;
+    }
+
+    void OnDestroy()
+    {
+        GlobalEventSystem.GlobalEventSystem<Utils.CustomEvents.GameTimeChangedEvent>.EventHappened -= OnGameTimeChanged;
     }
 
     private void OnGameTimeChanged(Utils.CustomEvents.GameTimeChangedEvent gameTimeChangedEvent)

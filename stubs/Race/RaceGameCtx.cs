@@ -6,6 +6,7 @@ public class RaceGameCtx : MonoBehaviour
 {
     public static RaceGameCtx instance { get; private set; }
     public PlayerCar playerCar;
+    public RaceManager raceManager;
 
     void Awake()
     {

@@ -1,5 +1,6 @@
 using DI;
 using UnityEngine;
+using Utils.Timers;
 
 namespace GameCore
 {
@@ -19,7 +20,8 @@ namespace GameCore
 
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 
-			States.Change<WorldMapState>();
+			// The map is entered on the first frame, once every scene component has started.
+			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(States.Change<WorldMapState>));
 		}
 	}
 }

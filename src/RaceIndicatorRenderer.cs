@@ -1,7 +1,6 @@
 using Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using UI.Utils;
 
 public class RaceIndicatorRenderer : MonoBehaviour
 {

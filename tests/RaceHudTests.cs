@@ -1,4 +1,5 @@
 using Cameras;
+using PelvaLix;
 using UI.Animation.TweenedComponents;
 using UnityEngine;
 using Xunit;
@@ -16,6 +17,58 @@ public class RaceHudTests
 		new GameObject("Race").AddComponent<RaceGameCtx>().playerCar = car;
 		new GameObject("CameraSwitch").AddComponent<CameraSwitch>().car = car.baseCar;
 		return car;
+	}
+
+	[Fact]
+	public void IndicatorsShowWholeSpeedGearAndBurningNitro()
+	{
+		var car = StartRace();
+		var nitro = car.GetComponent<CarNitro>();
+		var hud = Boot.Spawn<RaceIndicatorRenderer>();
+		car.baseCar.curSpeedKPH = 99.9f;
+		car.baseCar.pelvaLix.gear = 3;
+		Boot.Frames(0.1f);
+		Assert.Equal("99", hud.speedValueText.text);
+		Assert.Equal("3", hud.transmissionGear.text);
+		hud.speedValueText.text = "unchanged";
+		car.baseCar.curSpeedKPH = 99.2f;
+		car.baseCar.pelvaLix.gear = -1;
+		Boot.Frames(0.1f);
+		Assert.Equal("unchanged", hud.speedValueText.text);
+		Assert.Equal("R", hud.transmissionGear.text);
+		car.baseCar.curSpeedKPH = 100f;
+		Boot.Frames(0.1f);
+		Assert.Equal("100", hud.speedValueText.text);
+
+		nitro.nitroRatio = 0.6f;
+		Assert.Equal(0.6f, hud.nitroFill.fillAmount);
+		nitro.activated = true;
+		Boot.Frames(1f);
+		Assert.Equal(0.35f, hud.nitroFill.fillAmount, 3);
+		Boot.Frames(2f);
+		Assert.Equal(0f, hud.nitroFill.fillAmount);
+		Assert.False(nitro.activated);
+	}
+
+	[Fact]
+	public void IndicatorsSitOnTheCockpitAnchorsOfTheCockpitCameraOnly()
+	{
+		var car = StartRace();
+		var anchors = Boot.Spawn<HeadsUpDisplayPositionsProvider>();
+		anchors.transform.SetParent(car.transform);
+		var hud = Boot.Spawn<Race3DIndicatorRenderer>();
+		hud.speedIndicator.localPosition = new Vector3(1, 2, 3);
+		var countdown = new GameObject("Countdown").AddComponent<StartCountdownCamera>();
+		hud.SetCockpitPosition(countdown);
+		Assert.NotSame(anchors.speedometerDisplayPosition, hud.speedIndicator.parent);
+		var cockpit = new GameObject("Cockpit").AddComponent<CockpitCamera>();
+		cockpit.SetTarget(car.baseCar.pelvaLix);
+		hud.SetCockpitPosition(cockpit);
+		Assert.Same(anchors.speedometerDisplayPosition, hud.speedIndicator.parent);
+		Assert.Same(anchors.healthDisplayPosition, hud.healthIndicator.parent);
+		Assert.Equal(Vector3.zero, hud.speedIndicator.localPosition);
+		hud.EnableViews(false);
+		Assert.False(hud.healthIndicator.gameObject.activeSelf);
 	}
 
 	[Fact]

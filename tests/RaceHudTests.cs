@@ -1,7 +1,9 @@
 using Cameras;
+using GlobalEventSystem;
 using PelvaLix;
-using UI.Animation.TweenedComponents;
+using UI.SmallComponents.Damage;
 using UnityEngine;
+using Utils.CustomEvents;
 using Xunit;
 
 public class RaceHudTests
@@ -95,9 +97,13 @@ public class RaceHudTests
 	public void KnockedOutBannerSlidesInBlinksAndLeaves()
 	{
 		StartRace();
-		var banner = Boot.Spawn<OpponentKnockedOutAnimator>();
+		var banner = Boot.Spawn<OpponentKnockedOutNotifier>().animator;
 		banner.fadeDuration = 0.5f;
-		banner.PlaySequence();
+		banner.gameObject.SetActive(false);
+		GlobalEventSystem<RacerCarKnockedOutEvent>.Raise(new RacerCarKnockedOutEvent { isPlayerCar = true });
+		Assert.False(banner.gameObject.activeSelf);
+		GlobalEventSystem<RacerCarKnockedOutEvent>.Raise(new RacerCarKnockedOutEvent { position = 2 });
+		Assert.True(banner.gameObject.activeSelf);
 		Assert.Equal(-400f, banner.mainTransform.localPosition.x);
 		Boot.Frames(0.6f);
 		Assert.Equal(0f, banner.mainTransform.localPosition.x, 2);

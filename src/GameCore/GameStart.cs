@@ -17,11 +17,17 @@ namespace GameCore
 			var owner = new GameObject("UI", typeof(Canvas)).AddComponent<ContextOwner>();
 			owner.canvas = owner.gameObject.AddComponent<UnityEngine.UI.Image>();
 			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
+			DependencyInjector.Register(new DB.BaseModel());
+			DependencyInjector.Register(new SaveData.SaveDataProxy());
 
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 
 			// The map is entered on the first frame, once every scene component has started.
-			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(States.Change<WorldMapState>));
+			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(() =>
+			{
+				States.Change<WorldMapState>();
+				new GameNotifyManager();
+			}));
 		}
 	}
 }

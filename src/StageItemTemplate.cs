@@ -2,7 +2,6 @@ using SaveData;
 using DB.Meta;
 using System;
 using DB.Globals;
-using UI.Views;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -52,9 +51,9 @@ public class StageItemTemplate : MonoBehaviour
         threeStarsScoreLabel.text = UIUtils.IntToStringAvoidAlloc(GlobalParams.instance.finishScores.goldRaceTime) + " sec";
         
         var unlockedStagesSaveData = DI.DependencyInjector.Resolve<SaveDataProxy>().Get<UnlockedStagesSaveData>();
-		// The result of IsStageLocked is stored in m_isUnlocked; lock UI and toggle callbacks
+		// The negated result of IsStageLocked is stored in m_isUnlocked; lock UI and toggle callbacks
 		// depend on it.
-		m_isUnlocked = unlockedStagesSaveData.IsStageLocked(stageMeta.order, stageMeta.raceChainId);
+		m_isUnlocked = !unlockedStagesSaveData.IsStageLocked(stageMeta.order, stageMeta.raceChainId);
 
         if (m_isUnlocked)
         {

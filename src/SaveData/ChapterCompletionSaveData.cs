@@ -18,7 +18,7 @@ namespace SaveData
 		public void SetRewardEventCompleted(int chapterId)
 		{
 			rewardedChapterIds.Add(chapterId);
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

@@ -54,7 +54,7 @@ namespace SaveData
 
 		public void Save()
 		{
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 
 		[Serializable]

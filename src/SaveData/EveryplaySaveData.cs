@@ -16,13 +16,13 @@ namespace SaveData
 		public void SetIsOnState(bool isOn)
 		{
 			this.isOn = isOn;
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 
 		public void SetInitState(bool inited)
 		{
 			this.inited = inited;
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

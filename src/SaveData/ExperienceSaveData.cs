@@ -18,7 +18,7 @@ namespace SaveData
 		public void SetLevelRewarded(int level)
 		{
 			rewardedLevels.Add(level);
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

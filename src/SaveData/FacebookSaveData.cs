@@ -12,7 +12,7 @@ namespace SaveData
 		public void SetRewardedState(bool rewarded)
 		{
 			this.rewarded = rewarded;
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

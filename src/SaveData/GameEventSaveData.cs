@@ -18,7 +18,7 @@ namespace SaveData
 
 		public void Save()
 		{
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace SaveData
 			purchasedCarIds.Remove(carId);
 			if (purchased)
 				purchasedCarIds.Add(carId);
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 
 		/// <summary>
@@ -44,7 +44,7 @@ namespace SaveData
 		public void SetSettingsForCar(int carId, PlayerCarPrefs prefs)
 		{
 			settings[carId] = prefs;
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

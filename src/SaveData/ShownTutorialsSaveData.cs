@@ -12,7 +12,7 @@ namespace SaveData
 		public void SetFastControlsButtonHasClicked()
 		{
 			fastControlsButtonHasClicked = true;
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace SaveData
 		public void SetNumberOfTries(int stageId, int count)
 		{
 			tries[stageId] = count;
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 
 		public int GetNumberOfSuccessfullTries(int stageId)

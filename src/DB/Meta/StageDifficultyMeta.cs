@@ -13,5 +13,10 @@ namespace DB.Meta
 		public XmlColor color;
 
 		public int id { get; set; }
+
+		public string GetLocDifficulty()
+		{
+			return LocDB.Get(nameLocKey);
+		}
 	}
 }

@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using System.Linq;
+using DB;
+using DB.Meta;
+using DI;
+using Prefs;
+using PelvaLix.InputControl.Enums;
+using SaveData;
+using UI.Helpers;
+using UI.Templates;
+using UnityEngine;
+using User;
+using Xunit;
+
+public class DataTests
+{
+	static BaseModel Model { get { return DependencyInjector.Resolve<BaseModel>(); } }
+	static SaveDataProxy Saves { get { return DependencyInjector.Resolve<SaveDataProxy>(); } }
+
+	[Fact]
+	public void CarAcceptanceShowsTheClassesTheStageAccepts()
+	{
+		Boot.Game();
+		var panel = Boot.Spawn<CarAcceptancePanel>();
+		panel.carClassAcceptanceIconTemplate.carClassIcons = new Sprite[4];
+		panel.carClassAcceptanceIconTemplate.carClassNames = new[] { "SUV", "JDM", "Muscle", "Touring" };
+		panel.carClassAcceptanceIconTemplate.gameObject.SetActive(false);
+		foreach (var (stageId, classes) in new[] { (1, "SUV JDM Muscle Touring"), (2, "JDM Muscle"), (4, "JDM"), (101, "Muscle") })
+		{
+			panel.SetCarClassAcceptanceByStage(Model.GetById<StageMetaGrom>(stageId));
+			var shown = panel.GetComponentsInChildren<CarClassAcceptanceIcon>().Where(i => i.gameObject.activeSelf).Select(i => i.classNameCaption.text);
+			Assert.Equal(classes, string.Join(" ", shown));
+			Assert.Equal(stageId == 1, panel.allClassesCaption.activeSelf);
+		}
+	}
+
+	[Fact]
+	public void DataHelpers()
+	{
+		Boot.Game();
+		string path = Application.persistentDataPath;
+		Assert.Equal(new List<int> { 0, 1, 2 }, new ChapterListHelper().chapterIdList);
+
+		var user = Saves.Get<UserProfileSaveData>();
+		user.name = "Max";
+		BossMetaGrom boss = user.AsBoss();
+		Assert.True(UserBoss.IsUserBoss(boss));
+		Assert.Equal("Max", boss.name);
+		Assert.False(UserBoss.IsUserBoss(Model.GetById<BossMetaGrom>(1)));
+
+		var upgrades = new CarUpgrades();
+		upgrades.SetInstalledUpgrades(UpgradeName.PistonBlock, new[] { true, true, false });
+		Assert.Equal(12, upgrades.GetLastInstalledUpgradeId(UpgradeName.PistonBlock, new[] { 11, 12, 13 }));
+		Assert.Equal(0, upgrades.GetLastInstalledUpgradeId(UpgradeName.Turbo, new[] { 21 }));
+		upgrades.ResetUpgrades();
+		Assert.Equal(0, upgrades.GetLastInstalledUpgradeId(UpgradeName.PistonBlock, new[] { 11, 12, 13 }));
+
+		Saves.Get<InputOptionsSaveData>().Set(SteeringType.Buttons, false, AccelerationType.Manual, TransmissionType.Manual, BrakeType.Auto, false);
+		Boot.Game(path);
+		var options = Saves.Get<InputOptionsSaveData>();
+		Assert.Equal(SteeringType.Buttons, options.steering);
+		Assert.Equal(TransmissionType.Manual, options.transmissionType);
+		Assert.False(options.handbrakeOn);
+		Assert.False(options.tachometerOn);
+
+		SpecialRaceMeta xRace = Model.QueryAll<SpecialRaceMeta>().Find(r => r.raceType == RaceType.XRace);
+		Assert.Equal(1, xRace.GetStagesInfo(4)[0].id);
+		Assert.Equal(4, xRace.GetStagesInfo(5)[0].id);
+		Assert.Null(xRace.GetStagesInfo(100));
+	}
+}

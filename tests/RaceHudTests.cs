@@ -1,7 +1,10 @@
+using System.Collections.Generic;
 using Cameras;
+using DI;
 using GlobalEventSystem;
 using PelvaLix;
 using UI.SmallComponents.Damage;
+using UI.SmallComponents.RacePoints;
 using UnityEngine;
 using Utils.CustomEvents;
 using Xunit;
@@ -71,6 +74,30 @@ public class RaceHudTests
 		Assert.Equal(Vector3.zero, hud.speedIndicator.localPosition);
 		hud.EnableViews(false);
 		Assert.False(hud.healthIndicator.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void RadarPointsAtTheNearestPointAheadAndFadesWhenNoneRemain()
+	{
+		var position = StartRace().baseCar.positionOnTrack;
+		var points = new RacePointsManager(new List<Vector2> { new Vector2(3, 50), new Vector2(-20, 120) });
+		DependencyInjector.Register(points);
+		var radar = Boot.Spawn<RacePointsRadar>();
+		Assert.Equal("50", radar.distance.text);
+		Assert.False(radar.right.activeSelf || radar.left.activeSelf);
+		position.pos2dX = -5;
+		position.pos2dZ = 37.5f;
+		Boot.Frames(0.1f);
+		Assert.Equal("13", radar.distance.text);
+		Assert.True(radar.right.activeSelf);
+		points.Collect(new Vector2(3, 50));
+		Boot.Frames(0.1f);
+		Assert.True(radar.left2x.activeSelf);
+		Assert.False(radar.right.activeSelf);
+		points.Collect(new Vector2(-20, 120));
+		Assert.Equal("0", radar.distance.text);
+		Boot.Frames(0.6f);
+		Assert.Equal(0f, radar.GetComponent<CanvasGroup>().alpha);
 	}
 
 	[Fact]

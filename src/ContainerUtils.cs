@@ -10,6 +10,33 @@ using UnityEngine;
 
 public class ContainerUtils
 {
+	/// <summary>
+	/// World map pop-up that opens one held container.
+	/// </summary>
+	public class ContainerOpeningEvent : WorldMapEventBase
+	{
+		readonly string m_stringId;
+
+		public ContainerOpeningEvent(string stringId)
+		{
+			m_stringId = stringId;
+			m_contextType = typeof(UIContainerOpeningContext);
+		}
+
+		public override void Activate()
+		{
+			OpenContainer(contextOwner, m_stringId);
+		}
+	}
+
+	public static void CheckContainersForOpen()
+	{
+		foreach (var container in Inventory.instance.Get(InventoryItemType.Container))
+		{
+			GameNotifications.Add(new ContainerOpeningEvent(container.stringId), GameNotifications.PRIORITY_CONTAINER);
+		}
+	}
+
 	public static Color GetContainerColor(ContainerType type)
 	{
 		return InventoryUtils.GetItemLevelColor((int)type);

@@ -92,7 +92,7 @@ public class PlayerLevelUpManager : MonoBehaviour
             if (m_owner != null)
             {
                 UIPlayerLevelUpContext uiPlayerLevelUp = m_owner.Push<UIPlayerLevelUpContext>();
-                uiPlayerLevelUp.Link(level, levelUpDropMetaItem, showFuelFullMessage);
+                uiPlayerLevelUp.Link(m_owner, level, levelUpDropMetaItem.dropReward, null, showFuelFullMessage);
             }
         }
     }

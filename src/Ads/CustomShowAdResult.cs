@@ -1,0 +1,9 @@
+namespace Ads
+{
+	public enum CustomShowAdResult
+	{
+		Finished,
+		Skipped,
+		Failed
+	}
+}

@@ -1,0 +1,7 @@
+public enum InventoryFilterType
+{
+	All,
+	Containers,
+	CarDrawings,
+	CarParts
+}

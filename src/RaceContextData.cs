@@ -1,0 +1,26 @@
+using DB.Meta;
+using DB.Meta.NonStatic;
+
+/// <summary>
+/// What the race being loaded or last raced is: its type, stage and, for a special race, the
+/// special stage id.
+/// </summary>
+public static class RaceContextData
+{
+	public static RaceType lastRaceType;
+	public static StageMetaGrom lastStage;
+	public static string lastSpecialRaceId;
+	public static int lastCampaignId;
+
+	public static bool IsLastRaceSpecial()
+	{
+		return lastSpecialRaceId != null;
+	}
+
+	public static void RememberSpecialRace(SpecialRaceStageData stage)
+	{
+		lastRaceType = stage.raceType;
+		lastStage = stage.GetStageMeta();
+		lastSpecialRaceId = stage.id;
+	}
+}

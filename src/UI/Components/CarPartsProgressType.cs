@@ -1,0 +1,10 @@
+namespace UI.Components
+{
+	public enum CarPartsProgressType
+	{
+		NotRequired,
+		LessThanHalf,
+		MoreThanHalf,
+		Full
+	}
+}

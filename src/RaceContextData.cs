@@ -1,5 +1,4 @@
 using DB.Meta;
-using DB.Meta.NonStatic;
 
 /// <summary>
 /// What the race being loaded or last raced is: its type, stage and, for a special race, the
@@ -15,12 +14,5 @@ public static class RaceContextData
 	public static bool IsLastRaceSpecial()
 	{
 		return lastSpecialRaceId != null;
-	}
-
-	public static void RememberSpecialRace(SpecialRaceStageData stage)
-	{
-		lastRaceType = stage.raceType;
-		lastStage = stage.GetStageMeta();
-		lastSpecialRaceId = stage.id;
 	}
 }

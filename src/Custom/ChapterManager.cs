@@ -21,16 +21,23 @@ namespace Custom
 		}
 
 		/// <summary>
-		/// A chapter opens when one of the chapters it is unlocked by is completed; the first has
-		/// none and is always open.
+		/// A chapter opens once a chapter it is unlocked by is completed (its last stage won); the
+		/// first chapter is unlocked by none.
 		/// </summary>
 		public bool IsChapterUnlocked(int chapterId)
 		{
 			var model = DI.DependencyInjector.Resolve<BaseModel>();
 			var chapter = model.GetById<RaceChainMetaGrom>(chapterId);
-			var completion = DI.DependencyInjector.Resolve<SaveDataProxy>().Get<ChapterCompletionSaveData>();
 
-			return chapter != null && (chapter.unlockedBy.Count == 0 || chapter.unlockedBy.Exists(data => completion.IsChapterCompleted(data.raceChainId)));
+			return chapter != null && (chapter.unlockedBy.Count == 0 || chapter.unlockedBy.Exists(data => IsChapterCompleted(data.raceChainId)));
+		}
+
+		bool IsChapterCompleted(int chapterId)
+		{
+			var stages = GetStages(chapterId);
+			var statistics = DI.DependencyInjector.Resolve<SaveDataProxy>().Get<StageStatisticsSaveData>();
+
+			return stages.Count > 0 && statistics.GetNumberOfSuccessfullTries(stages[stages.Count - 1].id) > 0;
 		}
 
 		public int GetLastUnlockedChapterId()

@@ -4,6 +4,8 @@ namespace UnityEngine.UI
     public class LayoutElement : MonoBehaviour
     {
         public bool ignoreLayout;
+        public float minWidth = -1;
+        public float minHeight = -1;
         public float preferredWidth = -1;
         public float preferredHeight = -1;
         public float flexibleWidth = -1;

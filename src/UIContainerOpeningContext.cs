@@ -33,12 +33,20 @@ public class UIContainerOpeningContext : BaseContext
 	}
 
 	/// <summary>
-	/// Closing lets the pop-up queue go on, and the next held container gets its turn.
+	/// However it closes, the pop-up queue goes on.
+	/// </summary>
+	public override void OnDeactivate()
+	{
+		base.OnDeactivate();
+		GlobalEventSystem<RewardGrantedEvent>.Raise(new RewardGrantedEvent { contextType = typeof(UIContainerOpeningContext) });
+	}
+
+	/// <summary>
+	/// After closing, the next held container gets its turn.
 	/// </summary>
 	public void OkButton()
 	{
 		Back();
-		GlobalEventSystem<RewardGrantedEvent>.Raise(new RewardGrantedEvent { contextType = typeof(UIContainerOpeningContext) });
 		ContainerUtils.CheckContainersForOpen();
 	}
 }

@@ -16,5 +16,7 @@ public class WorldMapState : BaseState
 	{
 		ContextOwner owner = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner;
 		owner.Push<UIMapContext>();
+		DependencyInjector.Resolve<ContainerStorage>().Link(owner);
+		DependencyInjector.Resolve<PlayerLevelUpManager>().Link(owner);
 	}
 }

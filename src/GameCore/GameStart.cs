@@ -17,8 +17,27 @@ namespace GameCore
 			var owner = new GameObject("UI", typeof(Canvas)).AddComponent<ContextOwner>();
 			owner.canvas = owner.gameObject.AddComponent<UnityEngine.UI.Image>();
 			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
+			DependencyInjector.Register(new DB.BaseModel());
+			DependencyInjector.Register(new SaveData.SaveDataProxy());
 
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
+
+			// Economy: money, fuel, level, inventory, chapters, ads, and the map's container storage
+			// and level-up rewards.
+			var saveDataProxy = DependencyInjector.Resolve<SaveData.SaveDataProxy>();
+			var moneyManager = new MoneyManager(saveDataProxy);
+			DependencyInjector.Register(moneyManager);
+			DependencyInjector.Register(new FuelService(saveDataProxy));
+			DependencyInjector.Register(new PlayerManager(saveDataProxy, DependencyInjector.Resolve<DB.BaseModel>()));
+			DependencyInjector.Register(new Inventory(saveDataProxy, moneyManager));
+			DependencyInjector.Register(new Custom.ChapterManager());
+			DependencyInjector.Register(new PelvaLixAnalyticsEventHandler());
+			DependencyInjector.Register<Ads.IAdsProvider>(new Ads.UnityAdsProvider());
+			new PurchaseService(DependencyInjector.Resolve<Ads.IAdsProvider>());
+			DynamicModels.DynamicModelManager.Clear();
+			ContainerUtils.ActualizeContainerStates();
+			DependencyInjector.Register(gameObject.AddComponent<ContainerStorage>());
+			DependencyInjector.Register(gameObject.AddComponent<PlayerLevelUpManager>());
 
 			// The map is entered on the first frame, once every scene component has started.
 			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(States.Change<WorldMapState>));

@@ -9,6 +9,8 @@ namespace SaveData
 		public event Action<ISaveData> DataInvalidatedEvent;
 
 		public List<int> rewardedLevels = new List<int>();
+		public int level = 1;
+		public int experience;
 
 		public bool IsLevelRewarded(int level)
 		{
@@ -19,6 +21,13 @@ namespace SaveData
 		{
 			rewardedLevels.Add(level);
 			DataInvalidatedEvent?.Invoke(this);
+		}
+
+		public void SetExperience(int experience, int level)
+		{
+			this.experience = experience;
+			this.level = level;
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

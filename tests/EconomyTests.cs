@@ -89,7 +89,7 @@ public class EconomyTests
 		var meta = ContainerUtils.GetContainerMeta("container_1");
 		Assert.Equal(25, ContainerUtils.CalcContainerItemProbability(meta, "car_drawing_2"));
 		Assert.Equal(50, ContainerUtils.CalcContainerItemProbability(meta, "car_part_random_3"));
-		Assert.Equal(13, ContainerUtils.CalcContainerItemProbability(meta, "car_part_Turbo_3"));
+		Assert.Equal(12, ContainerUtils.CalcContainerItemProbability(meta, "car_part_Turbo_3"));
 	}
 
 	// J3

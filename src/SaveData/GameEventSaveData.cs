@@ -14,6 +14,8 @@ namespace SaveData
 
 		public string eventType;
 		public int intData1;
+		public int intData2;
+		public bool boolData;
 		public List<GameEventSaveData> pendingEvents = new List<GameEventSaveData>();
 
 		public void Save()

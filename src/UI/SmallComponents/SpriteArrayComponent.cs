@@ -4,16 +4,16 @@ using UnityEngine.UI;
 namespace UI.SmallComponents
 {
 	/// <summary>
-	/// An image showing one of a fixed set of sprites.
+	/// An image showing one of a fixed set of sprites; an index past the set shows none.
 	/// </summary>
 	public class SpriteArrayComponent : MonoBehaviour
 	{
 		public Image image;
-		public Sprite[] sprites;
+		public Sprite[] sprites = { };
 
 		public void SetImageByIndex(int index)
 		{
-			image.sprite = sprites[index];
+			image.sprite = index < sprites.Length ? sprites[index] : null;
 		}
 
 		/// <summary>

@@ -325,6 +325,17 @@ public class EconomyTests
 		Assert.Equal(0, WorldMapState.eventQueue.Count);
 	}
 
+	[Fact]
+	public void ChaptersOpenOnceTheChapterUnlockingThemIsWon()
+	{
+		Start();
+		var chapters = DependencyInjector.Resolve<Custom.ChapterManager>();
+		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, chapters.GetStages(0).ConvertAll(s => s.id));
+		Assert.Equal((true, false, 0), (chapters.IsChapterUnlocked(0), chapters.IsChapterUnlocked(1), chapters.GetLastUnlockedChapterId()));
+		Save<StageStatisticsSaveData>().successfulTries[5] = 1;
+		Assert.Equal((true, false, 1), (chapters.IsChapterUnlocked(1), chapters.IsChapterUnlocked(2), chapters.GetLastUnlockedChapterId()));
+	}
+
 	// J12
 	[Fact]
 	public void SyncRewardIsGivenOnceUntilReset()

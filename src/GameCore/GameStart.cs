@@ -40,7 +40,11 @@ namespace GameCore
 			DependencyInjector.Register(gameObject.AddComponent<PlayerLevelUpManager>());
 
 			// The map is entered on the first frame, once every scene component has started.
-			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(States.Change<WorldMapState>));
+			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(() =>
+			{
+				States.Change<WorldMapState>();
+				new GameNotifyManager();
+			}));
 		}
 	}
 }

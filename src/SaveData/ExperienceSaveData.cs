@@ -20,7 +20,7 @@ namespace SaveData
 		public void SetLevelRewarded(int level)
 		{
 			rewardedLevels.Add(level);
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 
 		public void SetExperience(int experience, int level)

@@ -20,7 +20,7 @@ namespace SaveData
 
 		public void Save()
 		{
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using Cameras;
+using DB;
+using DB.Meta;
 using DI;
+using DynamicModels;
 using GlobalEventSystem;
 using PelvaLix;
 using UI.SmallComponents.Damage;
@@ -98,6 +101,57 @@ public class RaceHudTests
 		Assert.Equal("0", radar.distance.text);
 		Boot.Frames(0.6f);
 		Assert.Equal(0f, radar.GetComponent<CanvasGroup>().alpha);
+	}
+
+	[Fact]
+	public void BonusTimeShowsGainsAndLossesInTheirColours()
+	{
+		StartRace();
+		var timer = Boot.Spawn<TrackCountdownTimer>();
+		DynamicModelManager.Get<RaceTimer>().AddTime(2.5f);
+		Assert.Equal("+2.5", timer.bonusTime.text);
+		Assert.Equal(UIUtils.successColor, timer.bonusTime.color);
+		Assert.Equal(UIUtils.successColor, timer.textCopy.color);
+		Assert.Equal(new[] { HashIDs.activateTrigger }, timer.textCopyAnimator.triggers);
+		DynamicModelManager.Get<RaceTimer>().AddTime(-1f);
+		Assert.Equal("-1.0", timer.bonusTime.text);
+		Assert.Equal(UIUtils.failColor, timer.textCopy.color);
+		DynamicModelManager.Get<RaceTimer>().AddTime(0f);
+		Assert.Equal("0.0", timer.bonusTime.text);
+		Assert.Equal(UIUtils.failColor, timer.bonusTime.color);
+	}
+
+	static UIRaceWindowContext PushRaceWindow(RaceType raceType, int stageId)
+	{
+		StartRace();
+		RaceContextData.lastRaceType = raceType;
+		RaceContextData.lastStage = DependencyInjector.Resolve<BaseModel>().GetById<StageMetaGrom>(stageId);
+		return DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Push<UIRaceWindowContext>();
+	}
+
+	[Fact]
+	public void FastControlsButtonPulsesInTutorialTimeTrialsUntilClicked()
+	{
+		Assert.False(PushRaceWindow(RaceType.Grid, 2).fastControlsButton.gameObject.activeSelf);
+		Assert.False(PushRaceWindow(RaceType.TimeTrial, 101).fastControlsButton.gameObject.activeSelf);
+		var window = PushRaceWindow(RaceType.TimeTrial, 2);
+		var button = window.fastControlsButton;
+		Assert.False(button.button.interactable);
+		Boot.Frames(1.1f);
+		Assert.True(button.button.interactable);
+		Assert.InRange(button.image.color.a, 0.9f, 1f);
+		Boot.Frames(8f);
+		Assert.False(button.button.interactable);
+		Assert.Equal(0f, button.image.color.a);
+		Boot.Frames(18.5f);
+		Assert.False(button.button.interactable);
+		Boot.Frames(1.5f);
+		Assert.True(button.button.interactable);
+		button.OnClick();
+		Assert.True(window.owner.IsActive<UISettingsMenuContext>());
+		window.Back();
+		window.owner.Push<UIRaceWindowContext>();
+		Assert.False(button.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using DB.Meta;
 using DG.Tweening;
 using SaveData;
 using UnityEngine;

@@ -20,7 +20,7 @@ public class CarNitro : MonoBehaviour
         {
             if (m_nitroRatio == value) return;
             m_nitroRatio = value;
-            if (NitroValueChangedEvent != null) NitroValueChangedEvent(this);
+            NitroValueChangedEvent.Call(this);
         }
     }
 

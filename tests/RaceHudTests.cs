@@ -200,7 +200,7 @@ public class RaceHudTests
 	[Fact]
 	public void NitroSoundPlaysClipsInRangeOnly()
 	{
-		StartRace();
+		Boot.Game();
 		var nitro = Boot.Spawn<NitroAudioSource>();
 		nitro.startClips = new[] { Resources.Load<AudioClip>("start") };
 		nitro.endClips = new[] { Resources.Load<AudioClip>("end0"), Resources.Load<AudioClip>("end1") };
@@ -218,21 +218,22 @@ public class RaceHudTests
 	public void AudioSourcePoolReusesIdleSourcesUpToFive()
 	{
 		Boot.Game();
-		var first = AudioSourcePool.instance.GetFreeAudioSource();
-		Assert.Same(first, AudioSourcePool.instance.GetFreeAudioSource());
+		var pool = AudioSourcePool.instance;
+		var first = pool.GetFreeAudioSource();
+		Assert.Same(first, pool.GetFreeAudioSource());
 		first.Play();
-		var second = AudioSourcePool.instance.GetFreeAudioSource();
+		var second = pool.GetFreeAudioSource();
 		Assert.NotSame(first, second);
-		Assert.Same(AudioSourcePool.instance.transform, second.transform.parent);
-		for (int i = 0; i < 4; i++) AudioSourcePool.instance.GetFreeAudioSource().Play();
-		Assert.Equal(AudioSourcePool.POOL_SIZE, AudioSourcePool.instance.transform.childCount);
-		Assert.True(AudioSourcePool.instance.GetFreeAudioSource().isPlaying);
+		Assert.Same(pool.transform, second.transform.parent);
+		for (int i = 0; i < 4; i++) pool.GetFreeAudioSource().Play();
+		Assert.Equal(AudioSourcePool.POOL_SIZE, pool.transform.childCount);
+		Assert.True(pool.GetFreeAudioSource().isPlaying);
 	}
 
 	[Fact]
 	public void DebugRenderShowsCollidersOfVisibleLayersOnly()
 	{
-		StartRace();
+		Boot.Game();
 		var debug = new GameObject("DebugRender").AddComponent<DebugRender>();
 		var road = new GameObject("road").AddComponent<CollisionMeshRenderer>();
 		road.viewLayer = DebugRender.ColViewLayer.Road;

@@ -36,6 +36,7 @@ namespace UnityEngine
             s_invocations.Clear();
             s_toDestroy.Clear();
             Time.Reset();
+            Input.Reset();
         }
 
         public static void RunFrames(float seconds, float deltaTime = 0.1f)

@@ -1,0 +1,6 @@
+public enum DeviceLevel
+{
+    Low,
+    Medium,
+    High
+}

@@ -1,0 +1,7 @@
+namespace RaceResults
+{
+    public class RaceSummary
+    {
+        public float maxSpeedKph;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine.UI;
+
+namespace UI.Previews
+{
+    public interface IPreviewImageProvider
+    {
+        void Free(Image image);
+    }
+}

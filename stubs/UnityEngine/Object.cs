@@ -44,6 +44,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
+        public static Object FindObjectOfType(System.Type type) { return FindObjectsOfType<Object>().FirstOrDefault(type.IsInstanceOfType); }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             var list = new List<T>();

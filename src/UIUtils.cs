@@ -1,5 +1,7 @@
 using TMPro;
+using UI.Previews;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class UIUtils
 {
@@ -51,5 +53,10 @@ public static class UIUtils
 	public static string IntToStringNonAlloc(int value)
 	{
 		return IntToStringAvoidAlloc(value);
+	}
+
+	public static IPreviewImageProvider LoadCarPreviewImage(int carId, Image image)
+	{
+		return new CarPreviewImageProvider(carId, image);
 	}
 }

@@ -14,9 +14,8 @@ public class CoreTests
 		public static readonly List<int> shown = new List<int>();
 		readonly bool m_inGarage;
 
-		public MapEvent(int priority, bool inGarage = false)
+		public MapEvent(bool inGarage = false)
 		{
-			m_priority = priority;
 			m_inGarage = inGarage;
 			m_contextType = typeof(MapEvent);
 		}
@@ -33,7 +32,7 @@ public class CoreTests
 		Boot.Game();
 		MapEvent.shown.Clear();
 		foreach (int priority in new[] { 3000, 1000, 2000 })
-			WorldMapState.eventQueue.Add(new MapEvent(priority));
+			GameNotifications.Add(new MapEvent(), priority);
 		Boot.Frames(5);
 		Assert.Equal(new[] { 1000 }, MapEvent.shown);
 		GlobalEventSystem.GlobalEventSystem<RewardGrantedEvent>.Raise(new RewardGrantedEvent { contextType = typeof(UIMapContext) });
@@ -52,14 +51,14 @@ public class CoreTests
 		MapEvent.shown.Clear();
 		UIModalWindowContext.Show(Owner, "#ui_ok", "#ui_ok", "#ui_ok");
 		UI.GameUI.Lock(Owner);
-		WorldMapState.eventQueue.Add(new MapEvent(1000));
+		GameNotifications.Add(new MapEvent(), 1000);
 		Boot.Frames(3);
 		Owner.UnsafeRemove<UIModalWindowContext>();
 		Boot.Frames(3);
 		Assert.Empty(MapEvent.shown);
 		UI.GameUI.Unlock(Owner);
 		States.Change<GarageGUIState>();
-		WorldMapState.eventQueue.Add(new MapEvent(2000, true));
+		GameNotifications.Add(new MapEvent(true), 2000);
 		Boot.Frames(3);
 		Assert.Empty(MapEvent.shown);
 		States.Change<WorldMapState>();
@@ -69,6 +68,22 @@ public class CoreTests
 		States.Change<GarageGUIState>();
 		Boot.Frames(2.5f);
 		Assert.Equal(new[] { 1000, 2000 }, MapEvent.shown);
+	}
+
+	[Fact]
+	public void NotificationsAreDroppedWhileAContainerOpeningWaits()
+	{
+		Boot.Game();
+		GameNotifications.Add(new ContainerUtils.ContainerOpeningEvent("container_1"), GameNotifications.PRIORITY_CONTAINER);
+		GameNotifications.Add(new MapEvent(), GameNotifications.PRIORITY_LEVELUP);
+		Assert.False(GameNotifications.HasAny(typeof(MapEvent)));
+		GameNotifications.ClearAllContainerEvents();
+		var mapEvent = new MapEvent();
+		GameNotifications.Add(mapEvent, GameNotifications.PRIORITY_LEVELUP);
+		Assert.Same(mapEvent, GameNotifications.Find(e => e.priority == GameNotifications.PRIORITY_LEVELUP));
+		Assert.Single(GameNotifications.FindAll(e => true));
+		GameNotifications.Remove(mapEvent);
+		Assert.False(GameNotifications.HasAny(e => true));
 	}
 
 	[Fact]

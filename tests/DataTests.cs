@@ -35,6 +35,36 @@ public class DataTests
 	}
 
 	[Fact]
+	public void StageItemShowsTheStageAndCallsBackOnlyWhenUnlocked()
+	{
+		Boot.Game();
+		Saves.Get<UnlockedStagesSaveData>().unlockedStageIds.Add(1);
+		Saves.Get<StageStatisticsSaveData>().finishRanks[1] = 2;
+		var toggled = new List<string>();
+		var item = Boot.Spawn<StageItemTemplate>();
+		item.sortedStars = new[] { new GameObject(), new GameObject(), new GameObject() };
+		item.toggle.onValueChanged.AddListener(item.OnToggleValueChanged);
+
+		item.CopyInfoFromStageMeta(Model.GetById<StageMetaGrom>(1), (template, on) => toggled.Add(template.stageMeta.name), null);
+		Assert.Equal("STAGE 1", item.nameLabel.text);
+		Assert.Equal("60 sec 50 sec 40 sec", string.Join(" ", item.oneStarScoreLabel.text, item.twoStarsScoreLabel.text, item.threeStarsScoreLabel.text));
+		Assert.False(item.hardBlock.activeSelf);
+		Assert.Equal(new[] { true, true, false }, item.sortedStars.Select(star => star.activeSelf));
+		item.toggle.isOn = true;
+
+		item.CopyInfoFromStageMeta(Model.GetById<StageMetaGrom>(2), (template, on) => toggled.Add(template.stageMeta.name), null);
+		Assert.True(item.hardBlock.activeSelf);
+		Assert.False(item.toggle.interactable);
+		item.OnToggleValueChanged(true);
+
+		item.CreateComingSoon("Soon", (template, on) => toggled.Add("soon"));
+		Assert.True(item.comingSoon.activeSelf);
+		Assert.False(item.mainBlock.activeSelf);
+		item.OnToggleValueChanged(true);
+		Assert.Equal(new[] { "Stage 1" }, toggled);
+	}
+
+	[Fact]
 	public void DataHelpers()
 	{
 		Boot.Game();
@@ -63,6 +93,7 @@ public class DataTests
 		Assert.False(options.handbrakeOn);
 		Assert.False(options.tachometerOn);
 
+		Assert.Equal("Desert Canyon", Model.GetById<MapMetaGrom>(1).GetLocalizedName());
 		SpecialRaceMeta xRace = Model.QueryAll<SpecialRaceMeta>().Find(r => r.raceType == RaceType.XRace);
 		Assert.Equal(1, xRace.GetStagesInfo(4)[0].id);
 		Assert.Equal(4, xRace.GetStagesInfo(5)[0].id);

@@ -261,6 +261,7 @@ public class EconomyTests
 		Assert.Equal((1000, 5), (Money.totalMoney, Money.totalGold));
 		Assert.True(DependencyInjector.Resolve<FuelService>().isFuelFull);
 		Assert.True(window.fuelRestoredMessage.gameObject.activeSelf);
+		Assert.Equal("1 000", window.rewardPanel.dropCurrencyItem.coinsText.text);
 		Assert.Equal(new[] { "Kaze", "Brute" }, System.Array.ConvertAll(window.rewardPanel.container.GetComponentsInChildren<RewardCarItem>(), c => c.nameText.text));
 		window.OkButton();
 		Assert.False(Owner.IsActive<UIPlayerLevelUpContext>());
@@ -306,6 +307,7 @@ public class EconomyTests
 		Assert.True(Save<ChapterCompletionSaveData>().IsRewardEventCompleted(0));
 		window.ToGarageButton();
 		Assert.True(States.IsCurrent<GarageGUIState>());
+		Assert.Equal(4, DynamicModels.DynamicModelManager.Get<DynamicModels.CarSelection>().currentCarId);
 	}
 
 	// J11

@@ -41,7 +41,7 @@ namespace Tutors
 			var upgrade = GetUpgradeService().GetUpgrades<IUpgrade>(tutorialBuyCarId, UpgradeName.PistonBlock)[0];
 			EnsurePlayerHasMoney(GetUpgradeService().GetUpgradeCost(upgrade, tutorialBuyCarId));
 			// Gold covers skipping the full setup time, since the skip step is highlighted.
-			EnsurePlayerHasGold(Skips.SkipFunction.CalculateSkipCost(upgrade.baseUpgradeData.actualSetupTime));
+			EnsurePlayerHasGold(UI.Skips.SkipFunction.CalculateSkipCost(upgrade.baseUpgradeData.actualSetupTime));
 
 			var inventory = DI.DependencyInjector.Resolve<Inventory>();
 			if (inventory != null)

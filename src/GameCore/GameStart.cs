@@ -1,4 +1,6 @@
+using DI;
 using UnityEngine;
+using Utils.Timers;
 
 namespace GameCore
 {
@@ -9,7 +11,17 @@ namespace GameCore
 	{
 		void Awake()
 		{
+			States.Init();
+			gameObject.AddComponent<TimeController>();
+			GlobalEventSystem.EventListeners.Clear();
+			var owner = new GameObject("UI", typeof(Canvas)).AddComponent<ContextOwner>();
+			owner.canvas = owner.gameObject.AddComponent<UnityEngine.UI.Image>();
+			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
+
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
+
+			// The map is entered on the first frame, once every scene component has started.
+			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(States.Change<WorldMapState>));
 		}
 	}
 }

@@ -24,6 +24,7 @@ public class ContextOwner : MonoBehaviour
 		{
 			context = Instantiate(Resources.Load<T>(typeof(T).Name), transform);
 			context.owner = this;
+			DI.DependencyInjector.MakeDependenciesInjected(context);
 			context.gameObject.SetActive(false);
 			m_contexts[typeof(T)] = context;
 		}

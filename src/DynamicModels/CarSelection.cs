@@ -37,7 +37,7 @@ namespace DynamicModels
 		}
 
 		/// <summary>
-		/// Loads the car (painted in its default colour) and pushes its info.
+		/// Loads the car in its bought colour, or else its default one, and pushes its info.
 		/// </summary>
 		public void SetCurrentCar(int carId)
 		{
@@ -48,7 +48,8 @@ namespace DynamicModels
 			var model = DependencyInjector.Resolve<BaseModel>();
 			var carMeta = model.GetById<PlayerCarMetaGrom>(carId);
 			currentCarInstance = new GameObject(carMeta.name);
-			currentCarInstance.AddComponent<CustomizeCar>().SetCarColor(model.GetById<CarColorMetaGrom>(carMeta.defaultColorId));
+			var settings = DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.PlayerCarsSaveData>().GetSettingsForCar(carId);
+			currentCarInstance.AddComponent<CustomizeCar>().SetCarColor(settings.customColor ?? model.GetById<CarColorMetaGrom>(carMeta.defaultColorId));
 			currentCarInfo = new CarInfoCarrier { carId = carId, carName = carMeta.name, maxSpeed = carMeta.maxSpeed, acceleration = carMeta.acceleration };
 
 			if (OnLoadCarEvent != null) OnLoadCarEvent();

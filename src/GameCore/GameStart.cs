@@ -18,6 +18,10 @@ namespace GameCore
 			owner.canvas = owner.gameObject.AddComponent<UnityEngine.UI.Image>();
 			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
 
+			// Garage: car upgrades and VIP.
+			DependencyInjector.Register(new CarUpgradeService());
+			DependencyInjector.Register(new VIPService());
+
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 
 			// The map is entered on the first frame, once every scene component has started.

@@ -10,6 +10,7 @@ namespace Prefs
 	public class PlayerCarPrefs
 	{
 		public CarColorMetaGrom customColor;
+		public CarUpgrades upgrades = new CarUpgrades();
 
 		public void SetCustomColor(CarColorMetaGrom color)
 		{

@@ -11,6 +11,7 @@ namespace DB.Meta
 		[Serializable]
 		public class UpgradeDesc
 		{
+			public float rating;
 		}
 	}
 }

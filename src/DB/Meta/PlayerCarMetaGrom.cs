@@ -20,6 +20,9 @@ namespace DB.Meta
 		public int creditsCost;
 		public int goldCost;
 		public int defaultColorId;
+		public float rating;
+		public int maxSpeed;
+		public float acceleration;
 
 		public int id { get; set; }
 	}

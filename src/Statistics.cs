@@ -3,8 +3,12 @@
 /// </summary>
 public static class Statistics
 {
-	public static bool hadVIPAccount;
 	public static bool everyplaySupported;
+
+	public static bool hadVIPAccount
+	{
+		get { return DI.DependencyInjector.Resolve<VIPService>().vipLevel > 0; }
+	}
 
 	public static void SetEveryplaySupported(bool supported)
 	{

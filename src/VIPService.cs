@@ -17,6 +17,5 @@ public class VIPService
 		{
 			vipSecondsLeft += seconds;
 		}
-		Statistics.hadVIPAccount = true;
 	}
 }

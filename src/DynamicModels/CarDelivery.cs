@@ -53,7 +53,7 @@ namespace DynamicModels
 				if (GetDeliveryTimer(carId) <= 0f)
 				{
 					m_deliveryEndTimes.Remove(carId);
-					if (OnCarDeliveredEvent != null) OnCarDeliveredEvent(carId);
+					OnCarDeliveredEvent.Call(carId);
 				}
 			}
 		}
@@ -75,7 +75,7 @@ namespace DynamicModels
 			while (m_deliveryEndTimes.Count > 0)
 			{
 				yield return null;
-				if (OnCarDeliveringTimerEvent != null) OnCarDeliveringTimerEvent(Time.unscaledDeltaTime);
+				OnCarDeliveringTimerEvent.Call(Time.unscaledDeltaTime);
 				CheckTimer();
 			}
 		}

@@ -30,9 +30,9 @@ namespace DynamicModels
 
 		public void ForcePushInfoIfPossible()
 		{
-			if (currentCarInfo != null && CarInfoChangedEvent != null)
+			if (currentCarInfo != null)
 			{
-				CarInfoChangedEvent(currentCarInfo);
+				CarInfoChangedEvent.Call(currentCarInfo);
 			}
 		}
 
@@ -43,7 +43,7 @@ namespace DynamicModels
 		{
 			UnityEngine.Object.Destroy(currentCarInstance);
 			currentCarId = carId;
-			if (OnCurrentCarChanged != null) OnCurrentCarChanged(carId);
+			OnCurrentCarChanged.Call(carId);
 
 			var model = DependencyInjector.Resolve<BaseModel>();
 			var carMeta = model.GetById<PlayerCarMetaGrom>(carId);
@@ -52,7 +52,7 @@ namespace DynamicModels
 			currentCarInstance.AddComponent<CustomizeCar>().SetCarColor(settings.customColor ?? model.GetById<CarColorMetaGrom>(carMeta.defaultColorId));
 			currentCarInfo = new CarInfoCarrier { carId = carId, carName = carMeta.name, maxSpeed = carMeta.maxSpeed, acceleration = carMeta.acceleration };
 
-			if (OnLoadCarEvent != null) OnLoadCarEvent();
+			OnLoadCarEvent.Call();
 			ForcePushInfoIfPossible();
 		}
 

@@ -1,4 +1,0 @@
-// Imported by the garage screens; none of its classes is needed here.
-namespace UI.Utils
-{
-}

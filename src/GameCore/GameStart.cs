@@ -20,6 +20,10 @@ namespace GameCore
 			DependencyInjector.Register(new DB.BaseModel());
 			DependencyInjector.Register(new SaveData.SaveDataProxy());
 
+			// Garage: car upgrades and VIP.
+			DependencyInjector.Register(new CarUpgradeService());
+			DependencyInjector.Register(new VIPService());
+
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 
 			// Economy: money, fuel, level, inventory, chapters, ads, and the map's container storage

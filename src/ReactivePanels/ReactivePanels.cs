@@ -1,0 +1,4 @@
+// The tutorials import this namespace; none of its types is called.
+namespace ReactivePanels
+{
+}

@@ -3,9 +3,4 @@
 /// </summary>
 public class UIRacePreviewPanelContext : UIRacePreviewPanelContextBase
 {
-	public override void OnActivate()
-	{
-		base.OnActivate();
-		Tutors.TutorialHelper.GetFSM().ProcessRacePreviewPanelOpened(owner);
-	}
 }

@@ -12,7 +12,7 @@ namespace Tutors
 	{
 		internal static BasicTutorsFSM s_current;
 
-		protected static TutorialParams tutorParams { get { return GlobalParams.instance.tutorialParams; } }
+		protected static GlobalParams.TutorialParams tutorParams { get { return GlobalParams.instance.tutorialParams; } }
 
 		protected static int tutorialBuyCarId { get { return tutorParams.tutorialBuyCarId; } }
 
@@ -162,9 +162,25 @@ namespace Tutors
 			States.Change<T>();
 		}
 
+		/// <summary>
+		/// Makes going back from the screen now on top lead to the given state.
+		/// </summary>
 		protected static void PrependState(ContextOwner owner, Type stateType)
 		{
-			DI.DependencyInjector.Resolve<NavigationHistoryManager>().PrependState(stateType);
+			NavigationHistoryManager history = DI.DependencyInjector.Resolve<NavigationHistoryManager>();
+			BaseContext screen = owner.GetTopContextItem();
+			Action onBack = null;
+			onBack = () =>
+			{
+				if (owner.GetTopContextItem() == screen)
+				{
+					history.PreBackEvent -= onBack;
+					// Next frame, once the back key has closed the screen.
+					TimeController.RunCoroutine(Utils.Timers.CoroutineUtilities.CallOnNextFrame(() =>
+						typeof(States).GetMethod("Change").MakeGenericMethod(stateType).Invoke(null, null)));
+				}
+			};
+			history.PreBackEvent += onBack;
 		}
 
 		protected static void ShowCannotExitRaceMsgBox(ContextOwner owner)

@@ -24,7 +24,6 @@ namespace UI.CarUpgrades
 					Instantiate(typeTemplate, typesScrollViewContent).upgradeType = type;
 				}
 			}
-			Tutors.TutorialHelper.GetFSM().ProcessUpgradeTypeListPanelOpened(owner);
 		}
 	}
 }

@@ -1,3 +1,7 @@
+using UnityEngine.UI;
+
 public class UIBottomGarageRowContext : BaseContext
 {
+	public Button upgradesButton;
+	public Button inventoryButton;
 }

@@ -3,6 +3,8 @@
 /// </summary>
 public class UITopGarageRowContext : BaseContext
 {
+	public UnityEngine.UI.Button backButton;
+
 	public bool restartMode { get; private set; }
 
 	public void SetRestartMode()

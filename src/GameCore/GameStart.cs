@@ -17,6 +17,8 @@ namespace GameCore
 			var owner = new GameObject("UI", typeof(Canvas)).AddComponent<ContextOwner>();
 			owner.canvas = owner.gameObject.AddComponent<UnityEngine.UI.Image>();
 			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
+			DependencyInjector.Register(new DB.BaseModel());
+			DependencyInjector.Register(new SaveData.SaveDataProxy());
 
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 

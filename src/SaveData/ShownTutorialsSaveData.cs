@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace SaveData
 {
@@ -8,10 +9,34 @@ namespace SaveData
 		public event Action<ISaveData> DataInvalidatedEvent;
 
 		public bool fastControlsButtonHasClicked { get; private set; }
+		public List<TutorialKeys> shown = new List<TutorialKeys>();
+		public List<TutorialKeys> started = new List<TutorialKeys>();
 
 		public void SetFastControlsButtonHasClicked()
 		{
 			fastControlsButtonHasClicked = true;
+			DataInvalidatedEvent?.Invoke(this);
+		}
+
+		public bool IsShown(TutorialKeys key)
+		{
+			return shown.Contains(key);
+		}
+
+		public void SetShown(TutorialKeys key)
+		{
+			shown.Add(key);
+			DataInvalidatedEvent?.Invoke(this);
+		}
+
+		public bool IsStarted(TutorialKeys key)
+		{
+			return started.Contains(key);
+		}
+
+		public void SetStarted(TutorialKeys key)
+		{
+			started.Add(key);
 			DataInvalidatedEvent?.Invoke(this);
 		}
 	}

@@ -156,7 +156,7 @@ namespace Tutors
 			PushMonologue(owner, monologueId, onClosed);
 		}
 
-		protected static IEnumerator ChangeStateLater<T>() where T : BaseState
+		protected static IEnumerator ChangeStateLater<T>() where T : BaseState, new()
 		{
 			yield return null;
 			States.Change<T>();

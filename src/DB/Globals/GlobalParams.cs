@@ -50,6 +50,8 @@ namespace DB.Globals
 		public class TutorialParams
 		{
 			public int tutorialRaceChainId;
+			public int tutorialBuyCarId;
+			public bool skipTutorials;
 			public float vipPresentHoursNewPlayer;
 			public float vipPresentHoursOldPlayer;
 			public int vipScoreBonus;

@@ -23,7 +23,11 @@ namespace GameCore
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 
 			// The map is entered on the first frame, once every scene component has started.
-			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(States.Change<WorldMapState>));
+			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(() =>
+			{
+				States.Change<WorldMapState>();
+				new GameNotifyManager();
+			}));
 		}
 	}
 }

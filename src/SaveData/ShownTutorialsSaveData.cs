@@ -15,7 +15,7 @@ namespace SaveData
 		public void SetFastControlsButtonHasClicked()
 		{
 			fastControlsButtonHasClicked = true;
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 
 		public bool IsShown(TutorialKeys key)

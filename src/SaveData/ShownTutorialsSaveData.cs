@@ -26,7 +26,7 @@ namespace SaveData
 		public void SetShown(TutorialKeys key)
 		{
 			shown.Add(key);
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 
 		public bool IsStarted(TutorialKeys key)
@@ -37,7 +37,7 @@ namespace SaveData
 		public void SetStarted(TutorialKeys key)
 		{
 			started.Add(key);
-			DataInvalidatedEvent?.Invoke(this);
+			DataInvalidatedEvent.Call(this);
 		}
 	}
 }

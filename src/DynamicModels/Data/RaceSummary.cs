@@ -1,0 +1,12 @@
+namespace DynamicModels.Data
+{
+	/// <summary>
+	/// The result of the last race.
+	/// </summary>
+	public class RaceSummary
+	{
+		public static RaceSummary current;
+
+		public int finishRank;
+	}
+}

@@ -19,6 +19,7 @@ namespace GameCore
 			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
 			DependencyInjector.Register(new DB.BaseModel());
 			DependencyInjector.Register(new SaveData.SaveDataProxy());
+			Tutors.BasicTutorsFSM.StartFSM<Tutors.BasicTutorsFSM>();
 
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 

@@ -196,7 +196,7 @@ namespace Tutors
 			UIModalWindowContext.Show(owner, "#tutor_race_lost_title", "#tutor_race_lost_message", "#ui_restart", () =>
 			{
 				ProcessRaceRestart(owner);
-				RaceGameCtx.instance.raceManager.ForceExitAndChangeState<RaceRestartState>();
+				States.Change<RaceRestartState>();
 			});
 		}
 

@@ -1,6 +1,0 @@
-/// <summary>
-/// Preview of a campaign stage.
-/// </summary>
-public class UIRacePreviewPanelContext : UIRacePreviewPanelContextBase
-{
-}

@@ -48,7 +48,6 @@ namespace Tutors
 
 		public virtual void ProcessWorldMapOpened(ContextOwner owner)
 		{
-			Utils.TutorHighlightUtils.ForceCloseTutorFade(owner);
 		}
 
 		public virtual void ProcessRaceChainOpened(ContextOwner owner)
@@ -185,7 +184,7 @@ namespace Tutors
 
 		protected static void ShowCannotExitRaceMsgBox(ContextOwner owner)
 		{
-			UIModalWindowContext.Show(owner, "#tutor_cannot_exit_race_title", "#tutor_cannot_exit_race_message", "#ui_ok", null);
+			UIModalWindowContext.Show(owner, "#tutor_cannot_exit_race_title", "#tutor_cannot_exit_race_message", "#ui_ok");
 		}
 
 		/// <summary>

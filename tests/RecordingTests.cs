@@ -1,6 +1,15 @@
 using System.IO;
+using DB;
+using DB.Meta;
 using DI;
+using DynamicModels;
+using RaceResults;
+using SaveData;
+using GlobalEventSystem;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
+using Utils.CustomEvents;
 using Xunit;
 
 public class RecordingTests
@@ -30,5 +39,30 @@ public class RecordingTests
 		modal.yesButton.onClick.Invoke();
 		Assert.False(Owner.IsActive<UIShareScreenshotPanelContext>());
 		Assert.True(Owner.IsActive<UIScreenshotingModePanelContext>());
+	}
+
+	[Fact]
+	public void PenaltyCardShowsTheRaceAndSharesItsScreenshotTakenOnce()
+	{
+		Boot.Game();
+		RaceContextData.lastStage = DependencyInjector.Resolve<BaseModel>().GetById<StageMetaGrom>(2);
+		DynamicModelManager.Get<RaceScores>().raceSummary.maxSpeedKph = 187.6f;
+		var saveData = DependencyInjector.Resolve<SaveDataProxy>();
+		saveData.Get<UserProfileSaveData>().name = "Ann";
+		saveData.Get<CarSelectionSaveData>().lastCarSelectedId = 3;
+		var card = Owner.Push<UIPenaltyCardContext>();
+		Assert.Equal("Stage 2", card.title.text);
+		Assert.Equal("187 top speed", card.maxSpeed.text);
+		Assert.Equal("Ann", card.username.text);
+		Assert.Equal("CAM 0:2", card.photoCameraName.text);
+		Assert.Equal("car_3", card.photo.sprite.name);
+
+		card.OnShare();
+		Assert.False(Owner.IsActive<UIModalWindowContext>());
+		Boot.Frames(1.2f);
+		Owner.Get<UIModalWindowContext>().yesButton.onClick.Invoke();
+		Assert.False(Owner.IsActive<UIPenaltyCardContext>());
+		Owner.Push<UIPenaltyCardContext>().OnShare();
+		Assert.True(Owner.IsActive<UIModalWindowContext>());
 	}
 }

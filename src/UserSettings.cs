@@ -1,0 +1,9 @@
+using DB.Meta;
+
+public static class UserSettings
+{
+    public static StageMetaGrom lastStage
+    {
+        get { return RaceContextData.lastStage; }
+    }
+}

@@ -65,4 +65,24 @@ public class RecordingTests
 		Owner.Push<UIPenaltyCardContext>().OnShare();
 		Assert.True(Owner.IsActive<UIModalWindowContext>());
 	}
+
+	[Fact]
+	public void ThumbnailNodesFillOnceThumbnailsAreReady()
+	{
+		Boot.Game();
+		var pool = new GameObject("pool").AddComponent<EveryplayThumbnailPool>();
+		pool.thumbnailTextures = new[] { new Texture2D(4, 4), new Texture2D(8, 8) };
+		new GameObject("thumbnails").AddComponent<EveryplayThumbnails>();
+		var go = new GameObject("ui");
+		go.SetActive(false);
+		var ui = go.AddComponent<UIEveryplayThumbnails>();
+		ui.thumbnailNodes = new UIEveryplayThumbnailNode[3];
+		for (int i = 0; i < 3; i++) ui.thumbnailNodes[i] = new GameObject("node", typeof(Image)).AddComponent<UIEveryplayThumbnailNode>();
+		go.SetActive(true);
+		Boot.Frames(0.3f);
+		Assert.Null(ui.thumbnailNodes[0].GetComponent<Image>().sprite);
+		pool.availableThumbnailCount = 2;
+		Boot.Frames(0.2f);
+		Assert.Equal(new[] { 4, 8, 8 }, System.Array.ConvertAll(ui.thumbnailNodes, n => n.GetComponent<Image>().sprite.texture.width));
+	}
 }

@@ -98,22 +98,27 @@ public class GarageTests
 	}
 
 	[Fact]
-	public void DeliverySkipsWithAdAndGoldAndNamesTheDeliveredCar()
+	public void DeliveryWindowShowsTheTimerSkipsAndClosesWhenTheCarArrives()
 	{
 		Boot.Game();
 		var delivery = DynamicModelManager.Get<CarDelivery>();
 		delivery.DeliverCar(3, 3600);
 		Selection.SetCurrentCar(3);
-		var skip = new UI.Skips.Impl.DeliverySkipInfoProvider(Selection, delivery);
+		var window = Owner.Push<UICarDeliveryModalContext>();
+		Assert.Equal("01:00:00 60", window.timerText.text + " " + window.skipCostText.text);
+		Assert.Equal("Watch a video to skip 30 minutes of delivery", window.skipWithAdDescriptionText.text);
 		Boot.Frames(30);
-		Assert.Equal(60, skip.CalculateSkipCost());
-		Assert.Equal(30, skip.GetAdSkipTimeInMinutes());
-		skip.ProcessAdShow();
-		Assert.Equal(1770, skip.GetSkipTimerValue(), 0);
+		Assert.Equal("00:59:30 60", window.timerText.text + " " + window.skipCostText.text);
+		window.OnSkipWithAdButton();
+		Assert.Equal(3570, delivery.GetDeliveryTimer(3), 0);
+		new UI.Skips.Impl.DeliverySkipInfoProvider(Selection, delivery).ProcessAdShow();
+		Assert.Equal(1770, delivery.GetDeliveryTimer(3), 0);
+		window.OnSkipWithGoldButton();
+		Assert.True(Owner.IsActive<UIShopContext>());
 		Money.AddGold(40);
-		skip.ProcessSkipWithGold(skip.CalculateSkipCost(), Money);
+		window.OnSkipWithGoldButton();
 		Assert.Equal(10, Money.totalGold);
-		Assert.Equal(0, delivery.GetDeliveryTimer(3));
+		Assert.False(Owner.IsActive<UICarDeliveryModalContext>());
 		Assert.True(Cars.IsCarPurchased(3));
 
 		UI.Modals.CarDeliveredModal.Show(Owner, 3);

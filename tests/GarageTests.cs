@@ -146,12 +146,14 @@ public class GarageTests
 		Owner.Push<UINoEnoughMoneyModalPanelContext>().OnShopClick();
 		Assert.Equal(1, shop);
 
+		var rating = Boot.Spawn<CarRatingSetter>();
+		rating.CheckAndUpdateValues();
+		Assert.False(rating.gameObject.activeSelf);
 		Selection.SetCurrentCar(2);
 		Owner.Push<UICarOverviewPanelContext>().OnShowInfoWindowButton();
 		Assert.Equal("Kaze", Owner.Get<UICarInfoPanelContext>().windowTitleLabel.text);
 		Owner.Push<UIGarageDebugContext>();
 
-		var rating = Boot.Spawn<CarRatingSetter>();
 		DependencyInjector.Resolve<SaveDataProxy>().Get<CarSelectionSaveData>().lastCarSelectedId = 1;
 		rating.CheckAndUpdateValues();
 		Assert.Equal("Ranger 40", rating.carNameText.text + " " + rating.ratingText.text);

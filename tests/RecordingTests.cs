@@ -20,7 +20,19 @@ public class RecordingTests
 	public void ScreenshotIsWrittenSharedAndFailsBack()
 	{
 		Boot.Game();
-		var mode = Owner.Push<UIScreenshotingModePanelContext>();
+		DynamicModelManager.Get<CarSelection>().SetCurrentCar(1);
+		Owner.Push<UIBottomGarageRowContext>();
+		Owner.Push<UISelectCarContext>();
+		Owner.Push<UICarOverviewPanelContext>();
+		Owner.Push<UIScreenshotTouchPanelContext>();
+		Input.Tap();
+		Boot.Frames(0.1f);
+		Assert.False(Owner.IsActive<UIScreenshotingModePanelContext>());
+		DependencyInjector.Resolve<SaveDataProxy>().Get<PlayerCarsSaveData>().SetCarPurchased(1, true);
+		Input.Tap();
+		Boot.Frames(0.2f);
+		var mode = (UIScreenshotingModePanelContext)Owner.GetTopContextItem();
+		Assert.False(Owner.IsActive<UISelectCarContext>());
 		mode.TakeScreenshot();
 		Assert.True(Owner.IsActive<UIEmptyPanelContext>());
 		Boot.Frames(0.3f);
@@ -38,7 +50,10 @@ public class RecordingTests
 		Assert.Equal("Something went wrong", modal.captionText.text);
 		modal.yesButton.onClick.Invoke();
 		Assert.False(Owner.IsActive<UIShareScreenshotPanelContext>());
-		Assert.True(Owner.IsActive<UIScreenshotingModePanelContext>());
+		Input.Tap();
+		Boot.Frames(0.1f);
+		Assert.False(Owner.IsActive<UIScreenshotingModePanelContext>());
+		Assert.True(Owner.IsActive<UISelectCarContext>());
 	}
 
 	[Fact]
@@ -64,6 +79,116 @@ public class RecordingTests
 		Assert.False(Owner.IsActive<UIPenaltyCardContext>());
 		Owner.Push<UIPenaltyCardContext>().OnShare();
 		Assert.True(Owner.IsActive<UIModalWindowContext>());
+	}
+
+	[Fact]
+	public void RecordingDefaultsByDeviceAndIsOnIsSavedAcrossStarts()
+	{
+		SystemInfo.systemMemorySize = 1024;
+		Boot.Game();
+		SystemInfo.systemMemorySize = 4096;
+		Assert.False(EveryplayManager.isOn);
+		Assert.True(Everyplay.lowMemoryDevice);
+		Assert.Equal(20, Everyplay.targetFPS);
+
+		Boot.Game();
+		Assert.True(EveryplayManager.isOn);
+		EveryplayManager.isOn = false;
+		Boot.Game(Application.persistentDataPath);
+		Assert.False(EveryplayManager.isOn);
+		States.Change<RaceStartState>();
+		EveryplayManager.isOn = true;
+		Assert.True(Everyplay.IsRecording());
+		EveryplayManager.isOn = false;
+		Assert.False(Everyplay.IsRecording());
+	}
+
+	[Fact]
+	public void RecordsFromRaceStartToAfterTheDelayAndPausesWithTheGame()
+	{
+		Boot.Game();
+		GlobalEventSystem<RaceStartedEvent>.Raise(new RaceStartedEvent());
+		Assert.False(Everyplay.IsRecording());
+		DependencyInjector.Resolve<SaveDataProxy>().Get<ShownTutorialsSaveData>().SetShown(TutorialKeys.TutorialStage);
+		GlobalEventSystem<RaceStartedEvent>.Raise(new RaceStartedEvent());
+		Assert.True(Everyplay.IsRecording());
+		GlobalEventSystem<GamePausedEvent>.Raise(new GamePausedEvent { isPaused = true });
+		Assert.True(Everyplay.IsPaused());
+		GlobalEventSystem<GamePausedEvent>.Raise(new GamePausedEvent { isPaused = false });
+		Assert.False(Everyplay.IsPaused());
+		GlobalEventSystem<RaceEndedEvent>.Raise(new RaceEndedEvent());
+		Boot.Frames(0.9f);
+		Assert.True(Everyplay.IsRecording());
+		Boot.Frames(0.2f);
+		Assert.False(Everyplay.IsRecording());
+	}
+
+	[Fact]
+	public void ToggleAsksBeforeTurningRecordingOn()
+	{
+		Boot.Game();
+		EveryplayManager.isOn = false;
+		var go = new GameObject("toggle");
+		go.SetActive(false);
+		var toggle = go.AddComponent<UIEveryplayToogle>();
+		toggle.settingsPanel = Owner.Push<UISettingsMenuContext>();
+		toggle.onToggle = new GameObject("on", typeof(TextMeshProUGUI)).AddComponent<Toggle>();
+		toggle.offToggle = new GameObject("off", typeof(TextMeshProUGUI)).AddComponent<Toggle>();
+		go.SetActive(true);
+		Assert.True(toggle.offToggle.isOn);
+
+		toggle.onToggle.isOn = true;
+		toggle.OnToogleChange(true);
+		var modal = Owner.Get<UIModalWindowContext>();
+		modal.noButton.onClick.Invoke();
+		Assert.False(EveryplayManager.isOn);
+		toggle.OnToogleChange(true);
+		modal.yesButton.onClick.Invoke();
+		Assert.True(EveryplayManager.isOn);
+		Assert.False(toggle.offToggle.isOn);
+	}
+
+	[Fact]
+	public void StopAndEditRecordsAgainWhenTheViewerCloses()
+	{
+		Boot.Game();
+		var actions = Boot.Spawn<UIEveryplayActions>();
+		Boot.Frames(0.1f);
+		Assert.True(actions.canvasGroup.interactable);
+		EveryplayManager.StartRec();
+		actions.StopAndEditVideo();
+		Assert.False(Everyplay.IsRecording());
+		Assert.Equal("LastRecording", Everyplay.openedView);
+		Everyplay.Close();
+		Assert.True(Everyplay.IsRecording());
+		EveryplayManager.StopRec();
+
+		States.Change<RacePlayState>();
+		actions = Boot.Spawn<UIEveryplayActions>();
+		Boot.Frames(0.1f);
+		Assert.False(actions);
+	}
+
+	[Fact]
+	public void ElementsFollowSupport()
+	{
+		Everyplay.recordingSupported = false;
+		try
+		{
+			Boot.Game();
+			Assert.False(Boot.Spawn<UIEveryplayHide>().gameObject.activeSelf);
+			var element = Boot.Spawn<UIEveryplayElementBase>();
+			Assert.True(element.showIsNotSupport.activeSelf);
+			Assert.False(element.hideIsNotSupport.activeSelf);
+			Assert.False(element.canvasGroup.interactable);
+		}
+		finally
+		{
+			Everyplay.recordingSupported = true;
+		}
+		Boot.Game();
+		EveryplayManager.isOn = false;
+		Assert.False(Boot.Spawn<UIEveryplayHide>().gameObject.activeSelf);
 	}
 
 	[Fact]

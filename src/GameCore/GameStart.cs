@@ -25,6 +25,9 @@ namespace GameCore
 			DependencyInjector.Register(new CarUpgradeService());
 			DependencyInjector.Register(new VIPService());
 
+			// Recording.
+			gameObject.AddComponent<EveryplayManager>();
+
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 
 			// Economy: money, fuel, level, inventory, chapters, ads, and the map's container storage

@@ -1,4 +1,5 @@
 using System;
+using SpecialRaces.XRaces;
 namespace SaveData
 {
     [Serializable]

@@ -10,6 +10,8 @@ namespace SpecialRaces.XRaces
 	{
 		public static XRace instance { get; private set; }
 
+		public const int xRaceMaxAttempts = SpecialRaceStageData.maxAttempts;
+
 		public XRace()
 		{
 			raceType = RaceType.XRace;

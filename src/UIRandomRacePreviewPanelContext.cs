@@ -1,5 +1,4 @@
 using DynamicModels;
-using DynamicModels.Data;
 using SaveData;
 
 public class UIRandomRacePreviewPanelContext : UISpecialRacePreviewPanelContextBase

@@ -20,12 +20,22 @@ namespace DB.Meta
 		public List<CarClass> acceptedCarClasses = new List<CarClass>();
 		public int hardcodedCarId;
 		public int specificCarId;
+		public int requiredRating;
+		/// <summary>
+		/// Set on the copy a special race stage makes, to that stage's id.
+		/// </summary>
+		public string stringID;
 
 		public int id { get; set; }
 
 		public static int OrderAndRaceChainIdToStageId(int order, int raceChainId)
 		{
 			return raceChainId * 100 + order;
+		}
+
+		public StageMetaGrom Clone()
+		{
+			return (StageMetaGrom)MemberwiseClone();
 		}
 
 		public int GetRivalsCount()

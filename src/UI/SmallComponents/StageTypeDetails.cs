@@ -14,7 +14,7 @@ namespace UI.SmallComponents
 
 		public void SetByStageType(StageType stageType)
 		{
-			UIUtils.SetText(text, LocDB.Get(locTagPrefix + stageType.ToString().ToLowerInvariant()));
+			UIUtils.SetTextLocTag(text, locTagPrefix + stageType.ToString().ToLowerInvariant());
 		}
 	}
 }

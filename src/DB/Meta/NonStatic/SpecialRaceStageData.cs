@@ -36,6 +36,8 @@ namespace DB.Meta.NonStatic
 		public int availableTimeMinutes;
 		public int lifeTimeMinutes;
 
+		StageMetaGrom m_stageMeta;
+
 		static TimeTracker timeTracker { get { return DI.DependencyInjector.Resolve<TimeTracker>(); } }
 
 		string openTimerName { get { return "SpecOpen" + id; } }
@@ -69,11 +71,28 @@ namespace DB.Meta.NonStatic
 		public void SetStageMeta(StageMetaGrom stageMeta)
 		{
 			stageMetaId = stageMeta.id;
+			m_stageMeta = null;
 		}
 
+		/// <summary>
+		/// A copy of the stage meta named by this stage's id and raced in the stage's own car, if it
+		/// has one.
+		/// </summary>
 		public StageMetaGrom GetStageMeta()
 		{
-			return DI.DependencyInjector.Resolve<BaseModel>().GetById<StageMetaGrom>(stageMetaId);
+			if (m_stageMeta == null)
+			{
+				StageMetaGrom stageMeta = DI.DependencyInjector.Resolve<BaseModel>().GetById<StageMetaGrom>(stageMetaId);
+				if (stageMeta == null) return null;
+				m_stageMeta = stageMeta.Clone();
+				if (GetHardcodedCarId() > 0)
+				{
+					m_stageMeta.carClassAcceptance = Enums.CarClassAcceptance.HardcodedCar;
+					m_stageMeta.hardcodedCarId = GetHardcodedCarId();
+				}
+			}
+			m_stageMeta.stringID = id;
+			return m_stageMeta;
 		}
 
 		/// <summary>

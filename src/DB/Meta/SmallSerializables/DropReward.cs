@@ -14,6 +14,7 @@ namespace DB.Meta.SmallSerializables
 		public int actualGold;
 		public int actualExperience;
 		public List<ItemChance> items = new List<ItemChance>();
+		public SpecialRaceVIPReward specialRaceVIPReward;
 
 		public DropReward()
 		{

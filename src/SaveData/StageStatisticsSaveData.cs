@@ -21,6 +21,11 @@ namespace SaveData
 			DataInvalidatedEvent.Call(this);
 		}
 
+		public int GetNumberOfTries(int stageId)
+		{
+			return tries.TryGetValue(stageId, out int count) ? count : 0;
+		}
+
 		public int GetNumberOfSuccessfullTries(int stageId)
 		{
 			return successfulTries.TryGetValue(stageId, out int count) ? count : 0;

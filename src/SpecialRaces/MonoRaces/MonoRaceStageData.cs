@@ -1,5 +1,6 @@
 namespace SpecialRaces.MonoRaces
 {
+	using DB.Meta;
 	using DB.Meta.NonStatic;
 
 	/// <summary>
@@ -7,5 +8,9 @@ namespace SpecialRaces.MonoRaces
 	/// </summary>
 	public class MonoRaceStageData : SpecialRaceStageData
 	{
+		public MonoRaceStageData()
+		{
+			raceType = RaceType.MonoRace;
+		}
 	}
 }

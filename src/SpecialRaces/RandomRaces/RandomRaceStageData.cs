@@ -1,5 +1,6 @@
 namespace SpecialRaces.RandomRaces
 {
+	using DB.Meta;
 	using DB.Meta.NonStatic;
 
 	/// <summary>
@@ -7,5 +8,9 @@ namespace SpecialRaces.RandomRaces
 	/// </summary>
 	public class RandomRaceStageData : SpecialRaceStageData
 	{
+		public RandomRaceStageData()
+		{
+			raceType = RaceType.RandomRace;
+		}
 	}
 }

@@ -1,5 +1,6 @@
 namespace SpecialRaces.XRaces
 {
+	using DB.Meta;
 	using DB.Meta.NonStatic;
 
 	/// <summary>
@@ -7,5 +8,9 @@ namespace SpecialRaces.XRaces
 	/// </summary>
 	public class XRaceStageData : SpecialRaceStageData
 	{
+		public XRaceStageData()
+		{
+			raceType = RaceType.XRace;
+		}
 	}
 }

@@ -12,7 +12,10 @@ namespace DB.Meta.NonStatic
 	[Serializable]
 	public class SpecialRaceStageData
 	{
-		public static event Action<SpecialRaceStageData> StageStateChangedEvent;
+		/// <summary>
+		/// A plain delegate rather than an event, so a new start of the game can drop the listeners.
+		/// </summary>
+		public static Action<SpecialRaceStageData> StageStateChangedEvent;
 
 		public event Action<TimeSpan> OpenTimeLeftChangedEvent;
 		public event Action<TimeSpan> CloseTimeLeftChangedEvent;

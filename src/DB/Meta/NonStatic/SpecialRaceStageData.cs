@@ -111,15 +111,15 @@ namespace DB.Meta.NonStatic
 		public void SetState(SpecialRaceStageStateType state)
 		{
 			this.state = state;
-			timeTracker.RemoveTimer(openTimerName);
+			if (state != SpecialRaceStageStateType.Added)
+			{
+				timeTracker.RemoveTimer(openTimerName);
+				timeTracker.RemoveTimer(closeTimerName);
+			}
 			if (state == SpecialRaceStageStateType.Opened)
 			{
 				attempts = maxAttempts;
 				timeTracker.StartTimer(closeTimerName, lifeTimeMinutes * 60);
-			}
-			else if (state != SpecialRaceStageStateType.Added)
-			{
-				timeTracker.RemoveTimer(closeTimerName);
 			}
 			StageStateChangedEvent?.Invoke(this);
 		}

@@ -29,7 +29,7 @@ namespace UnityEngine
         /// <summary>Forgets every object and timer: a fresh scene and clock for the next boot.</summary>
         public static void Reset()
         {
-            foreach (var go in GameObject.s_live.ToArray()) go.m_destroyed = true;
+            foreach (var go in GameObject.s_live.ToArray()) { go.m_destroyed = true; foreach (var c in go.m_components) c.m_destroyed = true; }
             GameObject.s_live.Clear();
             s_behaviours.Clear();
             s_coroutines.Clear();

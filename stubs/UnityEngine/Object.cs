@@ -114,6 +114,10 @@ namespace UnityEngine
         {
             if (value == null) return null;
             if (map.TryGetValue(value, out var mapped)) return mapped;
+            // Listeners added in code are not copied: the clone gets an event of its own.
+            for (var t = value.GetType(); t != null; t = t.BaseType)
+                if (t == typeof(Events.UnityEvent) || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Events.UnityEvent<>))
+                    return Activator.CreateInstance(value.GetType());
             if (value is Array array && !(value is string))
             {
                 var copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);

@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class FuelService
 {
+	const int TANK_CAPACITY = 10;
+
 	readonly FuelSaveData m_data;
 
 	public FuelService(SaveDataProxy saveDataProxy)
@@ -15,6 +17,20 @@ public class FuelService
 	}
 
 	public bool isFuelFull => m_data.spent <= 0;
+
+	/// <summary>
+	/// Spends the fuel when the tank holds that much.
+	/// </summary>
+	public bool TrySpendFuel(int value)
+	{
+		if (m_data.spent + value > TANK_CAPACITY)
+		{
+			return false;
+		}
+
+		m_data.SetSpent(m_data.spent + value);
+		return true;
+	}
 
 	public void RestoreFullFuel()
 	{

@@ -1,4 +1,5 @@
 using DB.Meta;
+using DB.Meta.NonStatic;
 
 /// <summary>
 /// What the race being loaded or last raced is: its type, stage and, for a special race, the
@@ -14,5 +15,12 @@ public static class RaceContextData
 	public static bool IsLastRaceSpecial()
 	{
 		return lastSpecialRaceId != null;
+	}
+
+	public static void RememberSpecialRace(SpecialRaceStageData stageData)
+	{
+		lastRaceType = stageData.raceType;
+		lastStage = stageData.GetStageMeta();
+		lastSpecialRaceId = stageData.id;
 	}
 }

@@ -43,11 +43,10 @@ public class UIBaseRaceCarSelectionPanelContext : BaseContext
 	/// </summary>
 	protected void FillCars(int requiredRating)
 	{
-		CarServiceManager carService = DI.DependencyInjector.Resolve<CarServiceManager>();
 		CarUpgradeService upgradeService = DI.DependencyInjector.Resolve<CarUpgradeService>();
 		foreach (PlayerCarMetaGrom car in DI.DependencyInjector.Resolve<BaseModel>().QueryAll<PlayerCarMetaGrom>())
 		{
-			if (!carService.IsCarOwned(car.id) || upgradeService.GetFractionalTotalCarRating(car.id) < requiredRating) continue;
+			if (!CarServiceManager.IsCarOwned(car.id) || upgradeService.GetFractionalTotalCarRating(car.id) < requiredRating) continue;
 			CarHardcodedImage item = m_carTemplates.Get();
 			item.Set(car.id);
 			Button button = item.GetOrAddComponent<Button>();

@@ -18,5 +18,8 @@ public class WorldMapState : BaseState
 		owner.Push<UIMapContext>();
 		DependencyInjector.Resolve<ContainerStorage>().Link(owner);
 		DependencyInjector.Resolve<PlayerLevelUpManager>().Link(owner);
+		DependencyInjector.Resolve<SpecialRaces.XRaces.XRace>().Link(owner);
+		DependencyInjector.Resolve<SpecialRaces.MonoRaces.MonoRace>().Link(owner);
+		DependencyInjector.Resolve<SpecialRaces.RandomRaces.RandomRace>().Link(owner);
 	}
 }

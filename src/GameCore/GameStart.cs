@@ -39,6 +39,14 @@ namespace GameCore
 			DependencyInjector.Register(gameObject.AddComponent<ContainerStorage>());
 			DependencyInjector.Register(gameObject.AddComponent<PlayerLevelUpManager>());
 
+			// Special races, with the timers their stages keep; listeners of the last start dropped.
+			DB.Meta.NonStatic.SpecialRaceStageData.StageStateChangedEvent = null;
+			DependencyInjector.Register(saveDataProxy.Get<TimeTracker>());
+			DependencyInjector.Register(gameObject.AddComponent<SpecialRaces.XRaces.XRace>());
+			DependencyInjector.Register(gameObject.AddComponent<SpecialRaces.MonoRaces.MonoRace>());
+			DependencyInjector.Register(gameObject.AddComponent<SpecialRaces.RandomRaces.RandomRace>());
+			gameObject.AddComponent<SpecialRaceTimersFilter>();
+
 			// The map is entered on the first frame, once every scene component has started.
 			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(() =>
 			{

@@ -172,7 +172,7 @@ namespace DB.Meta.NonStatic
 		public bool CheckNeededCar()
 		{
 			int carId = GetHardcodedCarId();
-			return carId <= 0 || DI.DependencyInjector.Resolve<CarServiceManager>().IsCarOwned(carId);
+			return carId <= 0 || CarServiceManager.IsCarOwned(carId);
 		}
 
 		int GetHardcodedCarId()

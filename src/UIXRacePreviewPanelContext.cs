@@ -1,4 +1,5 @@
 using DynamicModels;
+using DynamicModels.Data;
 using SaveData;
 
 /// <summary>

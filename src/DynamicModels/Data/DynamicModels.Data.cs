@@ -1,0 +1,4 @@
+// Imported by the race preview screens; none of its classes is needed here.
+namespace DynamicModels.Data
+{
+}

@@ -25,16 +25,18 @@ public class SpecialRaceTests
 		Assert.NotEqual(x[0].levelResourcePath + x[0].stageAndCarData.stageType, x[1].levelResourcePath + x[1].stageAndCarData.stageType);
 		List<int> nodes = new[] { RaceType.XRace, RaceType.MonoRace, RaceType.RandomRace }.SelectMany(Stages).Select(s => s.nodeId).ToList();
 		Assert.Equal(6, nodes.Distinct().Count());
-		Assert.DoesNotContain(x, s => s.opened);
-
+		Owner.Push<UIXRacePreviewPanelContext>();
 		Boot.Frames(61);
+		Assert.DoesNotContain(x, s => s.opened);
+		Owner.UnsafeRemove<UIXRacePreviewPanelContext>();
+		Boot.Frames(0.5f);
 		Assert.All(x, s => Assert.True(s.openedAndHasAttempts));
 		RaceContextData.RememberSpecialRace(x[0]);
 		States.Change<RacePlayState>();
 		Assert.Equal(SpecialRaceStageData.maxAttempts - 1, x[0].attempts);
 
 		States.Change<WorldMapState>();
-		Boot.Frames(61);
+		Boot.Frames(62);
 		Assert.All(x, s => Assert.Equal(SpecialRaceStageStateType.Removed, s.state));
 		Assert.Empty(Stages(RaceType.XRace).Intersect(x));
 		Assert.Equal(2, Stages(RaceType.XRace).Count);

@@ -41,7 +41,7 @@ public class SpecialRaceTests
 		Assert.Empty(Stages(RaceType.XRace).Intersect(x));
 		Assert.Equal(2, Stages(RaceType.XRace).Count);
 
-		DependencyInjector.Resolve<PlayerManager>().SetLevel(5);
+		DependencyInjector.Resolve<PlayerManager>().AddExperience(300);
 		Assert.Equal(3, Stages(RaceType.XRace).Count);
 
 		List<SpecialRaceStageData> random = Stages(RaceType.RandomRace);

@@ -81,6 +81,12 @@ public class SpecialRaceTests
 		UI.Popups.UIRequiredCarModalPanelContext modal = Owner.Get<UI.Popups.UIRequiredCarModalPanelContext>();
 		Assert.True(Owner.IsActive<UI.Popups.UIRequiredCarModalPanelContext>());
 		Assert.Contains(modal.carImage.carName.text, new[] { "Kaze", "Brute" });
+		Owner.UnsafeRemove<UI.Popups.UIRequiredCarModalPanelContext>();
+		SaveData.PlayerCarsSaveData playerCars = DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.PlayerCarsSaveData>();
+		playerCars.SetCarPurchased(2, true);
+		playerCars.SetCarPurchased(3, true);
+		Items(Owner.Get<UIMonoRaceChainContext>())[0].button.onClick.Invoke();
+		Assert.Equal(modal.carImage.carName.text, Owner.Get<UIMonoRacePreviewPanelContext>().carIcon.carName.text);
 
 		Items(Owner.Push<UIRandomRaceChainContext>())[0].button.onClick.Invoke();
 		UIRandomRaceCarSelectionPanelContext cars = Owner.Get<UIRandomRaceCarSelectionPanelContext>();

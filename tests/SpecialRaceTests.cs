@@ -65,6 +65,7 @@ public class SpecialRaceTests
 	public void ListShowsItsStagesAndSelectPushesTheirPreview()
 	{
 		Boot.Game();
+		DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.CarSelectionSaveData>().lastCarSelectedId = 1;
 		List<RaceChainTemplate> items = Items(Owner.Push<UIXRaceChainContext>());
 		Assert.Equal(new[] { "1", "2" }, items.Select(item => item.orderText.text));
 		Assert.Equal("00:01:00", items[0].timeLeftText.text);
@@ -108,7 +109,7 @@ public class SpecialRaceTests
 		Boot.Game();
 		GiveFuelButton<UIXRacePreviewPanelContext>();
 		GiveFuelButton<UIBoostersPreChoicePanelContext>();
-		DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.CarSelectionSaveData>().lastCarSelectedId = 3;
+		DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.CarSelectionSaveData>().lastCarSelectedId = 2;
 		Boot.Frames(61);
 		SpecialRaceStageData stage = Stages(RaceType.XRace)[0];
 		stage.SetStageMeta(DependencyInjector.Resolve<DB.BaseModel>().GetById<StageMetaGrom>(1));
@@ -117,8 +118,7 @@ public class SpecialRaceTests
 		preview.Link(stage);
 		Assert.Equal("700", preview.rewardPanel.coinsText.text);
 		Assert.Equal("Race", preview.stageTypeCaption.text.text);
-		int carRating = stage.GetRelatedCarRating();
-		Assert.Equal(carRating + "/120", preview.rating.text);
+		Assert.Equal("55/75", preview.rating.text);
 		Assert.Equal("Hard", preview.difficultyName.text);
 		Assert.True(Owner.IsActive<UIModalWindowContext>());
 		Owner.UnsafeRemove<UIModalWindowContext>();
@@ -171,6 +171,7 @@ public class SpecialRaceTests
 		StageMetaGrom stageMeta = DependencyInjector.Resolve<DB.BaseModel>().GetById<StageMetaGrom>(1);
 		UIBoostersPreChoicePanelContext panel = Owner.Push<UIBoostersPreChoicePanelContext>();
 		panel.LinkToStage(stageMeta);
+		money.AddGold(10);
 		int gold = money.totalGold;
 		panel.boostersFrame.OnBuyBooster(5);
 		Assert.Equal(gold - 5, money.totalGold);

@@ -133,6 +133,7 @@ public class SpecialRaceTests
 		Owner.UnsafeRemove<UIBoostersPreChoicePanelContext>();
 		preview.GetComponentInChildren<StageFuelButton>().button.onClick.Invoke();
 		Assert.True(States.IsCurrent<LoadRaceState>());
+		Assert.Equal(1, DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.FuelSaveData>().spent);
 		Assert.Equal(stage.id, RaceContextData.lastSpecialRaceId);
 	}
 
@@ -190,5 +191,40 @@ public class SpecialRaceTests
 		Owner.Push<UIBoostersPreChoicePanelContext>().LinkToStage(stageMeta);
 		panel.GetComponentInChildren<StageFuelButton>().button.onClick.Invoke();
 		Assert.True(States.IsCurrent<LoadRaceState>());
+	}
+
+	[Fact]
+	public void BoostersChoiceLoadsReloadsOrRestartsTheRace()
+	{
+		Boot.Game();
+		GiveFuelButton<UIBoostersChoicePanelContext>();
+		StageMetaGrom stageMeta = DependencyInjector.Resolve<DB.BaseModel>().GetById<StageMetaGrom>(1);
+		RaceContextData.lastCampaignId = CampaignsIds.Story;
+		UIBoostersChoicePanelContext panel = Owner.Push<UIBoostersChoicePanelContext>();
+		panel.LinkToStage(stageMeta, false);
+		Assert.True(Owner.Get<UITopGarageRowContext>().restartMode);
+		Assert.True(panel.boostersBlocker.activeSelf);
+		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
+		Boot.Frames(0.2f);
+		Assert.False(Owner.IsActive<UIBoostersChoicePanelContext>());
+
+		RaceContextData.lastCampaignId = 0;
+		new GameObject("Race").AddComponent<RaceGameCtx>().raceManager = new GameObject("RaceManager").AddComponent<RaceManager>();
+		List<SpecialRaceStageData> stages = Stages(RaceType.XRace);
+		RaceContextData.RememberSpecialRace(stages[0]);
+		for (int i = 0; i < SpecialRaceStageData.maxAttempts; i++) stages[0].DecreaseAttempts();
+		Owner.Push<UIBoostersChoicePanelContext>().LinkToStage(stageMeta, true);
+		Assert.False(panel.boostersBlocker.activeSelf);
+		StageFuelButton fuelButton = panel.GetComponentInChildren<StageFuelButton>();
+		fuelButton.button.onClick.Invoke();
+		Assert.Equal(LocDB.Get("#special_race_no_attempts_message"), Owner.Get<UIModalWindowContext>().messageText.text);
+		RaceContextData.RememberSpecialRace(stages[1]);
+		fuelButton.button.onClick.Invoke();
+		Assert.True(States.IsCurrent<RaceRestartState>());
+
+		States.Change<RaceResultState>();
+		Owner.Push<UIBoostersChoicePanelContext>().LinkToStage(stageMeta, false);
+		fuelButton.button.onClick.Invoke();
+		Assert.True(States.IsCurrent<RaceReloadState>());
 	}
 }

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using DI;
 using DynamicModels;
 using UI.Context;
-using UI.Utils;
 using DB.Meta;
 using Utils.CustomEvents;
 

@@ -19,6 +19,11 @@ namespace GameCore
 			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
 			DependencyInjector.Register(new DB.BaseModel());
 			DependencyInjector.Register(new SaveData.SaveDataProxy());
+			Tutors.BasicTutorsFSM.StartFSM<Tutors.BasicTutorsFSM>();
+
+			// Garage: car upgrades and VIP.
+			DependencyInjector.Register(new CarUpgradeService());
+			DependencyInjector.Register(new VIPService());
 
 			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
 

@@ -1,5 +1,4 @@
 using UI.Templates;
-using UI.Utils;
 using UnityEngine;
 using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;

@@ -1,4 +1,0 @@
-// Imported by the race preview screens; none of its classes is needed here.
-namespace DynamicModels.Data
-{
-}

@@ -87,7 +87,9 @@ public class SpecialRaceTests
 		playerCars.SetCarPurchased(2, true);
 		playerCars.SetCarPurchased(3, true);
 		Items(Owner.Get<UIMonoRaceChainContext>())[0].button.onClick.Invoke();
-		Assert.Equal(modal.carImage.carName.text, Owner.Get<UIMonoRacePreviewPanelContext>().carIcon.carName.text);
+		UIMonoRacePreviewPanelContext monoPreview = Owner.Get<UIMonoRacePreviewPanelContext>();
+		Assert.Equal(modal.carImage.carName.text, monoPreview.carIcon.carName.text);
+		Assert.Equal(monoPreview.rating.text.Split('/')[1], monoPreview.rating.text.Split('/')[0]);
 
 		Items(Owner.Push<UIRandomRaceChainContext>())[0].button.onClick.Invoke();
 		UIRandomRaceCarSelectionPanelContext cars = Owner.Get<UIRandomRaceCarSelectionPanelContext>();

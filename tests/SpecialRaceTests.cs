@@ -229,4 +229,30 @@ public class SpecialRaceTests
 		fuelButton.button.onClick.Invoke();
 		Assert.True(States.IsCurrent<RaceReloadState>());
 	}
+
+	[Fact]
+	public void XRaceAttemptsAndMonoRaceRatingsAreSaved()
+	{
+		Boot.Game();
+		SaveData.XRacesSaveData attempts = DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.XRacesSaveData>();
+		attempts.SetInitiallyLocked(7);
+		Assert.True(attempts.initiallyLocked);
+		Assert.Equal(SpecialRaces.XRaces.XRace.xRaceMaxAttempts - 1, attempts.DecreaseAttempts(8));
+		Assert.False(attempts.initiallyLocked);
+		for (int i = 0; i < SpecialRaces.XRaces.XRace.xRaceMaxAttempts; i++) attempts.DecreaseAttempts(8);
+		SaveData.MonoRacesRatingsSaveData ratings = DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.MonoRacesRatingsSaveData>();
+		ratings.SetRating("a", 70);
+		ratings.SetRating("b", 80);
+		ratings.ResetRating("b");
+
+		Boot.Game(Application.persistentDataPath);
+		attempts = DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.XRacesSaveData>();
+		Assert.Equal(8, attempts.GetCurrentStageId());
+		Assert.Equal(0, attempts.GetAttemptsLeft());
+		attempts.ResetAttempts();
+		Assert.Equal(SpecialRaces.XRaces.XRace.xRaceMaxAttempts, attempts.GetAttemptsLeft());
+		ratings = DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.MonoRacesRatingsSaveData>();
+		Assert.Equal(70, ratings.GetRating("a"));
+		Assert.Null(ratings.GetRating("b"));
+	}
 }

@@ -19,7 +19,6 @@ namespace GameCore
 			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
 			DependencyInjector.Register(new DB.BaseModel());
 			DependencyInjector.Register(new SaveData.SaveDataProxy());
-			Tutors.BasicTutorsFSM.StartFSM<Tutors.BasicTutorsFSM>();
 
 			// Garage: car upgrades and VIP.
 			DependencyInjector.Register(new CarUpgradeService());
@@ -54,6 +53,9 @@ namespace GameCore
 			DependencyInjector.Register(gameObject.AddComponent<SpecialRaces.MonoRaces.MonoRace>());
 			DependencyInjector.Register(gameObject.AddComponent<SpecialRaces.RandomRaces.RandomRace>());
 			gameObject.AddComponent<SpecialRaceTimersFilter>();
+
+			// Tutorials: the first one not yet shown becomes current.
+			Tutors.TutorialHelper.StartFirstFSM();
 
 			// The map is entered on the first frame, once every scene component has started.
 			TimeController.RunCoroutine(CoroutineUtilities.CallOnNextFrame(() =>

@@ -1,0 +1,6 @@
+/// <summary>
+/// Preview of a campaign stage.
+/// </summary>
+public class UIRacePreviewPanelContext : UIRacePreviewPanelContextBase
+{
+}

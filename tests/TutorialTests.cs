@@ -128,7 +128,12 @@ public class TutorialTests
 		Boot.Frames(0.5f);
 		Assert.Same(panel.upgradeButton.transform, Highlighted(owner));
 
-		DependencyInjector.Resolve<CarUpgradeService>().UpgradeInstalledEvent(1, DB.Meta.UpgradeName.PistonBlock, 1);
+		var service = DependencyInjector.Resolve<CarUpgradeService>();
+		service.UpgradeStartedEvent(1, DB.Meta.UpgradeName.PistonBlock, 1);
+		owner.Push<UIUpgradeSkipModalContext>();
+		fsm.ProcessUpgradeSkipModalOpened(owner);
+		Assert.Same(owner.Get<UIUpgradeSkipModalContext>().skipWithGoldButton.transform, Highlighted(owner));
+		service.UpgradeInstalledEvent(1, DB.Meta.UpgradeName.PistonBlock, 1);
 		Assert.False(owner.IsActive<UITutorFadeContext>());
 		Boot.Frames(0.5f);
 		Assert.False(BasicTutorsFSM.IsShown(TutorialKeys.Upgrades));

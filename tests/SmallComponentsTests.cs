@@ -51,4 +51,16 @@ public class SmallComponentsTests
 		Assert.Equal(3, pool.Count);
 		Assert.Equal(new[] { pool[1], pool[2] }, deactivated.GetRange(0, 2));
 	}
+
+	[Fact]
+	public void KeptObjectsOutliveTheRaceSceneLoad()
+	{
+		var game = Boot.Game();
+		var kept = new GameObject("kept", typeof(KeepAlive));
+		var sceneObject = new GameObject("scene");
+		States.Change<LoadRaceState>();
+		Boot.Frames(0.1f);
+		Assert.True(kept && game && AudioSourcePool.instance);
+		Assert.False(sceneObject);
+	}
 }

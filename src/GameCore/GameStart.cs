@@ -14,7 +14,8 @@ namespace GameCore
 			States.Init();
 			gameObject.AddComponent<TimeController>();
 			GlobalEventSystem.EventListeners.Clear();
-			var owner = new GameObject("UI", typeof(Canvas)).AddComponent<ContextOwner>();
+			gameObject.AddComponent<KeepAlive>();
+			var owner = new GameObject("UI", typeof(Canvas), typeof(KeepAlive)).AddComponent<ContextOwner>();
 			owner.canvas = owner.gameObject.AddComponent<UnityEngine.UI.Image>();
 			DependencyInjector.Register(new NavigationHistoryManager { contextOwner = owner });
 			DependencyInjector.Register(new DB.BaseModel());
@@ -27,7 +28,8 @@ namespace GameCore
 			// Recording.
 			gameObject.AddComponent<EveryplayManager>();
 
-			new GameObject("AudioSourcePool").AddComponent<AudioSourcePool>().audioSourcePrefab = new GameObject("AudioSource").AddComponent<AudioSource>();
+			var audioSourcePool = new GameObject("AudioSourcePool", typeof(KeepAlive)).AddComponent<AudioSourcePool>();
+			audioSourcePool.audioSourcePrefab = new GameObject("AudioSource", typeof(KeepAlive)).AddComponent<AudioSource>();
 
 			// Economy: money, fuel, level, inventory, chapters, ads, and the map's container storage
 			// and level-up rewards.

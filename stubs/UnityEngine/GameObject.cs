@@ -11,6 +11,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> s_live = new List<GameObject>();
         internal readonly List<Component> m_components = new List<Component>();
         internal bool m_activeSelf = true;
+        internal bool m_keepOnLoad;
         readonly Transform m_transform;
 
         public string tag = "Untagged";

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.Object: names, the destroyed-is-null check, Instantiate (clones a
-// GameObject tree with its components and field values), Destroy and FindObjectOfType.
+// GameObject tree with its components and field values), Destroy, DontDestroyOnLoad and FindObjectOfType.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -41,7 +41,11 @@ namespace UnityEngine
         public static void Destroy(Object obj, float delay) { Destroy(obj); }
         public static void DestroyImmediate(Object obj) { if (obj) EngineLoop.DestroyNow(obj); }
         public static void DestroyObject(Object obj) { Destroy(obj); }
-        public static void DontDestroyOnLoad(Object target) { }
+        public static void DontDestroyOnLoad(Object target)
+        {
+            var go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go) go.transform.root.gameObject.m_keepOnLoad = true;
+        }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static Object FindObjectOfType(System.Type type) { return FindObjectsOfType<Object>().FirstOrDefault(type.IsInstanceOfType); }

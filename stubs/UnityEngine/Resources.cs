@@ -60,6 +60,7 @@ namespace UnityEngine
             {
                 s_prefabRoot = new GameObject("Prefabs");
                 s_prefabRoot.SetActive(false);
+                s_prefabRoot.m_keepOnLoad = true;
             }
             var go = new GameObject(componentType.Name);
             go.transform.SetParent(s_prefabRoot.transform, false);

@@ -1,5 +1,5 @@
 // Stand-in for DOTween's DG.Tweening.LoopType.
 namespace DG.Tweening
 {
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 }

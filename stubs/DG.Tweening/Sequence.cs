@@ -11,8 +11,6 @@ namespace DG.Tweening
         internal Sequence() { ease = Ease.Linear; DOTween.Add(this); }
 
         public Sequence Append(Tween t) { m_lastStart = duration; return Insert(duration, t); }
-        public Sequence Join(Tween t) { return Insert(m_lastStart, t); }
-        public Sequence AppendInterval(float interval) { duration += interval; return this; }
 
         public Sequence Insert(float atPosition, Tween t)
         {

@@ -22,8 +22,6 @@ namespace DG.Tweening
         internal bool independentUpdate;
         internal Sequence parent;
 
-        public bool IsActive() { return !killed; }
-        public bool IsPlaying() { return !killed && !paused && !completed; }
 
         public void Kill(bool complete = false)
         {
@@ -32,8 +30,6 @@ namespace DG.Tweening
             killed = true;
         }
 
-        public void Play() { paused = false; }
-        public void Pause() { paused = true; }
 
         internal float FullDuration() { return delay + (loops < 0 ? float.PositiveInfinity : duration * loops); }
 

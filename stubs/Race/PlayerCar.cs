@@ -5,5 +5,4 @@ using UnityEngine;
 public class PlayerCar : MonoBehaviour
 {
     public BaseCar baseCar;
-    public RacerCar racerCar;
 }

@@ -4,6 +4,4 @@ using UnityEngine;
 
 public class RacerCar : MonoBehaviour
 {
-    public BaseCar baseCar;
-    public CarNitro nitro;
 }

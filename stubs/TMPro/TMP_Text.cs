@@ -7,8 +7,6 @@ namespace TMPro
     public class TMP_Text : MaskableGraphic
     {
         public string text = "";
-        public float fontSize = 36;
-        public bool richText = true;
 
         public float alpha
         {

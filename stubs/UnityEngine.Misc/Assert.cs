@@ -3,6 +3,5 @@ namespace UnityEngine.Assertions
 {
     public static class Assert
     {
-        public static void IsTrue(bool condition) { if (!condition) Debug.LogError("Assertion failed"); }
     }
 }

@@ -3,6 +3,5 @@ namespace UnityEngine.SocialPlatforms.Impl
 {
     public class LocalUser
     {
-        public string userName;
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { m_listeners.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { m_listeners.Remove(call); }
-        public void RemoveAllListeners() { m_listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (var l in m_listeners.ToArray()) l(arg0); }
     }
 }

@@ -4,6 +4,5 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         public string text = "";
-        public int characterLimit;
     }
 }

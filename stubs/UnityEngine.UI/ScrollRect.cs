@@ -3,8 +3,6 @@ namespace UnityEngine.UI
 {
     public class ScrollRect : MonoBehaviour
     {
-        public RectTransform content;
         public float horizontalNormalizedPosition;
-        public float verticalNormalizedPosition;
     }
 }

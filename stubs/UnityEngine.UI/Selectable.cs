@@ -4,6 +4,5 @@ namespace UnityEngine.UI
     public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
 
         public ToggleEvent onValueChanged = new ToggleEvent();
-        public Graphic graphic;
         ToggleGroup m_group;
         bool m_isOn;
 

@@ -27,7 +27,5 @@ namespace UnityEngine.UI
             IsSwitchingOff = false;
         }
 
-        public bool AnyTogglesOn() { return m_toggles.Any(t => t.isOn); }
-        public IEnumerable<Toggle> ActiveToggles() { return m_toggles.Where(t => t.isOn); }
     }
 }

@@ -9,10 +9,5 @@ namespace UnityEngine
         public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public void Play(string stateName) { triggers.Add(stateName); }
     }
 }

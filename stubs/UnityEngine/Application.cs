@@ -8,9 +8,6 @@ namespace UnityEngine
 
         public static string persistentDataPath = System.IO.Path.GetTempPath();
         public static string version = "1.0";
-        public static bool isEditor;
-        public static RuntimePlatform platform = RuntimePlatform.Android;
-        public static int targetFrameRate = 60;
         public static string lastOpenedURL { get; private set; }
 
         public static event LogCallback logMessageReceived;

@@ -3,6 +3,5 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length;
     }
 }

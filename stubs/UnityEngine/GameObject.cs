@@ -128,9 +128,5 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
-        public static GameObject Find(string name)
-        {
-            return s_live.FirstOrDefault(g => g && g.activeInHierarchy && g.name == name);
-        }
     }
 }

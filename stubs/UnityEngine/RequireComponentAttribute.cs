@@ -10,6 +10,5 @@ namespace UnityEngine
         public readonly Type[] types;
 
         public RequireComponentAttribute(Type type) { types = new[] { type }; }
-        public RequireComponentAttribute(Type type, Type type2) { types = new[] { type, type2 }; }
     }
 }

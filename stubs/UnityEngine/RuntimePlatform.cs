@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.RuntimePlatform.
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, IPhonePlayer, Android }
+    public enum RuntimePlatform { Android }
 }

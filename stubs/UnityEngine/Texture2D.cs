@@ -21,10 +21,6 @@ namespace UnityEngine
         public int width { get; private set; }
         public int height { get; private set; }
 
-        public Color GetPixel(int x, int y) { return m_pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color c) { m_pixels[y * width + x] = c; }
-        public Color32[] GetPixels32() { return (Color32[])m_pixels.Clone(); }
-        public void SetPixels32(Color32[] pixels) { m_pixels = (Color32[])pixels.Clone(); }
         public void Apply() { }
         public void Resize(int w, int h) { width = w; height = h; m_pixels = new Color32[w * h]; }
 

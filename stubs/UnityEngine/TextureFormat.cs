@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.TextureFormat.
 namespace UnityEngine
 {
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 }

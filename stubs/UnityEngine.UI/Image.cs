@@ -3,7 +3,6 @@ namespace UnityEngine.UI
 {
     public class Image : MaskableGraphic
     {
-        public enum Type {  }
 
         public Sprite sprite;
         public float fillAmount = 1f;

@@ -6,7 +6,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public readonly List<string> triggers = new List<string>();
-        public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public void SetTrigger(string name) { triggers.Add(name); }
     }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.LogType.
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Assert, Log, Exception }
 }

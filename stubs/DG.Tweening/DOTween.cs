@@ -1,5 +1,5 @@
 // Stand-in for DOTween's DG.Tweening.DOTween: creates tweens and advances them on every EngineLoop
-// frame (scaled time, or unscaled for independent-update tweens).
+// frame (scaled time).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -35,7 +35,7 @@ namespace DG.Tweening
             foreach (var t in s_tweens.ToArray())
             {
                 if (t.target is UnityEngine.Object o && !o) t.killed = true;
-                t.Step(t.independentUpdate ? Time.unscaledDeltaTime : Time.deltaTime);
+                t.Step(Time.deltaTime);
                 if (t.killed) s_tweens.Remove(t);
             }
         }

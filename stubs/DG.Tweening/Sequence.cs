@@ -6,16 +6,14 @@ namespace DG.Tweening
     public sealed class Sequence : Tween
     {
         readonly List<KeyValuePair<float, Tween>> m_items = new List<KeyValuePair<float, Tween>>();
-        float m_lastStart;
 
         internal Sequence() { ease = Ease.Linear; DOTween.Add(this); }
 
-        public Sequence Append(Tween t) { m_lastStart = duration; return Insert(duration, t); }
+        public Sequence Append(Tween t) { return Insert(duration, t); }
 
         public Sequence Insert(float atPosition, Tween t)
         {
             DOTween.Remove(t);
-            t.parent = this;
             m_items.Add(new KeyValuePair<float, Tween>(atPosition, t));
             if (atPosition + t.FullDuration() > duration) duration = atPosition + t.FullDuration();
             return this;

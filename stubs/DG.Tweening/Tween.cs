@@ -1,7 +1,6 @@
 // Stand-in for DOTween's DG.Tweening.Tween: a tween that runs over EngineLoop frames, with delay,
 // ease, loops, target, OnComplete and Kill.
 using System;
-using UnityEngine;
 
 namespace DG.Tweening
 {
@@ -17,11 +16,7 @@ namespace DG.Tweening
         internal float elapsed;
         internal bool killed;
         internal bool completed;
-        internal bool paused;
         internal bool started;
-        internal bool independentUpdate;
-        internal Sequence parent;
-
 
         public void Kill(bool complete = false)
         {
@@ -29,7 +24,6 @@ namespace DG.Tweening
             if (complete) { Goto(FullDuration()); onComplete?.Invoke(); }
             killed = true;
         }
-
 
         internal float FullDuration() { return delay + (loops < 0 ? float.PositiveInfinity : duration * loops); }
 
@@ -56,7 +50,7 @@ namespace DG.Tweening
 
         internal void Step(float dt)
         {
-            if (killed || paused || completed) return;
+            if (killed || completed) return;
             if (Goto(elapsed + dt))
             {
                 completed = true;

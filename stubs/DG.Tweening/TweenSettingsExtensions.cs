@@ -1,6 +1,4 @@
 // Stand-in for DOTween's DG.Tweening.TweenSettingsExtensions: the chained settings of a tween.
-using System;
-
 namespace DG.Tweening
 {
     public static class TweenSettingsExtensions

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.UI.ScrollRect: keeps its content and scroll position.
+// Stand-in for Unity's UnityEngine.UI.ScrollRect: keeps its scroll position.
 namespace UnityEngine.UI
 {
     public class ScrollRect : MonoBehaviour

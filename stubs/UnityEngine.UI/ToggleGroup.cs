@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.UI.ToggleGroup: one toggle on at a time.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine.UI
 {
@@ -26,6 +25,5 @@ namespace UnityEngine.UI
             foreach (var t in m_toggles.ToArray()) t.isOn = false;
             IsSwitchingOff = false;
         }
-
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Animator: keeps the triggers and parameters set.
+// Stand-in for Unity's UnityEngine.Animator: keeps the triggers set.
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,8 +1,7 @@
-// Stand-in for Unity's UnityEngine.Camera: main is the first live camera tagged MainCamera.
+// Stand-in for Unity's UnityEngine.Camera.
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in for Unity's UnityEngine.Component: the link to its GameObject and the lookups through it.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object

@@ -85,8 +85,6 @@ namespace UnityEngine
         {
             var go = new GameObject(src.name, false);
             go.m_activeSelf = src.m_activeSelf;
-            go.tag = src.tag;
-            go.layer = src.layer;
             map[src] = go;
             map[src.transform] = go.transform;
             foreach (var c in src.m_components)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Random: Range (max exclusive for ints, inclusive for floats) and value.
+// Stand-in for Unity's UnityEngine.Random: Range (max exclusive for ints).
 namespace UnityEngine
 {
     public static class Random

@@ -3,7 +3,6 @@
 // A component type with no file behind it loads as a blank placeholder prefab: an inactive object
 // with the component, each serialized reference field holding a new blank placeholder.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -64,7 +64,6 @@ namespace UnityEngine
             if (newParent != null) newParent.m_children.Add(this);
         }
 
-
         public void SetSiblingIndex(int index)
         {
             if (m_parent == null) return;

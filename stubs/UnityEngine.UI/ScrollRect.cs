@@ -1,10 +1,8 @@
-// Stand-in for Unity's UnityEngine.UI.ScrollRect: keeps its content and scroll position.
+// Stand-in for Unity's UnityEngine.UI.ScrollRect: keeps its scroll position.
 namespace UnityEngine.UI
 {
     public class ScrollRect : MonoBehaviour
     {
-        public RectTransform content;
         public float horizontalNormalizedPosition;
-        public float verticalNormalizedPosition;
     }
 }

@@ -3,7 +3,6 @@
 // A component type with no file behind it loads as a blank placeholder prefab: an inactive object
 // with the component, each serialized reference field holding a new blank placeholder.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -19,7 +18,6 @@ namespace UnityEngine
         public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
 
         public static Object Load(string path, Type type)
         {

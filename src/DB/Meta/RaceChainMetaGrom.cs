@@ -11,7 +11,6 @@ namespace DB.Meta
 	[Serializable]
 	public class RaceChainMetaGrom : IDbItem
 	{
-		public string name;
 		public int bossId;
 		public List<RaceChainUnlockData> unlockedBy = new List<RaceChainUnlockData>();
 

@@ -8,8 +8,6 @@ namespace DB.Meta.SmallSerializables
 	[Serializable]
 	public class SpecialRaceVIPReward
 	{
-		public int actualGold;
-
 		public bool IsCanBeGrantedNext()
 		{
 			return DI.DependencyInjector.Resolve<VIPService>().vipLevel > 0;

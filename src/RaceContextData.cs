@@ -23,4 +23,12 @@ public static class RaceContextData
 		lastStage = stageData.GetStageMeta();
 		lastSpecialRaceId = stageData.id;
 	}
+
+	public static void RememberCampaignRace(StageMetaGrom stage, RaceType raceType)
+	{
+		lastRaceType = raceType;
+		lastStage = stage;
+		lastSpecialRaceId = null;
+		lastCampaignId = CampaignsIds.Story;
+	}
 }

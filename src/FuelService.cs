@@ -18,12 +18,14 @@ public class FuelService
 
 	public bool isFuelFull => m_data.spent <= 0;
 
+	public bool HasFuel(int value) => m_data.spent + value <= TANK_CAPACITY;
+
 	/// <summary>
 	/// Spends the fuel when the tank holds that much.
 	/// </summary>
 	public bool TrySpendFuel(int value)
 	{
-		if (m_data.spent + value > TANK_CAPACITY)
+		if (!HasFuel(value))
 		{
 			return false;
 		}

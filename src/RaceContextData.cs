@@ -22,6 +22,7 @@ public static class RaceContextData
 		lastRaceType = stageData.raceType;
 		lastStage = stageData.GetStageMeta();
 		lastSpecialRaceId = stageData.id;
+		lastCampaignId = 0;
 	}
 
 	public static void RememberCampaignRace(StageMetaGrom stage, RaceType raceType)

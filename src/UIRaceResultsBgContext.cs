@@ -9,4 +9,13 @@ public class UIRaceResultsBgContext : BaseContext
     public UIRaceResultsBgContext()
     {
     }
+
+    /// <summary>
+    /// Leaving the results returns to the map.
+    /// </summary>
+    public override bool OnEscape()
+    {
+        States.Change<WorldMapState>();
+        return true;
+    }
 }

@@ -19,6 +19,21 @@ public static class Boot
 
 	public static void Frames(float seconds) { EngineLoop.RunFrames(seconds); }
 
+	/// <summary>Taps the screen's fuel start button and runs frames past the race's start countdown.</summary>
+	public static void Race(Component screen)
+	{
+		screen.GetComponentInChildren<Assets.Scripts.UI.SmallComponents.StageFuelButton>().button.onClick.Invoke();
+		Frames(3.5f);
+	}
+
+	/// <summary>Opens the campaign stage's preview, as its car selection does, and starts its race.</summary>
+	public static void CampaignRace(int stageId)
+	{
+		var preview = DI.DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Push<UIRacePreviewPanelContext>();
+		preview.Link(DI.DependencyInjector.Resolve<DB.BaseModel>().GetById<DB.Meta.StageMetaGrom>(stageId));
+		Race(preview);
+	}
+
 	/// <summary>A scene object carrying T, with its serialized references filled as a prefab's.</summary>
 	public static T Spawn<T>() where T : Component
 	{

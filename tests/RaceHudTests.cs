@@ -14,17 +14,12 @@ using Xunit;
 
 public class RaceHudTests
 {
-	/// <summary>Boots the game and sets up the race scene's objects: the race, the player car, the camera switch.</summary>
+	/// <summary>Boots the game and races the first campaign stage: the race scene holds the race, the player car, the camera switch.</summary>
 	static PlayerCar StartRace()
 	{
 		Boot.Game();
-		var go = new GameObject("PlayerCar", typeof(PelvaLix.Car), typeof(CarNitro));
-		var car = go.AddComponent<PlayerCar>();
-		car.baseCar = go.AddComponent<BaseCar>();
-		car.baseCar.pelvaLix = go.GetComponent<PelvaLix.Car>();
-		new GameObject("Race").AddComponent<RaceGameCtx>().playerCar = car;
-		new GameObject("CameraSwitch").AddComponent<CameraSwitch>().car = car.baseCar;
-		return car;
+		Boot.CampaignRace(1);
+		return RaceGameCtx.instance.playerCar;
 	}
 
 	[Fact]
@@ -121,24 +116,16 @@ public class RaceHudTests
 		Assert.Equal(UIUtils.failColor, timer.bonusTime.color);
 	}
 
-	static UIRaceWindowContext PushRaceWindow(RaceType raceType, int stageId)
-	{
-		StartRace();
-		RaceContextData.lastRaceType = raceType;
-		RaceContextData.lastStage = DependencyInjector.Resolve<BaseModel>().GetById<StageMetaGrom>(stageId);
-		return DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Push<UIRaceWindowContext>();
-	}
-
 	[Fact]
 	public void FastControlsButtonPulsesInTutorialTimeTrialsUntilClicked()
 	{
-		Assert.False(PushRaceWindow(RaceType.Grid, 2).fastControlsButton.gameObject.activeSelf);
-		Assert.False(PushRaceWindow(RaceType.TimeTrial, 101).fastControlsButton.gameObject.activeSelf);
-		var window = PushRaceWindow(RaceType.TimeTrial, 2);
+		StartRace();
+		var window = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Get<UIRaceWindowContext>();
 		var button = window.fastControlsButton;
-		Assert.False(button.button.interactable);
-		Boot.Frames(1.1f);
+		Assert.False(button.gameObject.activeSelf);
+		Boot.CampaignRace(2);
 		Assert.True(button.button.interactable);
+		Boot.Frames(0.6f);
 		Assert.InRange(button.image.color.a, 0.9f, 1f);
 		Boot.Frames(8f);
 		Assert.False(button.button.interactable);
@@ -149,8 +136,7 @@ public class RaceHudTests
 		Assert.True(button.button.interactable);
 		button.OnClick();
 		Assert.True(window.owner.IsActive<UISettingsMenuContext>());
-		window.Back();
-		window.owner.Push<UIRaceWindowContext>();
+		Boot.CampaignRace(2);
 		Assert.False(button.gameObject.activeSelf);
 	}
 

@@ -96,7 +96,8 @@ public class RecordingTests
 		EveryplayManager.isOn = false;
 		Boot.Game(Application.persistentDataPath);
 		Assert.False(EveryplayManager.isOn);
-		States.Change<RaceStartState>();
+		Boot.CampaignRace(2);
+		Assert.False(Everyplay.IsRecording());
 		EveryplayManager.isOn = true;
 		Assert.True(Everyplay.IsRecording());
 		EveryplayManager.isOn = false;
@@ -107,16 +108,13 @@ public class RecordingTests
 	public void RecordsFromRaceStartToAfterTheDelayAndPausesWithTheGame()
 	{
 		Boot.Game();
-		GlobalEventSystem<RaceStartedEvent>.Raise(new RaceStartedEvent());
-		Assert.False(Everyplay.IsRecording());
-		DependencyInjector.Resolve<SaveDataProxy>().Get<ShownTutorialsSaveData>().SetShown(TutorialKeys.TutorialStage);
-		GlobalEventSystem<RaceStartedEvent>.Raise(new RaceStartedEvent());
+		Boot.CampaignRace(2);
 		Assert.True(Everyplay.IsRecording());
 		GlobalEventSystem<GamePausedEvent>.Raise(new GamePausedEvent { isPaused = true });
 		Assert.True(Everyplay.IsPaused());
 		GlobalEventSystem<GamePausedEvent>.Raise(new GamePausedEvent { isPaused = false });
 		Assert.False(Everyplay.IsPaused());
-		GlobalEventSystem<RaceEndedEvent>.Raise(new RaceEndedEvent());
+		RaceGameCtx.instance.raceManager.Finish(1, 40f);
 		Boot.Frames(0.9f);
 		Assert.True(Everyplay.IsRecording());
 		Boot.Frames(0.2f);
@@ -163,7 +161,7 @@ public class RecordingTests
 		Assert.True(Everyplay.IsRecording());
 		EveryplayManager.StopRec();
 
-		States.Change<RacePlayState>();
+		Boot.CampaignRace(2);
 		actions = Boot.Spawn<UIEveryplayActions>();
 		Boot.Frames(0.1f);
 		Assert.False(actions);

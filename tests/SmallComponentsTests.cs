@@ -58,8 +58,7 @@ public class SmallComponentsTests
 		var game = Boot.Game();
 		var kept = new GameObject("kept", typeof(KeepAlive));
 		var sceneObject = new GameObject("scene");
-		States.Change<LoadRaceState>();
-		Boot.Frames(0.1f);
+		Boot.CampaignRace(1);
 		Assert.True(kept && game && AudioSourcePool.instance);
 		Assert.False(sceneObject);
 	}

@@ -20,6 +20,7 @@ public class SpecialRaceTests
 	public void StagesFillUpToTheLimitFollowTheirTimersAndAreRebuilt()
 	{
 		Boot.Game();
+		DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.CarSelectionSaveData>().lastCarSelectedId = 1;
 		List<SpecialRaceStageData> x = Stages(RaceType.XRace);
 		Assert.Equal(2, x.Count);
 		Assert.NotEqual(x[0].levelResourcePath + x[0].stageAndCarData.stageType, x[1].levelResourcePath + x[1].stageAndCarData.stageType);
@@ -31,11 +32,12 @@ public class SpecialRaceTests
 		Owner.UnsafeRemove<UIXRacePreviewPanelContext>();
 		Boot.Frames(0.5f);
 		Assert.All(x, s => Assert.True(s.openedAndHasAttempts));
-		RaceContextData.RememberSpecialRace(x[0]);
-		States.Change<RacePlayState>();
+		Race(x[0]);
 		Assert.Equal(SpecialRaceStageData.maxAttempts - 1, x[0].attempts);
 
-		States.Change<WorldMapState>();
+		// The back key leaves the race for the map.
+		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
+		Assert.True(Owner.IsActive<UIMapContext>());
 		Boot.Frames(62);
 		Assert.All(x, s => Assert.Equal(SpecialRaceStageStateType.Removed, s.state));
 		Assert.Empty(Stages(RaceType.XRace).Intersect(x));
@@ -45,15 +47,25 @@ public class SpecialRaceTests
 		Assert.Equal(3, Stages(RaceType.XRace).Count);
 
 		List<SpecialRaceStageData> random = Stages(RaceType.RandomRace);
-		GlobalEventSystem.GlobalEventSystem<ChapterCompletedEvent>.Raise(new ChapterCompletedEvent());
+		// The chapter's last stage won.
+		Boot.CampaignRace(5);
+		RaceGameCtx.instance.raceManager.Finish(1, 40f);
 		Assert.Empty(Stages(RaceType.RandomRace).Intersect(random));
 
-		SpecialRaceStageData raced = Stages(RaceType.XRace)[0];
-		RaceContextData.RememberSpecialRace(raced);
-		States.Change<RacePlayState>();
+		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
+		Boot.Frames(61);
+		SpecialRaceStageData raced = Stages(RaceType.XRace).First(stage => stage.availableForRace);
+		Race(raced);
 		EngineLoop.SetApplicationFocus(false);
 		Boot.Game(Application.persistentDataPath);
 		Assert.Equal(SpecialRaceStageData.maxAttempts - 1, SpecialRace.GetStage(RaceType.XRace, raced.id).attempts);
+	}
+
+	/// <summary>Opens the stage's preview, as its list does, and starts its race.</summary>
+	static void Race(SpecialRaceStageData stage)
+	{
+		Owner.Push<UIXRacePreviewPanelContext>().Link(stage);
+		Boot.Race(Owner.Get<UIXRacePreviewPanelContext>());
 	}
 
 	static List<RaceChainTemplate> Items(BaseChainContext list)
@@ -99,18 +111,10 @@ public class SpecialRaceTests
 		Assert.Equal(1, DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.CarSelectionSaveData>().lastCarSelectedId);
 	}
 
-	/// <summary>The fuel start button a screen's prefab holds among its children.</summary>
-	static void GiveFuelButton<T>() where T : Component
-	{
-		Resources.MakePlaceholder(typeof(StageFuelButton), 0).transform.SetParent(Resources.Load<T>(typeof(T).Name).transform, false);
-	}
-
 	[Fact]
 	public void PreviewShowsTheStageAndStartsItsRaceForFuel()
 	{
 		Boot.Game();
-		GiveFuelButton<UIXRacePreviewPanelContext>();
-		GiveFuelButton<UIBoostersPreChoicePanelContext>();
 		DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.CarSelectionSaveData>().lastCarSelectedId = 2;
 		Boot.Frames(61);
 		SpecialRaceStageData stage = Stages(RaceType.XRace)[0];
@@ -135,7 +139,6 @@ public class SpecialRaceTests
 		Owner.UnsafeRemove<UIBoostersPreChoicePanelContext>();
 		preview.GetComponentInChildren<StageFuelButton>().button.onClick.Invoke();
 		Assert.True(States.IsCurrent<LoadRaceState>());
-		Assert.Equal(1, DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.FuelSaveData>().spent);
 		Assert.Equal(stage.id, RaceContextData.lastSpecialRaceId);
 	}
 
@@ -169,7 +172,6 @@ public class SpecialRaceTests
 	public void BoostersPreChoiceStartsOrAsksBeforeLeavingWithBoughtBoosters()
 	{
 		Boot.Game();
-		GiveFuelButton<UIBoostersPreChoicePanelContext>();
 		MoneyManager money = DependencyInjector.Resolve<MoneyManager>();
 		StageMetaGrom stageMeta = DependencyInjector.Resolve<DB.BaseModel>().GetById<StageMetaGrom>(1);
 		UIBoostersPreChoicePanelContext panel = Owner.Push<UIBoostersPreChoicePanelContext>();
@@ -199,35 +201,44 @@ public class SpecialRaceTests
 	public void BoostersChoiceLoadsReloadsOrRestartsTheRace()
 	{
 		Boot.Game();
-		GiveFuelButton<UIBoostersChoicePanelContext>();
-		StageMetaGrom stageMeta = DependencyInjector.Resolve<DB.BaseModel>().GetById<StageMetaGrom>(1);
-		RaceContextData.lastCampaignId = CampaignsIds.Story;
-		UIBoostersChoicePanelContext panel = Owner.Push<UIBoostersChoicePanelContext>();
-		panel.LinkToStage(stageMeta, false);
-		Assert.True(Owner.Get<UITopGarageRowContext>().restartMode);
-		Assert.True(panel.boostersBlocker.activeSelf);
-		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
-		Boot.Frames(0.2f);
-		Assert.False(Owner.IsActive<UIBoostersChoicePanelContext>());
-
-		RaceContextData.lastCampaignId = 0;
-		new GameObject("Race").AddComponent<RaceGameCtx>().raceManager = new GameObject("RaceManager").AddComponent<RaceManager>();
+		DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.CarSelectionSaveData>().lastCarSelectedId = 1;
+		SaveData.FuelSaveData fuel = DependencyInjector.Resolve<SaveData.SaveDataProxy>().Get<SaveData.FuelSaveData>();
+		Boot.Frames(61);
 		List<SpecialRaceStageData> stages = Stages(RaceType.XRace);
-		RaceContextData.RememberSpecialRace(stages[0]);
-		for (int i = 0; i < SpecialRaceStageData.maxAttempts; i++) stages[0].DecreaseAttempts();
-		Owner.Push<UIBoostersChoicePanelContext>().LinkToStage(stageMeta, true);
+		for (int i = 1; i < SpecialRaceStageData.maxAttempts; i++) stages[0].DecreaseAttempts();
+		Race(stages[0]);
+		UIBoostersChoicePanelContext panel = Owner.Push<UIBoostersChoicePanelContext>();
+		panel.LinkToStage(stages[0].GetStageMeta(), true);
+		Assert.True(Owner.Get<UITopGarageRowContext>().restartMode);
 		Assert.False(panel.boostersBlocker.activeSelf);
 		StageFuelButton fuelButton = panel.GetComponentInChildren<StageFuelButton>();
 		fuelButton.button.onClick.Invoke();
 		Assert.Equal(LocDB.Get("#special_race_no_attempts_message"), Owner.Get<UIModalWindowContext>().messageText.text);
-		RaceContextData.RememberSpecialRace(stages[1]);
+		Assert.Equal(1, fuel.spent);
+		Owner.UnsafeRemove<UIModalWindowContext>();
+		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
+		Boot.Frames(0.2f);
+		Assert.False(Owner.IsActive<UIBoostersChoicePanelContext>());
+
+		Race(stages[1]);
+		Owner.Push<UIBoostersChoicePanelContext>().LinkToStage(stages[1].GetStageMeta(), true);
 		fuelButton.button.onClick.Invoke();
 		Assert.True(States.IsCurrent<RaceRestartState>());
+		Boot.Frames(3.5f);
+		Assert.True(States.IsCurrent<RacePlayState>());
+		Assert.Equal(3, fuel.spent);
 
-		States.Change<RaceResultState>();
-		Owner.Push<UIBoostersChoicePanelContext>().LinkToStage(stageMeta, false);
+		RaceGameCtx.instance.raceManager.Finish(2, 60f);
+		Owner.Push<UIBoostersChoicePanelContext>().LinkToStage(stages[1].GetStageMeta(), false);
 		fuelButton.button.onClick.Invoke();
 		Assert.True(States.IsCurrent<RaceReloadState>());
+		Boot.Frames(3.5f);
+		Assert.True(States.IsCurrent<RacePlayState>());
+
+		// Boosters are blocked in the story campaign's races.
+		Boot.CampaignRace(1);
+		Owner.Push<UIBoostersChoicePanelContext>().LinkToStage(RaceContextData.lastStage, false);
+		Assert.True(panel.boostersBlocker.activeSelf);
 	}
 
 	[Fact]

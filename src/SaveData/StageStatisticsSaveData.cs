@@ -21,6 +21,20 @@ namespace SaveData
 			DataInvalidatedEvent.Call(this);
 		}
 
+		/// <summary>
+		/// A win counts as a successful try; the best finish rank is kept.
+		/// </summary>
+		public void AddResult(int stageId, int finishRank)
+		{
+			if (finishRank == 1)
+			{
+				successfulTries[stageId] = GetNumberOfSuccessfullTries(stageId) + 1;
+			}
+			int bestRank = GetFinishRankOnStage(stageId);
+			finishRanks[stageId] = bestRank == 0 ? finishRank : Math.Min(bestRank, finishRank);
+			DataInvalidatedEvent.Call(this);
+		}
+
 		public int GetNumberOfTries(int stageId)
 		{
 			return tries.TryGetValue(stageId, out int count) ? count : 0;

@@ -1,7 +1,8 @@
 // Stand-in for Unity's UnityEngine.Resources. Load reads files under the game's Resources folder
 // (copied beside the game's assembly): text files as TextAsset, PNG files as Texture2D or Sprite.
 // A component type with no file behind it loads as a blank placeholder prefab: an inactive object
-// with the component, each serialized reference field holding a new blank placeholder.
+// with the component, each serialized reference field holding a new blank placeholder, and the
+// children that the layout (Resources/Layout.json: prefab name to child component types) gives it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,6 +15,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
         static GameObject s_prefabRoot;
+        static Dictionary<string, string[]> s_layout;
 
         public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
@@ -63,6 +65,13 @@ namespace UnityEngine
             var go = new GameObject(componentType.Name);
             go.transform.SetParent(s_prefabRoot.transform, false);
             Fill(go.AddComponent(componentType), depth);
+            s_layout ??= System.Text.Json.JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(Path.Combine(folder, "Layout.json")));
+            foreach (var childType in s_layout.GetValueOrDefault(componentType.Name, new string[0]))
+            {
+                var child = new GameObject(childType);
+                child.transform.SetParent(go.transform, false);
+                Fill(child.AddComponent(componentType.Assembly.GetType(childType)), depth + 1);
+            }
             return go;
         }
 

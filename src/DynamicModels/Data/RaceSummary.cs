@@ -8,5 +8,6 @@ namespace DynamicModels.Data
 		public static RaceSummary current;
 
 		public int finishRank;
+		public float raceTime;
 	}
 }

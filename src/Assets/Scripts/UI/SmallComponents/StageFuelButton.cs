@@ -6,11 +6,12 @@ using UnityEngine.UI;
 namespace Assets.Scripts.UI.SmallComponents
 {
 	/// <summary>
-	/// Start button of a race: spends the race's fuel, then starts it.
+	/// Start button of a race: starts it when the tank holds the race's fuel, which the race spends
+	/// once it really starts.
 	/// </summary>
 	public class StageFuelButton : MonoBehaviour
 	{
-		const int FUEL_PER_RACE = 1;
+		public const int FUEL_PER_RACE = 1;
 
 		public Button button;
 
@@ -41,7 +42,7 @@ namespace Assets.Scripts.UI.SmallComponents
 
 		public void SpendFuelAndTryStart()
 		{
-			if (DI.DependencyInjector.Resolve<FuelService>().TrySpendFuel(FUEL_PER_RACE)) m_onStart();
+			if (DI.DependencyInjector.Resolve<FuelService>().HasFuel(FUEL_PER_RACE)) m_onStart();
 			else UIModalWindowContext.Show(m_owner, "#no_fuel_title", "#no_fuel_message", "#ui_ok");
 		}
 	}

@@ -1,10 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
+using Command;
 using DI;
-using SaveData;
 using DB;
 using DB.Meta;
+using DB.Meta.SmallSerializables;
 
 /// <summary>
 /// Grants level-up rewards only on the world map; a level reached elsewhere is held back until the
@@ -14,18 +15,11 @@ public class PlayerLevelUpManager : MonoBehaviour
 {
     ContextOwner m_owner;
     PlayerManager m_playerManager;
-    SaveDataProxy m_saveDataProxy;
-    ExperienceSaveData m_experienceSaveData;
     int m_minLevel;
     bool m_rewardOnWorldMap;
-    BaseModel m_model;
 
     void Start()
     {
-        m_model = DependencyInjector.Resolve<BaseModel>();
-        m_saveDataProxy = DependencyInjector.Resolve<SaveDataProxy>();
-        m_experienceSaveData = m_saveDataProxy.Get<ExperienceSaveData>();
-
         m_playerManager = DependencyInjector.Resolve<PlayerManager>();
         m_playerManager.PlayerLevelChangedEvent += OnPlayerLevelChanged;
 
@@ -60,40 +54,21 @@ public class PlayerLevelUpManager : MonoBehaviour
 
     private void Reward(int level)
     {
-        // The saved rewarded flag means each level pays out at most once, even if the event fires
-        // again.
-        if (!m_experienceSaveData.IsLevelRewarded(level))
+        FuelService fuelService = DependencyInjector.Resolve<FuelService>();
+        // Read before the grant refills it, because the popup mentions fuel only when the tank was
+        // not already full.
+        bool showFuelFullMessage = !fuelService.isFuelFull;
+
+        // The command pays each level at most once and returns null when the level was already
+        // rewarded or has no drop row.
+        List<InventoryItem> generatedItems;
+        DropReward dropReward = LevelUpRewardCommand.GrantReward(level, out generatedItems);
+
+        // Without a linked owner the reward is still given but no popup is shown.
+        if (dropReward != null && m_owner != null)
         {
-            // The level is marked before the meta lookup, so a level with no drop row is never
-            // checked again.
-            m_experienceSaveData.SetLevelRewarded(level);
-
-            List<PlayerLevelUpDropMetaGrom> levelUpDropMetaItems = m_model.QueryAll<PlayerLevelUpDropMetaGrom>();
-            PlayerLevelUpDropMetaGrom levelUpDropMetaItem = levelUpDropMetaItems.Find(target => target.id == level);
-            if (levelUpDropMetaItem == null)
-            {
-                return;
-            }
-
-            if (levelUpDropMetaItem.dropReward != null)
-            {
-                MoneyManager moneyManager = DependencyInjector.Resolve<MoneyManager>();
-                moneyManager.AddMoney(levelUpDropMetaItem.dropReward.actualCoins, MoneyManager.MoneyIncreasedReason.LevelUp);
-                moneyManager.AddGold(levelUpDropMetaItem.dropReward.actualGold, MoneyManager.MoneyIncreasedReason.LevelUp);
-            }
-
-            FuelService fuelService = DependencyInjector.Resolve<FuelService>();
-            // Read before the refill, because the popup mentions fuel only when the tank was not
-            // already full.
-            bool showFuelFullMessage = !fuelService.isFuelFull;
-            fuelService.RestoreFullFuel();
-
-            // Without a linked owner the reward is still given but no popup is shown.
-            if (m_owner != null)
-            {
-                UIPlayerLevelUpContext uiPlayerLevelUp = m_owner.Push<UIPlayerLevelUpContext>();
-                uiPlayerLevelUp.Link(m_owner, level, levelUpDropMetaItem.dropReward, null, showFuelFullMessage);
-            }
+            UIPlayerLevelUpContext uiPlayerLevelUp = m_owner.Push<UIPlayerLevelUpContext>();
+            uiPlayerLevelUp.Link(m_owner, level, dropReward, generatedItems, showFuelFullMessage);
         }
     }
 

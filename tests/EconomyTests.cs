@@ -263,6 +263,7 @@ public class EconomyTests
 		Assert.True(window.fuelRestoredMessage.gameObject.activeSelf);
 		Assert.Equal("1 000", window.rewardPanel.dropCurrencyItem.coinsText.text);
 		Assert.Equal(new[] { "Kaze", "Brute" }, System.Array.ConvertAll(window.rewardPanel.container.GetComponentsInChildren<RewardCarItem>(), c => c.nameText.text));
+		Assert.Equal((1, 1), (Inv.GetCount("container_1"), window.rewardPanel.itemsViewer.container.childCount));
 		window.OkButton();
 		Assert.False(Owner.IsActive<UIPlayerLevelUpContext>());
 		Assert.Null(LevelUpRewardCommand.GrantReward(2, out var items));

@@ -25,7 +25,15 @@ public class ContainerUtils
 
 		public override void Activate()
 		{
-			OpenContainer(contextOwner, m_stringId);
+			// A container opened meanwhile leaves nothing to show, so the queue goes on at once.
+			if (Inventory.instance.GetCount(m_stringId) > 0)
+			{
+				OpenContainer(contextOwner, m_stringId);
+			}
+			else
+			{
+				Completed();
+			}
 		}
 	}
 

@@ -126,9 +126,14 @@ public class EconomyTests
 		Boot.Frames(2.5f);
 		Assert.True(Owner.IsActive<UIContainerOpeningContext>());
 		Assert.Equal(0, Inv.GetCount("container_2"));
+		RaceContextData.lastRaceType = RaceType.SinglePlayer;
+		CheckBossRewardCommand.Execute(Model, 5);
+		Owner.Get<UIContainerOpeningContext>().OkButton();
 		ContainerUtils.SilentOpenAllContainerToInventory();
 		Assert.False(Inv.HasItems(InventoryItemType.Container));
 		Assert.Equal(10, Inv.GetCount("car_drawing_4"));
+		Boot.Frames(4.5f);
+		Assert.True(Owner.IsActive<UIBossRewardContext>());
 	}
 
 	[Fact]

@@ -101,7 +101,8 @@ public class EconomyTests
 		Assert.Same(card.itemSprite.sprites[1], card.itemSprite.image.sprite);
 		Assert.Equal(ContainerUtils.GetContainerColor(ContainerType.Rare), card.backgroundImage.color);
 		card.OnBuy();
-		Assert.True(Owner.IsActive<UINoEnoughMoneyModalPanelContext>());
+		Owner.Get<UINoEnoughMoneyModalPanelContext>().OnShopClick();
+		Assert.Equal(StoreItemType.Hard, Owner.Get<UIShopContext>().storeItemType);
 		Money.AddGold(130);
 		card.OnBuy();
 		Assert.Equal(10, Money.totalGold);

@@ -62,7 +62,9 @@ namespace UI.SmallComponents
 			}
 			else
 			{
-				m_owner.Push<UINoEnoughMoneyModalPanelContext>();
+				// The modal's Shop button opens the shop on the tab of the missing currency.
+				var storeItemType = m_storeItem.goldCost > 0 ? StoreItemType.Hard : StoreItemType.Soft;
+				m_owner.Push<UINoEnoughMoneyModalPanelContext>().clickShopEvent = () => UIShopContext.Show(m_owner, storeItemType, UIShopContext.ShopEnteredReasonType.UpgradeBuying);
 			}
 		}
 

@@ -48,7 +48,7 @@ public class UISkipContext : BaseContext
 		var ads = DependencyInjector.Resolve<Ads.IAdsProvider>();
 		if (ads.IsRewardedVideoUnityAdReady())
 		{
-			ads.ShowRewardedVideoUnityAd(result => m_skip.ProcessAdShow());
+			ads.ShowRewardedVideoUnityAd(result => { if (result == Ads.CustomShowAdResult.Finished) m_skip.ProcessAdShow(); });
 		}
 	}
 }

@@ -99,4 +99,15 @@ public class DataTests
 		Assert.Equal(4, xRace.GetStagesInfo(5)[0].id);
 		Assert.Null(xRace.GetStagesInfo(100));
 	}
+
+	// J13: with the summed limits below MAX_NODES, every replacement stage finds a free node.
+	[Fact]
+	public void ReplacementSpecialStagesFindFreeNodes()
+	{
+		Boot.Game();
+		DependencyInjector.Resolve<PlayerManager>().AddExperience(300);
+		Boot.Frames(250);
+		var nodes = new[] { RaceType.XRace, RaceType.MonoRace, RaceType.RandomRace }.SelectMany(SpecialRaces.SpecialRacesUtils.GetAvailableStages).Select(s => s.nodeId).ToList();
+		Assert.Equal(nodes.Count, nodes.Distinct().Count());
+	}
 }

@@ -110,4 +110,17 @@ public class DataTests
 		var nodes = new[] { RaceType.XRace, RaceType.MonoRace, RaceType.RandomRace }.SelectMany(SpecialRaces.SpecialRacesUtils.GetAvailableStages).Select(s => s.nodeId).ToList();
 		Assert.Equal(nodes.Count, nodes.Distinct().Count());
 	}
+
+	// J14: the car picked for a random race is saved.
+	[Fact]
+	public void CarPickedForARandomRaceIsKeptOverARestart()
+	{
+		Boot.Game();
+		var list = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Push<UIRandomRaceChainContext>();
+		list.GetComponentsInChildren<RaceChainTemplate>().First(item => item != list.raceChainTemplate).button.onClick.Invoke();
+		list.owner.Get<UIRandomRaceCarSelectionPanelContext>().OnSelectCarAndRide(Model.GetById<PlayerCarMetaGrom>(1));
+		Boot.Game(Application.persistentDataPath);
+		Assert.Equal(1, Saves.Get<CarSelectionSaveData>().lastCarSelectedId);
+	}
+
 }

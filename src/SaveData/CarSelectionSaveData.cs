@@ -7,6 +7,16 @@ namespace SaveData
 	{
 		public event Action<ISaveData> DataInvalidatedEvent;
 
-		public int lastCarSelectedId;
+		public int lastCarSelectedId
+		{
+			get { return m_lastCarSelectedId; }
+			set
+			{
+				m_lastCarSelectedId = value;
+				DataInvalidatedEvent.Call(this);
+			}
+		}
+
+		int m_lastCarSelectedId;
 	}
 }

@@ -37,7 +37,13 @@ public class CarUpgradeService
 	/// </summary>
 	public float GetFractionalTotalCarRating(int carId)
 	{
-		float rating = DependencyInjector.Resolve<BaseModel>().GetById<PlayerCarMetaGrom>(carId).rating;
+		PlayerCarMetaGrom car = DependencyInjector.Resolve<BaseModel>().GetById<PlayerCarMetaGrom>(carId);
+		// A car that is not in the data, such as car 0 when none is selected yet, has no rating.
+		if (car == null)
+		{
+			return 0;
+		}
+		float rating = car.rating;
 		foreach (UpgradeName upgradeName in UpgradeMetaGrom.genuineUpgradeNames)
 		{
 			foreach (var upgrade in GetInstalledUpgrades<UpgradeMetaGrom>(carId, upgradeName))

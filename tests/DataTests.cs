@@ -123,4 +123,13 @@ public class DataTests
 		Assert.Equal(1, Saves.Get<CarSelectionSaveData>().lastCarSelectedId);
 	}
 
+	// J15: with no car selected yet, a preview rates the car 0.
+	[Fact]
+	public void PreviewWithNoCarSelectedRatesItZero()
+	{
+		Boot.Game();
+		var preview = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Push<UIXRacePreviewPanelContext>();
+		preview.Link(SpecialRaces.SpecialRacesUtils.GetAvailableStages(RaceType.XRace)[0]);
+		Assert.StartsWith("0/", preview.rating.text);
+	}
 }

@@ -99,4 +99,37 @@ public class DataTests
 		Assert.Equal(4, xRace.GetStagesInfo(5)[0].id);
 		Assert.Null(xRace.GetStagesInfo(100));
 	}
+
+	// J13: with the summed limits below MAX_NODES, every replacement stage finds a free node.
+	[Fact]
+	public void ReplacementSpecialStagesFindFreeNodes()
+	{
+		Boot.Game();
+		DependencyInjector.Resolve<PlayerManager>().AddExperience(300);
+		Boot.Frames(250);
+		var nodes = new[] { RaceType.XRace, RaceType.MonoRace, RaceType.RandomRace }.SelectMany(SpecialRaces.SpecialRacesUtils.GetAvailableStages).Select(s => s.nodeId).ToList();
+		Assert.Equal(nodes.Count, nodes.Distinct().Count());
+	}
+
+	// J14: the car picked for a random race is saved.
+	[Fact]
+	public void CarPickedForARandomRaceIsKeptOverARestart()
+	{
+		Boot.Game();
+		var list = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Push<UIRandomRaceChainContext>();
+		list.GetComponentsInChildren<RaceChainTemplate>().First(item => item != list.raceChainTemplate).button.onClick.Invoke();
+		list.owner.Get<UIRandomRaceCarSelectionPanelContext>().OnSelectCarAndRide(Model.GetById<PlayerCarMetaGrom>(1));
+		Boot.Game(Application.persistentDataPath);
+		Assert.Equal(1, Saves.Get<CarSelectionSaveData>().lastCarSelectedId);
+	}
+
+	// J15: with no car selected yet, a preview rates the car 0.
+	[Fact]
+	public void PreviewWithNoCarSelectedRatesItZero()
+	{
+		Boot.Game();
+		var preview = DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner.Push<UIXRacePreviewPanelContext>();
+		preview.Link(SpecialRaces.SpecialRacesUtils.GetAvailableStages(RaceType.XRace)[0]);
+		Assert.StartsWith("0/", preview.rating.text);
+	}
 }

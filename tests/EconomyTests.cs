@@ -101,7 +101,8 @@ public class EconomyTests
 		Assert.Same(card.itemSprite.sprites[1], card.itemSprite.image.sprite);
 		Assert.Equal(ContainerUtils.GetContainerColor(ContainerType.Rare), card.backgroundImage.color);
 		card.OnBuy();
-		Assert.True(Owner.IsActive<UINoEnoughMoneyModalPanelContext>());
+		Owner.Get<UINoEnoughMoneyModalPanelContext>().OnShopClick();
+		Assert.Equal(StoreItemType.Hard, Owner.Get<UIShopContext>().storeItemType);
 		Money.AddGold(130);
 		card.OnBuy();
 		Assert.Equal(10, Money.totalGold);
@@ -126,9 +127,14 @@ public class EconomyTests
 		Boot.Frames(2.5f);
 		Assert.True(Owner.IsActive<UIContainerOpeningContext>());
 		Assert.Equal(0, Inv.GetCount("container_2"));
+		RaceContextData.lastRaceType = RaceType.SinglePlayer;
+		CheckBossRewardCommand.Execute(Model, 5);
+		Owner.Get<UIContainerOpeningContext>().OkButton();
 		ContainerUtils.SilentOpenAllContainerToInventory();
 		Assert.False(Inv.HasItems(InventoryItemType.Container));
 		Assert.Equal(10, Inv.GetCount("car_drawing_4"));
+		Boot.Frames(4.5f);
+		Assert.True(Owner.IsActive<UIBossRewardContext>());
 	}
 
 	[Fact]
@@ -263,6 +269,7 @@ public class EconomyTests
 		Assert.True(window.fuelRestoredMessage.gameObject.activeSelf);
 		Assert.Equal("1 000", window.rewardPanel.dropCurrencyItem.coinsText.text);
 		Assert.Equal(new[] { "Kaze", "Brute" }, System.Array.ConvertAll(window.rewardPanel.container.GetComponentsInChildren<RewardCarItem>(), c => c.nameText.text));
+		Assert.Equal((1, 1), (Inv.GetCount("container_1"), window.rewardPanel.itemsViewer.container.childCount));
 		window.OkButton();
 		Assert.False(Owner.IsActive<UIPlayerLevelUpContext>());
 		Assert.Null(LevelUpRewardCommand.GrantReward(2, out var items));

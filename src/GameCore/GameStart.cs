@@ -23,7 +23,7 @@ namespace GameCore
 
 			// Garage: car upgrades and VIP.
 			DependencyInjector.Register(new CarUpgradeService());
-			DependencyInjector.Register(new VIPService());
+			DependencyInjector.Register(new VIPService(DependencyInjector.Resolve<SaveData.SaveDataProxy>()));
 
 			// Recording.
 			gameObject.AddComponent<EveryplayManager>();

@@ -25,8 +25,11 @@ namespace SaveData
 
 		public void SetShown(TutorialKeys key)
 		{
-			shown.Add(key);
-			DataInvalidatedEvent.Call(this);
+			if (!shown.Contains(key))
+			{
+				shown.Add(key);
+				DataInvalidatedEvent.Call(this);
+			}
 		}
 
 		public bool IsStarted(TutorialKeys key)
@@ -36,8 +39,11 @@ namespace SaveData
 
 		public void SetStarted(TutorialKeys key)
 		{
-			started.Add(key);
-			DataInvalidatedEvent.Call(this);
+			if (!started.Contains(key))
+			{
+				started.Add(key);
+				DataInvalidatedEvent.Call(this);
+			}
 		}
 	}
 }

@@ -20,7 +20,7 @@ public class RecordingTests
 	public void ScreenshotIsWrittenSharedAndFailsBack()
 	{
 		Boot.Game();
-		DynamicModelManager.Get<CarSelection>().SetCurrentCar(1);
+		DynamicModelManager.Get<CarSelection>().SetCurrentCar(2);
 		Owner.Push<UIBottomGarageRowContext>();
 		Owner.Push<UISelectCarContext>();
 		Owner.Push<UICarOverviewPanelContext>();
@@ -28,7 +28,7 @@ public class RecordingTests
 		Input.Tap();
 		Boot.Frames(0.1f);
 		Assert.False(Owner.IsActive<UIScreenshotingModePanelContext>());
-		DependencyInjector.Resolve<SaveDataProxy>().Get<PlayerCarsSaveData>().SetCarPurchased(1, true);
+		DependencyInjector.Resolve<SaveDataProxy>().Get<PlayerCarsSaveData>().SetCarPurchased(2, true);
 		Input.Tap();
 		Boot.Frames(0.2f);
 		var mode = (UIScreenshotingModePanelContext)Owner.GetTopContextItem();
@@ -107,9 +107,6 @@ public class RecordingTests
 	public void RecordsFromRaceStartToAfterTheDelayAndPausesWithTheGame()
 	{
 		Boot.Game();
-		GlobalEventSystem<RaceStartedEvent>.Raise(new RaceStartedEvent());
-		Assert.False(Everyplay.IsRecording());
-		DependencyInjector.Resolve<SaveDataProxy>().Get<ShownTutorialsSaveData>().SetShown(TutorialKeys.TutorialStage);
 		GlobalEventSystem<RaceStartedEvent>.Raise(new RaceStartedEvent());
 		Assert.True(Everyplay.IsRecording());
 		GlobalEventSystem<GamePausedEvent>.Raise(new GamePausedEvent { isPaused = true });

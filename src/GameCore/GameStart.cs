@@ -56,6 +56,15 @@ namespace GameCore
 			DependencyInjector.Register(gameObject.AddComponent<SpecialRaces.RandomRaces.RandomRace>());
 			gameObject.AddComponent<SpecialRaceTimersFilter>();
 
+			// A new save: the player gets the tutorial car and the lesson race is done, as the BuyCar
+			// and lesson race tutorials, which are not part of this code, would leave them.
+			var shownTutorials = saveDataProxy.Get<SaveData.ShownTutorialsSaveData>();
+			if (!shownTutorials.IsShown(TutorialKeys.TutorialStage))
+			{
+				saveDataProxy.Get<SaveData.PlayerCarsSaveData>().SetCarPurchased(DB.Globals.GlobalParams.instance.tutorialParams.tutorialBuyCarId, true);
+				shownTutorials.SetShown(TutorialKeys.TutorialStage);
+			}
+
 			// Tutorials: the first one not yet shown becomes current.
 			Tutors.TutorialHelper.StartFirstFSM();
 

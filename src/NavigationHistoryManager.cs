@@ -15,10 +15,12 @@ public class NavigationHistoryManager
 	}
 
 	/// <summary>
-	/// The back key: listeners hear it first, then the context on top handles it.
+	/// The back key: a tutorial highlight is closed, listeners hear it, then the context on top
+	/// handles it.
 	/// </summary>
 	public void Back()
 	{
+		Utils.TutorHighlightUtils.ForceCloseTutorFade(contextOwner);
 		PreBackEvent.Call();
 		BaseContext top = contextOwner.GetTopContextItem();
 		if (top != null)

@@ -7,6 +7,11 @@ public class UITopGarageRowContext : BaseContext
 
 	public bool restartMode { get; private set; }
 
+	void Awake()
+	{
+		backButton.onClick.AddListener(DI.DependencyInjector.Resolve<NavigationHistoryManager>().Back);
+	}
+
 	public void SetRestartMode()
 	{
 		restartMode = true;

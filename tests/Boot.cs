@@ -19,6 +19,13 @@ public static class Boot
 
 	public static void Frames(float seconds) { EngineLoop.RunFrames(seconds); }
 
+	/// <summary>Takes the player past the tutorials, whose highlights hold the map's pop-ups back.</summary>
+	public static void PastTutorials()
+	{
+		Tutors.BasicTutorsFSM.StartFSM<Tutors.BasicTutorsFSM>();
+		Utils.TutorHighlightUtils.ForceCloseTutorFade(DI.DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner);
+	}
+
 	/// <summary>A scene object carrying T, with its serialized references filled as a prefab's.</summary>
 	public static T Spawn<T>() where T : Component
 	{

@@ -30,6 +30,7 @@ public class CoreTests
 	public void MapEventsShowOneAtATimeLowestPriorityFirst()
 	{
 		Boot.Game();
+		Boot.PastTutorials();
 		MapEvent.shown.Clear();
 		foreach (int priority in new[] { 3000, 1000, 2000 })
 			GameNotifications.Add(new MapEvent(), priority);
@@ -48,6 +49,7 @@ public class CoreTests
 	public void MapEventsWaitForTheMapOrAllowedGarageOnTopAndUnlockedUI()
 	{
 		Boot.Game();
+		Boot.PastTutorials();
 		MapEvent.shown.Clear();
 		UIModalWindowContext.Show(Owner, "#ui_ok", "#ui_ok", "#ui_ok");
 		UI.GameUI.Lock(Owner);

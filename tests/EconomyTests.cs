@@ -24,6 +24,7 @@ public class EconomyTests
 	static void Start(string path = null)
 	{
 		Boot.Game(path);
+		Boot.PastTutorials();
 		Boot.Frames(0.1f);
 	}
 

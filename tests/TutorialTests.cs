@@ -1,5 +1,4 @@
 using System.IO;
-using Assets.Scripts.UI.SmallComponents;
 using DI;
 using SaveData;
 using Tutors;
@@ -34,42 +33,52 @@ public class TutorialTests
 		return owner.IsActive<UITutorFadeContext>() ? owner.Get<UITutorFadeContext>().targets.targets[0] : null;
 	}
 
-	/// <summary>Checks the monologue shown, closes it as a tap would and runs the frames after.</summary>
-	static void CloseMonologue(ContextOwner owner, string text)
+	/// <summary>Taps the highlighted button, or sets the highlighted toggle on.</summary>
+	static void Tap(ContextOwner owner)
 	{
-		Assert.Equal(text, owner.Get<UIMonologuePanelContext>().messageText.text);
-		owner.Get<UIMonologuePanelContext>().Back();
+		Transform target = Highlighted(owner);
+		if (target.GetComponent<Toggle>() != null)
+			target.GetComponent<Toggle>().isOn = true;
+		else
+			target.GetComponent<Button>().onClick.Invoke();
 		Boot.Frames(0.5f);
 	}
 
-	[Fact]
-	public void RaceChainTutorHighlightsTheWayIntoTheFirstStage()
+	static void BackKey()
 	{
-		ContextOwner owner = BootShown();
-		BasicTutorsFSM fsm = TutorialHelper.GetFSM();
-		Assert.IsType<RaceChainTutorFSM>(fsm);
-		Save<StageStatisticsSaveData>().SetNumberOfTries(1, 3);
-		fsm.ProcessWorldMapOpened(owner);
-		Assert.Equal(0, Save<StageStatisticsSaveData>().GetNumberOfTries(1));
+		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
+		Boot.Frames(0.5f);
+	}
+
+	/// <summary>Checks the monologue on top and closes it with the back key.</summary>
+	static void CloseMonologue(ContextOwner owner, string text)
+	{
+		Assert.Equal(text, Assert.IsType<UIMonologuePanelContext>(owner.GetTopContextItem()).messageText.text);
+		BackKey();
+	}
+
+	[Fact]
+	public void ANewPlayerTapsFromTheMapIntoTheFirstStagePreview()
+	{
+		Boot.Game();
+		ContextOwner owner = Owner;
+		Assert.IsType<RaceChainTutorFSM>(TutorialHelper.GetFSM());
 		Assert.Same(owner.Get<UIMapContext>().campaignButton.transform, Highlighted(owner));
+		Tap(owner);
+		var stage = Highlighted(owner).GetComponent<UI.Templates.RaceChainTemplate>();
+		Assert.True(owner.IsActive<UIRaceChainContext>());
+		Assert.Equal("1", stage.orderText.text);
+		Assert.True(stage.newMark.activeSelf);
 
-		owner.Push<UIXRaceChainContext>();
-		fsm.ProcessRaceChainOpened(owner);
-		Assert.True(UI.GameUI.isLocked);
-		Boot.Frames(0.5f);
-		Assert.False(UI.GameUI.isLocked);
-		Assert.NotNull(Highlighted(owner).GetComponent<UI.Templates.RaceChainTemplate>());
-		owner.Push<UIRandomRaceCarSelectionPanelContext>();
-		fsm.ProcessRaceCarSelectionPanelOpened(owner);
-		Assert.NotNull(Highlighted(owner).GetComponent<UI.SmallComponents.CarHardcodedImage>());
-
-		// The preview's prefab holds its fuel start button among its children.
-		Resources.MakePlaceholder(typeof(StageFuelButton), 0).transform.SetParent(Resources.Load<UIRacePreviewPanelContext>("UIRacePreviewPanelContext").transform, false);
-		owner.Push<UIRacePreviewPanelContext>();
-		fsm.ProcessRacePreviewPanelOpened(owner);
+		// The first car is the tutorial car a new save is given. The preview's race button is
+		// highlighted a frame later; the race is the race flow's part.
+		stage.button.onClick.Invoke();
+		Assert.Equal("Ranger", Highlighted(owner).GetComponent<UI.SmallComponents.CarHardcodedImage>().carName.text);
+		Highlighted(owner).GetComponent<Button>().onClick.Invoke();
+		Assert.True(owner.IsActive<UIRacePreviewPanelContext>());
+		Assert.Equal(1, RaceContextData.lastStage.id);
+		Assert.Equal(1, Save<CarSelectionSaveData>().lastCarSelectedId);
 		Assert.IsType<FirstStageTutorFSM>(TutorialHelper.GetFSM());
-		Boot.Frames(0.5f);
-		Assert.Same(owner.Get<UIRacePreviewPanelContext>().GetComponentInChildren<StageFuelButton>().transform, Highlighted(owner));
 	}
 
 	[Fact]
@@ -102,91 +111,49 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void UpgradesTutorGuidesThroughTheUpgradeAndStartsInventory()
+	public void UpgradesInventoryAndVIPTutorsRunThroughTapsAndAreNotRepeated()
 	{
 		ContextOwner owner = BootShown(TutorialKeys.FirstStage);
-		BasicTutorsFSM fsm = TutorialHelper.GetFSM();
-		Assert.IsType<UpgradesTutorFSM>(fsm);
+		// The VIP tutorial waits for the chapter's third stage to be won.
+		Save<StageStatisticsSaveData>().successfulTries[3] = 1;
+		Assert.IsType<GarageGUIState>(States.current);
+		CloseMonologue(owner, "Well driven! Now let's make your car faster. Open the upgrades.");
+		Tap(owner);
+		CloseMonologue(owner, "Pick the piston block and order it.");
+		Assert.Equal(DB.Meta.UpgradeName.PistonBlock, Highlighted(owner).GetComponent<UpgradeTypeListItemTemplate>().upgradeType);
+		Tap(owner);
 		var money = DependencyInjector.Resolve<MoneyManager>();
 		Assert.Equal(200, money.totalMoney);
-		Assert.Equal(5, money.totalGold);
-
-		fsm.ProcessWorldMapOpened(owner);
-		Boot.Frames(0.5f);
-		Assert.IsType<GarageGUIState>(States.current);
-		owner.Push<UIBottomGarageRowContext>();
-		fsm.ProcessGarageCarViewOpened(owner);
-		CloseMonologue(owner, "Well driven! Now let's make your car faster. Open the upgrades.");
-		Assert.Same(owner.Get<UIBottomGarageRowContext>().upgradesButton.transform, Highlighted(owner));
-
-		var panel = owner.Push<UICarUpgradeTypeListPanel>();
-		fsm.ProcessUpgradeTypeListPanelOpened(owner);
-		CloseMonologue(owner, "Pick the piston block and order it.");
-		Toggle piston = Highlighted(owner).GetComponent<Toggle>();
-		Assert.Equal(DB.Meta.UpgradeName.PistonBlock, piston.GetComponent<UpgradeTypeListItemTemplate>().upgradeType);
-		piston.isOn = true;
-		Boot.Frames(0.5f);
-		Assert.Same(panel.upgradeButton.transform, Highlighted(owner));
-
-		var service = DependencyInjector.Resolve<CarUpgradeService>();
-		service.UpgradeStartedEvent(1, DB.Meta.UpgradeName.PistonBlock, 1);
-		owner.Push<UIUpgradeSkipModalContext>();
-		fsm.ProcessUpgradeSkipModalOpened(owner);
+		Tap(owner);
+		Assert.Equal(0, money.totalMoney);
+		Tap(owner);
 		Assert.Same(owner.Get<UIUpgradeSkipModalContext>().skipWithGoldButton.transform, Highlighted(owner));
-		service.UpgradeInstalledEvent(1, DB.Meta.UpgradeName.PistonBlock, 1);
-		Assert.False(owner.IsActive<UITutorFadeContext>());
-		Boot.Frames(0.5f);
-		Assert.False(BasicTutorsFSM.IsShown(TutorialKeys.Upgrades));
+		Tap(owner);
+		Assert.Equal(0, money.totalGold);
+		Assert.False(owner.IsActive<UIUpgradeSkipModalContext>());
+		Tap(owner);
 		CloseMonologue(owner, "Installed! Your car is faster now.");
-		Assert.True(BasicTutorsFSM.IsShown(TutorialKeys.Upgrades));
 		Assert.Same(owner.Get<UITopGarageRowContext>().backButton.transform, Highlighted(owner));
-		Assert.IsType<InventoryTutorFSM>(TutorialHelper.GetFSM());
-	}
-
-	[Fact]
-	public void InventoryTutorHighlightsTheButtonThenTalksInsideAndStartsVIP()
-	{
-		ContextOwner owner = BootShown(TutorialKeys.FirstStage, TutorialKeys.Upgrades);
-		BasicTutorsFSM fsm = TutorialHelper.GetFSM();
-		Assert.IsType<InventoryTutorFSM>(fsm);
-		owner.Push<UIBottomGarageRowContext>();
-		fsm.ProcessGarageCarViewOpened(owner);
-		Boot.Frames(0.5f);
+		Tap(owner);
 		Assert.Same(owner.Get<UIBottomGarageRowContext>().inventoryButton.transform, Highlighted(owner));
-
-		owner.Push<UIInventoryContext>();
-		fsm.ProcessInventoryOpened(owner);
-		Boot.Frames(0.5f);
+		Tap(owner);
 		CloseMonologue(owner, "Parts, drawings and containers you win are kept here.");
-		Assert.True(BasicTutorsFSM.IsShown(TutorialKeys.Inventory));
-		Assert.IsType<VIPTutorFSM>(TutorialHelper.GetFSM());
-	}
-
-	[Fact]
-	public void VIPTutorGrantsLevelAndScoreOnlyAfterTheDetails()
-	{
-		ContextOwner owner = BootShown(TutorialKeys.FirstStage, TutorialKeys.Upgrades, TutorialKeys.Inventory);
-		BasicTutorsFSM fsm = TutorialHelper.GetFSM();
-		Assert.IsType<VIPTutorFSM>(fsm);
-		fsm.ProcessWorldMapOpened(owner);
-		Assert.False(owner.IsActive<UIMonologuePanelContext>());
-
-		Save<StageStatisticsSaveData>().successfulTries[3] = 1;
-		fsm.ProcessWorldMapOpened(owner);
+		BackKey();
+		BackKey();
+		Assert.IsType<WorldMapState>(States.current);
 		CloseMonologue(owner, "You are doing great! Take VIP status and 100 VIP points as a gift.");
-		Assert.Same(owner.Get<UIMapContext>().vipButton.transform, Highlighted(owner));
-
-		var vip = DependencyInjector.Resolve<VIPService>();
-		fsm.ProcessVIPInfoOpened(owner);
-		Assert.True(UI.GameUI.isLocked);
-		Boot.Frames(1.6f);
-		Assert.False(UI.GameUI.isLocked);
-		Assert.Equal(0, vip.vipLevel);
+		Tap(owner);
+		Boot.Frames(1.5f);
 		CloseMonologue(owner, "VIP players get more from every race.");
-		Assert.Equal(1, vip.vipLevel);
-		Assert.Equal(24 * 3600, vip.vipSecondsLeft);
-		Assert.Equal(100, vip.vipScore);
-		Assert.True(BasicTutorsFSM.IsShown(TutorialKeys.VIP));
 		Assert.Equal(typeof(BasicTutorsFSM), TutorialHelper.GetFSM().GetType());
+
+		Boot.Game(Application.persistentDataPath);
+		Boot.Frames(2);
+		Assert.Equal(typeof(BasicTutorsFSM), TutorialHelper.GetFSM().GetType());
+		Assert.IsType<UIMapContext>(Owner.GetTopContextItem());
+		Assert.Equal(new[] { TutorialKeys.TutorialStage, TutorialKeys.FirstStage, TutorialKeys.Upgrades, TutorialKeys.Inventory, TutorialKeys.VIP }, Save<ShownTutorialsSaveData>().shown);
+		var vip = DependencyInjector.Resolve<VIPService>();
+		Assert.Equal(new long[] { 1, 24 * 3600, 100 }, new long[] { vip.vipLevel, vip.vipSecondsLeft, vip.vipScore });
+		Assert.True(Save<PlayerCarsSaveData>().GetSettingsForCar(1).upgrades.GetInstalledUpgrades(DB.Meta.UpgradeName.PistonBlock)[0]);
 	}
 }

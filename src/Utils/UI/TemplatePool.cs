@@ -15,6 +15,8 @@ namespace Utils.UI
 		public TemplatePool(T template)
 		{
 			m_template = template;
+			// The template itself is no item.
+			m_template.gameObject.SetActive(false);
 		}
 
 		public T Get()

@@ -23,7 +23,7 @@ namespace GameCore
 
 			// Garage: car upgrades and VIP.
 			DependencyInjector.Register(new CarUpgradeService());
-			DependencyInjector.Register(new VIPService());
+			DependencyInjector.Register(new VIPService(DependencyInjector.Resolve<SaveData.SaveDataProxy>()));
 
 			// Recording.
 			gameObject.AddComponent<EveryplayManager>();
@@ -55,6 +55,15 @@ namespace GameCore
 			DependencyInjector.Register(gameObject.AddComponent<SpecialRaces.MonoRaces.MonoRace>());
 			DependencyInjector.Register(gameObject.AddComponent<SpecialRaces.RandomRaces.RandomRace>());
 			gameObject.AddComponent<SpecialRaceTimersFilter>();
+
+			// A new save: the player gets the tutorial car and the lesson race is done, as the BuyCar
+			// and lesson race tutorials, which are not part of this code, would leave them.
+			var shownTutorials = saveDataProxy.Get<SaveData.ShownTutorialsSaveData>();
+			if (!shownTutorials.IsShown(TutorialKeys.TutorialStage))
+			{
+				saveDataProxy.Get<SaveData.PlayerCarsSaveData>().SetCarPurchased(DB.Globals.GlobalParams.instance.tutorialParams.tutorialBuyCarId, true);
+				shownTutorials.SetShown(TutorialKeys.TutorialStage);
+			}
 
 			// Tutorials: the first one not yet shown becomes current.
 			Tutors.TutorialHelper.StartFirstFSM();

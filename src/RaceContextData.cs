@@ -25,9 +25,10 @@ public static class RaceContextData
 		lastCampaignId = 0;
 	}
 
-	public static void RememberCampaignRace(StageMetaGrom stage, RaceType raceType)
+	public static void RememberCampaignRace(StageMetaGrom stage)
 	{
-		lastRaceType = raceType;
+		// A campaign stage is raced single-player; a time trial, having no rivals, is a race type of its own.
+		lastRaceType = stage.stageType == StageType.TimeTrial ? RaceType.TimeTrial : RaceType.SinglePlayer;
 		lastStage = stage;
 		lastSpecialRaceId = null;
 		lastCampaignId = CampaignsIds.Story;

@@ -12,9 +12,8 @@ public class UIRacePreviewPanelContext : UIRacePreviewPanelContextBase
 	public void Link(DB.Meta.StageMetaGrom stage)
 	{
 		// Remembered first: the reward shown is read for the last stage.
-		// A campaign stage is raced single-player; a time trial, having no rivals, is a race type of its own.
-		raceType = stage.stageType == DB.Meta.StageType.TimeTrial ? DB.Meta.RaceType.TimeTrial : DB.Meta.RaceType.SinglePlayer;
-		RaceContextData.RememberCampaignRace(stage, raceType);
+		RaceContextData.RememberCampaignRace(stage);
+		raceType = RaceContextData.lastRaceType;
 		m_stageMeta = stage;
 		m_stageType = stage.stageType;
 		UpdateAll();
@@ -22,7 +21,7 @@ public class UIRacePreviewPanelContext : UIRacePreviewPanelContextBase
 
 	protected override void OnStartRace()
 	{
-		RaceContextData.RememberCampaignRace(m_stageMeta, raceType);
+		RaceContextData.RememberCampaignRace(m_stageMeta);
 		States.State<LoadRaceState>().LoadRace();
 		Clear();
 	}

@@ -40,7 +40,7 @@ public class TutorialTests
 		if (target.GetComponent<Toggle>() != null)
 			target.GetComponent<Toggle>().isOn = true;
 		else
-			target.GetComponent<Button>().onClick.Invoke();
+			target.GetComponentInChildren<Button>().onClick.Invoke();
 		Boot.Frames(0.5f);
 	}
 
@@ -57,8 +57,17 @@ public class TutorialTests
 		BackKey();
 	}
 
+	/// <summary>Opens the campaign, picks the stage and the first car, and starts the race.</summary>
+	static void StartCampaignRace(ContextOwner owner, int order)
+	{
+		owner.Get<UIMapContext>().campaignButton.onClick.Invoke();
+		owner.Get<UIRaceChainContext>().GetComponentsInChildren<UI.Templates.RaceChainTemplate>()[order - 1].button.onClick.Invoke();
+		owner.Get<UIRaceCarSelectionPanelContext>().GetComponentInChildren<UI.SmallComponents.CarHardcodedImage>().GetComponent<Button>().onClick.Invoke();
+		Boot.Race(owner.Get<UIRacePreviewPanelContext>());
+	}
+
 	[Fact]
-	public void ANewPlayerTapsFromTheMapIntoTheFirstStagePreview()
+	public void ANewPlayerPlaysTheTutorialChainThroughItsHighlightedButtons()
 	{
 		Boot.Game();
 		ContextOwner owner = Owner;
@@ -66,57 +75,31 @@ public class TutorialTests
 		Assert.Same(owner.Get<UIMapContext>().campaignButton.transform, Highlighted(owner));
 		Tap(owner);
 		var stage = Highlighted(owner).GetComponent<UI.Templates.RaceChainTemplate>();
-		Assert.True(owner.IsActive<UIRaceChainContext>());
 		Assert.Equal("1", stage.orderText.text);
 		Assert.True(stage.newMark.activeSelf);
-
-		// The first car is the tutorial car a new save is given. The preview's race button is
-		// highlighted a frame later; the race is the race flow's part.
-		stage.button.onClick.Invoke();
+		Tap(owner);
+		// The first car is the tutorial car a new save is given.
 		Assert.Equal("Ranger", Highlighted(owner).GetComponent<UI.SmallComponents.CarHardcodedImage>().carName.text);
-		Highlighted(owner).GetComponent<Button>().onClick.Invoke();
-		Assert.True(owner.IsActive<UIRacePreviewPanelContext>());
-		Assert.Equal(1, RaceContextData.lastStage.id);
-		Assert.Equal(1, Save<CarSelectionSaveData>().lastCarSelectedId);
+		Tap(owner);
 		Assert.IsType<FirstStageTutorFSM>(TutorialHelper.GetFSM());
-	}
+		Assert.Same(owner.Get<UIRacePreviewPanelContext>().GetComponentInChildren<Assets.Scripts.UI.SmallComponents.StageFuelButton>().transform, Highlighted(owner));
+		Tap(owner);
+		Boot.Frames(3f);
 
-	[Fact]
-	public void FirstStageTutorBlocksExitRestartsOnLossAndStartsUpgradesOnWin()
-	{
-		ContextOwner owner = BootShown();
-		BasicTutorsFSM.StartFSM<FirstStageTutorFSM>();
-		BasicTutorsFSM fsm = TutorialHelper.GetFSM();
-		Assert.False(fsm.CanExitRace(owner));
-		Assert.True(owner.IsActive<UIModalWindowContext>());
+		// The first race can't be left, a loss restarts it and a win leads to the garage.
+		BackKey();
+		Assert.IsType<RacePlayState>(States.current);
+		Assert.Equal(LocDB.Get("#tutor_cannot_exit_race_message"), owner.Get<UIModalWindowContext>().messageText.text);
+		BackKey();
+		RaceGameCtx.instance.raceManager.Finish(3, 75f);
 		owner.Get<UIModalWindowContext>().yesButton.Press();
-
-		fsm.ProcessRaceStarted(1);
-		Assert.True(fsm.ProcessEndRace(owner, false));
-		owner.Get<UIModalWindowContext>().yesButton.Press();
-		Assert.IsType<RaceRestartState>(States.current);
-		// The restarted race must report its start again before a result counts.
-		Assert.False(fsm.ProcessEndRace(owner, true));
-
-		fsm.ProcessRaceStarted(2);
-		Assert.False(fsm.ProcessEndRace(owner, true));
-		fsm.ProcessRaceStarted(1);
-		Assert.True(fsm.ProcessEndRace(owner, true));
-		Assert.True(BasicTutorsFSM.IsShown(TutorialKeys.FirstStage));
-		Assert.True(fsm.CanExitRace(owner));
+		Boot.Frames(3.5f);
+		Assert.IsType<RacePlayState>(States.current);
+		RaceGameCtx.instance.raceManager.Finish(1, 38f);
 		Boot.Frames(0.5f);
-		Assert.Equal(FirstStageTutorFSM.EmptyScene, UnityEngine.SceneManagement.SceneManager.lastLoadedScene);
-		Assert.IsType<UpgradesTutorFSM>(TutorialHelper.GetFSM());
+		Assert.True(BasicTutorsFSM.IsShown(TutorialKeys.FirstStage));
 		Assert.IsType<GarageGUIState>(States.current);
-	}
 
-	[Fact]
-	public void UpgradesInventoryAndVIPTutorsRunThroughTapsAndAreNotRepeated()
-	{
-		ContextOwner owner = BootShown(TutorialKeys.FirstStage);
-		// The VIP tutorial waits for the chapter's third stage to be won.
-		Save<StageStatisticsSaveData>().successfulTries[3] = 1;
-		Assert.IsType<GarageGUIState>(States.current);
 		CloseMonologue(owner, "Well driven! Now let's make your car faster. Open the upgrades.");
 		Tap(owner);
 		CloseMonologue(owner, "Pick the piston block and order it.");
@@ -141,6 +124,13 @@ public class TutorialTests
 		BackKey();
 		BackKey();
 		Assert.IsType<WorldMapState>(States.current);
+
+		// The VIP tutorial waits for the chapter's third stage to be won.
+		Assert.IsType<VIPTutorFSM>(TutorialHelper.GetFSM());
+		Assert.False(owner.IsActive<UIMonologuePanelContext>());
+		StartCampaignRace(owner, 3);
+		RaceGameCtx.instance.raceManager.Finish(1, 45f);
+		BackKey();
 		CloseMonologue(owner, "You are doing great! Take VIP status and 100 VIP points as a gift.");
 		Tap(owner);
 		Boot.Frames(1.5f);

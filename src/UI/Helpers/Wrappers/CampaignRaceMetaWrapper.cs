@@ -49,7 +49,7 @@ namespace UI.Helpers.Wrappers
 		/// </summary>
 		public void Select()
 		{
-			RaceContextData.RememberCampaignRace(m_stage, RaceType.SinglePlayer);
+			RaceContextData.RememberCampaignRace(m_stage);
 			var navHistory = DI.DependencyInjector.Resolve<NavigationHistoryManager>();
 			navHistory.AddAndExecuteStackActionToCurrentState(owner => owner.SubstitutePush<UIRaceChainContext, UIRaceCarSelectionPanelContext>());
 		}

@@ -35,6 +35,7 @@ public class RaceFlowTests
 		Assert.Equal(1, Save<StageStatisticsSaveData>().GetNumberOfTries(stageId));
 		Assert.Equal(1, Save<FuelSaveData>().spent);
 		Assert.Equal(SpecialRaceStageData.maxAttempts - 1, stage.attempts);
+		Assert.True(Everyplay.IsRecording());
 
 		MoneyManager money = DependencyInjector.Resolve<MoneyManager>();
 		int coins = money.totalMoney;

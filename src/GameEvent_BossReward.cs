@@ -90,6 +90,7 @@ public class GameEvent_BossReward : GameNotifyEvent
 
             var window = owner.Push<UIBossRewardContext>();
             window.Link(bossStage, rivalCar);
+            DependencyInjector.Resolve<SaveDataProxy>().Get<PlayerCarsSaveData>().SetCarPurchased(rivalCar.id, true);
             return window;
         }
         return null;

@@ -1,5 +1,6 @@
 using DI;
 using DynamicModels.Data;
+using SaveData;
 using Utils.CustomEvents;
 
 /// <summary>
@@ -13,11 +14,16 @@ public class RacePlayState : BaseState
 	}
 
 	/// <summary>
-	/// The current tutorial may handle the end of the race; otherwise the results show.
+	/// A campaign race's result is recorded; the current tutorial may handle the end of the race,
+	/// otherwise the results show.
 	/// </summary>
 	public void EndRace(int finishRank, float raceTime)
 	{
 		RaceSummary.current = new RaceSummary { finishRank = finishRank, raceTime = raceTime };
+		if (!RaceContextData.IsLastRaceSpecial())
+		{
+			DependencyInjector.Resolve<SaveDataProxy>().Get<StageStatisticsSaveData>().AddResult(RaceContextData.lastStage.id, finishRank);
+		}
 		GlobalEventSystem.GlobalEventSystem<RaceEndedEvent>.Raise(new RaceEndedEvent());
 		if (!Tutors.TutorialHelper.GetFSM().ProcessEndRace(DependencyInjector.Resolve<NavigationHistoryManager>().contextOwner, finishRank == 1))
 		{

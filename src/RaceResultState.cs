@@ -5,10 +5,11 @@ using DB.Meta.SmallSerializables;
 using DI;
 using DynamicModels.Data;
 using SaveData;
+using SpecialRaces;
 using Utils.CustomEvents;
 
 /// <summary>
-/// The race's results: recorded, the stage's reward granted, and shown until the player leaves.
+/// The race's results: the stage's reward granted, and shown until the player leaves.
 /// </summary>
 public class RaceResultState : BaseState
 {
@@ -17,18 +18,25 @@ public class RaceResultState : BaseState
 		StageMetaGrom stage = RaceContextData.lastStage;
 		bool isWin = RaceSummary.current.finishRank == 1;
 		var statistics = DependencyInjector.Resolve<SaveDataProxy>().Get<StageStatisticsSaveData>();
-		// Priced as the preview prices it: only grid races look at the wins before this one.
-		bool firstRace = RaceContextData.lastRaceType != RaceType.Grid || statistics.GetNumberOfSuccessfullTries(stage.id) == 0;
-		statistics.AddResult(stage.id, RaceSummary.current.finishRank);
+		// Priced as the preview prices it: only grid races look at the wins before this one, which
+		// RacePlayState has counted already.
+		bool firstRace = RaceContextData.lastRaceType != RaceType.Grid || statistics.GetNumberOfSuccessfullTries(stage.id) == (isWin ? 1 : 0);
 
 		DropReward reward = RewardManager.GetRewardByResult(isWin, RaceContextData.lastRaceType, firstRace);
 		var money = DependencyInjector.Resolve<MoneyManager>();
 		money.AddMoney(reward.actualCoins);
 		money.AddGold(reward.actualGold);
 		DependencyInjector.Resolve<PlayerManager>().AddExperience(reward.actualExperience);
+		List<ItemChance> itemChances = reward.GetItemChances();
+		if (itemChances != null && itemChances.Count > 0)
+		{
+			DependencyInjector.Resolve<Inventory>().AddItems(InventoryUtils.GenerateItems(itemChances, ItemDropSource.GetStageTag(RaceContextData.lastRaceType, stage.id, firstRace)));
+		}
 
 		if (isWin)
 		{
+			// A won special stage is completed, which replaces it.
+			SpecialRace.GetLastSpecialStage()?.SetState(SpecialRaceStageStateType.Completed);
 			var model = DependencyInjector.Resolve<BaseModel>();
 			Command.CheckBossRewardCommand.Execute(model, stage.id);
 			Command.CheckBossAndChapterRewardCommand.Execute(model, stage.id);

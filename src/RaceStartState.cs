@@ -16,8 +16,12 @@ public class RaceStartState : BaseState
 	public override void Enter()
 	{
 		int stageId = RaceContextData.lastStage.id;
-		var statistics = DependencyInjector.Resolve<SaveDataProxy>().Get<StageStatisticsSaveData>();
-		statistics.SetNumberOfTries(stageId, statistics.GetNumberOfTries(stageId) + 1);
+		// Only campaign races are counted: a special stage copies a campaign stage's id.
+		if (!RaceContextData.IsLastRaceSpecial())
+		{
+			var statistics = DependencyInjector.Resolve<SaveDataProxy>().Get<StageStatisticsSaveData>();
+			statistics.SetNumberOfTries(stageId, statistics.GetNumberOfTries(stageId) + 1);
+		}
 		DependencyInjector.Resolve<FuelService>().TrySpendFuel(StageFuelButton.FUEL_PER_RACE);
 		// The track stand-in places no race points on the stage.
 		DependencyInjector.Register(new RacePointsManager(new List<Vector2>()));

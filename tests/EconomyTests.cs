@@ -313,6 +313,7 @@ public class EconomyTests
 		Assert.True(Owner.IsActive<UIBossRewardContext>());
 		Assert.Equal("You beat the boss of chapter 1! The boss's car is yours.", window.bossDescription.text);
 		Assert.True(Save<ChapterCompletionSaveData>().IsRewardEventCompleted(0));
+		Assert.True(CarServiceManager.IsCarOwned(4));
 		window.ToGarageButton();
 		Assert.True(States.IsCurrent<GarageGUIState>());
 		Assert.Equal(4, DynamicModels.DynamicModelManager.Get<DynamicModels.CarSelection>().currentCarId);

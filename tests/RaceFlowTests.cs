@@ -32,23 +32,27 @@ public class RaceFlowTests
 		Assert.True(States.IsCurrent<RacePlayState>());
 		Assert.True(Owner.IsActive<UIRaceWindowContext>());
 		Assert.Equal("0", Owner.Get<UIRaceWindowContext>().GetComponentInChildren<RacePointsRadar>().distance.text);
-		Assert.Equal(1, Save<StageStatisticsSaveData>().GetNumberOfTries(stageId));
+		// The campaign stage that the special stage copies is left as it was.
+		Assert.Equal(0, Save<StageStatisticsSaveData>().GetNumberOfTries(stageId));
 		Assert.Equal(1, Save<FuelSaveData>().spent);
 		Assert.Equal(SpecialRaceStageData.maxAttempts - 1, stage.attempts);
 		Assert.True(Everyplay.IsRecording());
 
 		MoneyManager money = DependencyInjector.Resolve<MoneyManager>();
 		int coins = money.totalMoney;
+		int available = SpecialRacesUtils.GetAvailableStages(RaceType.XRace).Count;
 		RaceGameCtx.instance.raceManager.Finish(1, 42f);
 		Assert.True(States.IsCurrent<RaceResultState>());
 		Assert.True(Owner.IsActive<UIRaceResultsBgContext>());
 		Assert.Equal(coins + stage.reward.actualCoins, money.totalMoney);
+		// Won, the stage is completed and replaced.
+		Assert.Null(SpecialRace.GetStage(RaceType.XRace, stage.id));
+		Assert.Equal(available, SpecialRacesUtils.GetAvailableStages(RaceType.XRace).Count);
 		Back();
 		Assert.True(Owner.IsActive<UIMapContext>());
 
 		Boot.Game(Application.persistentDataPath);
-		Assert.Equal(1, Save<StageStatisticsSaveData>().GetNumberOfSuccessfullTries(stageId));
-		Assert.Equal(1, Save<StageStatisticsSaveData>().GetFinishRankOnStage(stageId));
+		Assert.Equal(0, Save<StageStatisticsSaveData>().GetNumberOfSuccessfullTries(stageId));
 	}
 
 	[Fact]
@@ -80,5 +84,18 @@ public class RaceFlowTests
 		Back();
 		Boot.Frames(3f);
 		Assert.True(Owner.IsActive<UIBossRewardContext>());
+	}
+
+	[Fact]
+	public void WinningTheLastChapterStagePutsItsRewardItemsInTheInventoryWithNoMissingDrop()
+	{
+		Boot.Game();
+		Boot.PastTutorials();
+		var errors = new System.Collections.Generic.List<string>();
+		Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Error) errors.Add(message); };
+		Boot.CampaignRace(102);
+		RaceGameCtx.instance.raceManager.Finish(1, 50f);
+		Assert.Equal(1, DependencyInjector.Resolve<Inventory>().GetCount("car_part_PistonBlock_3"));
+		Assert.Empty(errors);
 	}
 }

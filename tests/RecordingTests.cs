@@ -5,11 +5,9 @@ using DI;
 using DynamicModels;
 using RaceResults;
 using SaveData;
-using GlobalEventSystem;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils.CustomEvents;
 using Xunit;
 
 public class RecordingTests
@@ -110,14 +108,26 @@ public class RecordingTests
 		Boot.Game();
 		Boot.CampaignRace(2);
 		Assert.True(Everyplay.IsRecording());
-		GlobalEventSystem<GamePausedEvent>.Raise(new GamePausedEvent { isPaused = true });
+		EngineLoop.SetApplicationFocus(false);
 		Assert.True(Everyplay.IsPaused());
-		GlobalEventSystem<GamePausedEvent>.Raise(new GamePausedEvent { isPaused = false });
+		EngineLoop.SetApplicationFocus(true);
 		Assert.False(Everyplay.IsPaused());
 		RaceGameCtx.instance.raceManager.Finish(1, 40f);
 		Boot.Frames(0.9f);
 		Assert.True(Everyplay.IsRecording());
 		Boot.Frames(0.2f);
+		Assert.False(Everyplay.IsRecording());
+	}
+
+	[Fact]
+	public void LeavingARaceWithTheBackKeyStopsTheRecording()
+	{
+		Boot.Game();
+		Boot.PastTutorials();
+		Boot.CampaignRace(2);
+		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
+		Assert.True(Owner.IsActive<UIMapContext>());
+		Boot.Frames(1.2f);
 		Assert.False(Everyplay.IsRecording());
 	}
 

@@ -57,11 +57,13 @@ public class TutorialTests
 		BackKey();
 	}
 
-	/// <summary>Opens the campaign, picks the stage and the first car, and starts the race.</summary>
+	/// <summary>Opens the campaign, picks the stage, which must be open, and the first car, and starts the race.</summary>
 	static void StartCampaignRace(ContextOwner owner, int order)
 	{
 		owner.Get<UIMapContext>().campaignButton.onClick.Invoke();
-		owner.Get<UIRaceChainContext>().GetComponentsInChildren<UI.Templates.RaceChainTemplate>()[order - 1].button.onClick.Invoke();
+		var stage = owner.Get<UIRaceChainContext>().GetComponentsInChildren<UI.Templates.RaceChainTemplate>()[order - 1];
+		Assert.False(stage.lockedMark.activeSelf);
+		stage.button.onClick.Invoke();
 		owner.Get<UIRaceCarSelectionPanelContext>().GetComponentInChildren<UI.SmallComponents.CarHardcodedImage>().GetComponent<Button>().onClick.Invoke();
 		Boot.Race(owner.Get<UIRacePreviewPanelContext>());
 	}
@@ -127,6 +129,11 @@ public class TutorialTests
 
 		// The VIP tutorial waits for the chapter's third stage to be won.
 		Assert.IsType<VIPTutorFSM>(TutorialHelper.GetFSM());
+		Assert.False(owner.IsActive<UIMonologuePanelContext>());
+		// Stage 1, won in the tutorial, has opened stage 2.
+		StartCampaignRace(owner, 2);
+		RaceGameCtx.instance.raceManager.Finish(1, 52f);
+		BackKey();
 		Assert.False(owner.IsActive<UIMonologuePanelContext>());
 		StartCampaignRace(owner, 3);
 		RaceGameCtx.instance.raceManager.Finish(1, 45f);

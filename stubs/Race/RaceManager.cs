@@ -13,10 +13,22 @@ public class RaceManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the race where it is and moves the game to state T.
+    /// Stops the race where it is, ends it for the game and moves the game to state T.
     /// </summary>
     public void ForceExitAndChangeState<T>() where T : BaseState, new()
     {
+        GlobalEventSystem.GlobalEventSystem<Utils.CustomEvents.RaceEndedEvent>.Raise(new Utils.CustomEvents.RaceEndedEvent());
         States.Change<T>();
+    }
+
+    /// <summary>
+    /// The race pauses and resumes with the application while it is played.
+    /// </summary>
+    void OnApplicationPause(bool pauseStatus)
+    {
+        if (States.IsCurrent<RacePlayState>())
+        {
+            GlobalEventSystem.GlobalEventSystem<Utils.CustomEvents.GamePausedEvent>.Raise(new Utils.CustomEvents.GamePausedEvent { isPaused = pauseStatus });
+        }
     }
 }

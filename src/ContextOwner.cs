@@ -6,7 +6,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The stack of screens. Each context type has one instance, made from its prefab on first use.
-/// A context pushed in place of others brings them back when it is removed.
+/// A context pushed in place of others brings them back when it is removed for good; replaced or
+/// hidden in turn, it keeps them until then.
 /// </summary>
 public class ContextOwner : MonoBehaviour
 {
@@ -77,7 +78,7 @@ public class ContextOwner : MonoBehaviour
 	{
 		foreach (BaseContext c in substituted)
 		{
-			Remove(c);
+			Remove(c, false);
 		}
 		T context = Push<T>();
 		m_substituted[context] = substituted;
@@ -101,7 +102,7 @@ public class ContextOwner : MonoBehaviour
 		}
 	}
 
-	public void Remove(BaseContext context)
+	public void Remove(BaseContext context, bool forGood = true)
 	{
 		if (!m_stack.Remove(context))
 		{
@@ -111,7 +112,7 @@ public class ContextOwner : MonoBehaviour
 		context.gameObject.SetActive(false);
 
 		List<BaseContext> substituted;
-		if (m_substituted.TryGetValue(context, out substituted))
+		if (forGood && m_substituted.TryGetValue(context, out substituted))
 		{
 			m_substituted.Remove(context);
 			foreach (BaseContext c in substituted)

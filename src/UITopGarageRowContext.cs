@@ -17,6 +17,19 @@ public class UITopGarageRowContext : BaseContext
 		restartMode = true;
 	}
 
+	/// <summary>
+	/// Leaving the car view returns to the map, whichever way the garage was entered.
+	/// </summary>
+	public override bool OnEscape()
+	{
+		if (restartMode)
+		{
+			return base.OnEscape();
+		}
+		States.Change<WorldMapState>();
+		return true;
+	}
+
 	public override void OnDeactivate()
 	{
 		restartMode = false;

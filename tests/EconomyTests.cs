@@ -316,6 +316,9 @@ public class EconomyTests
 		window.ToGarageButton();
 		Assert.True(States.IsCurrent<GarageGUIState>());
 		Assert.Equal(4, DynamicModels.DynamicModelManager.Get<DynamicModels.CarSelection>().currentCarId);
+		// One back on the car view leaves the garage for the map.
+		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
+		Assert.True(States.IsCurrent<WorldMapState>() && Owner.GetTopContextItem() is UIMapContext);
 	}
 
 	// J11

@@ -52,6 +52,18 @@ public class RaceFlowTests
 	}
 
 	[Fact]
+	public void ATapOnALockedCampaignStageOpensNothing()
+	{
+		Boot.Game();
+		Boot.PastTutorials();
+		Owner.Get<UIMapContext>().campaignButton.onClick.Invoke();
+		RaceChainTemplate stage = Owner.Get<UIRaceChainContext>().GetComponentsInChildren<RaceChainTemplate>()[2];
+		Assert.True(stage.lockedMark.activeSelf);
+		stage.button.onClick.Invoke();
+		Assert.True(Owner.GetTopContextItem() is UIRaceChainContext);
+	}
+
+	[Fact]
 	public void CampaignBossLossGrantsNothingWhileItsWinGrantsTheRewardsAndTheBossRewardOnTheMap()
 	{
 		Boot.Game();

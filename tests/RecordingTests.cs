@@ -34,12 +34,13 @@ public class RecordingTests
 		var mode = (UIScreenshotingModePanelContext)Owner.GetTopContextItem();
 		Assert.False(Owner.IsActive<UISelectCarContext>());
 		mode.TakeScreenshot();
-		Assert.True(Owner.IsActive<UIEmptyPanelContext>());
+		// The capture hides the whole stack, the garage screens the mode replaced included.
+		Assert.IsType<UIEmptyPanelContext>(Assert.Single(Owner.GetComponentsInChildren<BaseContext>()));
 		Boot.Frames(0.3f);
 		string path = Application.persistentDataPath + "/Screenshot.png";
 		Assert.True(File.Exists(path));
 		var share = (UIShareScreenshotPanelContext)Owner.GetTopContextItem();
-		Assert.False(Owner.IsActive<UIEmptyPanelContext>());
+		Assert.False(Owner.IsActive<UIEmptyPanelContext>() || Owner.IsActive<UIBottomGarageRowContext>() || Owner.IsActive<UISelectCarContext>());
 		Assert.Equal(Screen.width, share.screenshotImage.sprite.texture.width);
 		Assert.Equal("Look at my car!", share.inputField.text);
 
@@ -53,7 +54,7 @@ public class RecordingTests
 		Input.Tap();
 		Boot.Frames(0.1f);
 		Assert.False(Owner.IsActive<UIScreenshotingModePanelContext>());
-		Assert.True(Owner.IsActive<UISelectCarContext>());
+		Assert.True(Owner.IsActive<UISelectCarContext>() && Owner.IsActive<UIBottomGarageRowContext>() && Owner.IsActive<UITopGarageRowContext>());
 	}
 
 	[Fact]

@@ -69,6 +69,8 @@ public class TutorialTests
 	[Fact]
 	public void ANewPlayerPlaysTheTutorialChainThroughItsHighlightedButtons()
 	{
+		var exceptions = new System.Collections.Generic.List<string>();
+		Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Exception) exceptions.Add(message); };
 		Boot.Game();
 		ContextOwner owner = Owner;
 		Assert.IsType<RaceChainTutorFSM>(TutorialHelper.GetFSM());
@@ -124,6 +126,7 @@ public class TutorialTests
 		BackKey();
 		BackKey();
 		Assert.IsType<WorldMapState>(States.current);
+		Assert.Empty(exceptions);
 
 		// The VIP tutorial waits for the chapter's third stage to be won.
 		Assert.IsType<VIPTutorFSM>(TutorialHelper.GetFSM());

@@ -82,8 +82,6 @@ namespace Tutors
 				return;
 			}
 			Utils.TutorHighlightUtils.ForceCloseTutorFade(owner);
-			// WorldMapState is prepended so leaving the garage returns to the map.
-			PrependState(owner, typeof(WorldMapState));
 			PushMonologue(owner, MonologueId("Finish_first_stage_mech"), () =>
 			{
 				UIHighlightHelper.HighlightUpgradesButton(owner);

@@ -45,10 +45,14 @@ namespace UI.Helpers.Wrappers
 
 		/// <summary>
 		/// Stores the stage in the race context; the car selection pushed in the chain's place
-		/// reads it from there.
+		/// reads it from there. A locked stage does nothing.
 		/// </summary>
 		public void Select()
 		{
+			if (IsLocked())
+			{
+				return;
+			}
 			RaceContextData.RememberCampaignRace(m_stage);
 			var navHistory = DI.DependencyInjector.Resolve<NavigationHistoryManager>();
 			navHistory.AddAndExecuteStackActionToCurrentState(owner => owner.SubstitutePush<UIRaceChainContext, UIRaceCarSelectionPanelContext>());

@@ -128,7 +128,6 @@ public class TutorialTests
 		BackKey();
 		BackKey();
 		Assert.IsType<WorldMapState>(States.current);
-		Assert.Empty(exceptions);
 
 		// The VIP tutorial waits for the chapter's third stage to be won.
 		Assert.IsType<VIPTutorFSM>(TutorialHelper.GetFSM());
@@ -155,5 +154,6 @@ public class TutorialTests
 		var vip = DependencyInjector.Resolve<VIPService>();
 		Assert.Equal(new long[] { 1, 24 * 3600, 100 }, new long[] { vip.vipLevel, vip.vipSecondsLeft, vip.vipScore });
 		Assert.True(Save<PlayerCarsSaveData>().GetSettingsForCar(1).upgrades.GetInstalledUpgrades(DB.Meta.UpgradeName.PistonBlock)[0]);
+		Assert.Empty(exceptions);
 	}
 }

@@ -161,6 +161,30 @@ namespace Tutors
 			States.Change<T>();
 		}
 
+		/// <summary>
+		/// Makes going back from the screen now on top lead to the given state.
+		/// </summary>
+		protected static void PrependState(ContextOwner owner, Type stateType)
+		{
+			NavigationHistoryManager history = DI.DependencyInjector.Resolve<NavigationHistoryManager>();
+			BaseContext screen = owner.GetTopContextItem();
+			Action onBack = null;
+			onBack = () =>
+			{
+				if (owner.GetTopContextItem() == screen)
+				{
+					history.PreBackEvent -= onBack;
+					// Next frame, once the back key has closed the screen, unless the back led there already.
+					TimeController.RunCoroutine(Utils.Timers.CoroutineUtilities.CallOnNextFrame(() =>
+					{
+						if (!stateType.IsInstanceOfType(States.current))
+							typeof(States).GetMethod("Change").MakeGenericMethod(stateType).Invoke(null, null);
+					}));
+				}
+			};
+			history.PreBackEvent += onBack;
+		}
+
 		protected static void ShowCannotExitRaceMsgBox(ContextOwner owner)
 		{
 			UIModalWindowContext.Show(owner, "#tutor_cannot_exit_race_title", "#tutor_cannot_exit_race_message", "#ui_ok");

@@ -82,6 +82,8 @@ namespace Tutors
 				return;
 			}
 			Utils.TutorHighlightUtils.ForceCloseTutorFade(owner);
+			// WorldMapState is prepended so leaving the garage returns to the map.
+			PrependState(owner, typeof(WorldMapState));
 			PushMonologue(owner, MonologueId("Finish_first_stage_mech"), () =>
 			{
 				UIHighlightHelper.HighlightUpgradesButton(owner);

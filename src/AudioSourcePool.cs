@@ -27,11 +27,6 @@ public class AudioSourcePool : MonoBehaviour
 
 	public AudioSource GetFreeAudioSource()
 	{
-		// When full, hands back a random source even if it is playing, cutting off its sound.
-		if (m_instantiatedAudioSources.Count == POOL_SIZE){
-			int rnd_index = Random.Range(0, POOL_SIZE);
-			return m_instantiatedAudioSources[rnd_index];
-		}
 		// Reuses the first idle source before making a new one.
 		for (int i = 0; i < m_instantiatedAudioSources.Count; i++){
 			AudioSource source = m_instantiatedAudioSources[i];
@@ -39,6 +34,11 @@ public class AudioSourcePool : MonoBehaviour
 				continue;
 			}
 			return source;
+		}
+		// When full and all are playing, hands back a random source, cutting off its sound.
+		if (m_instantiatedAudioSources.Count == POOL_SIZE){
+			int rnd_index = Random.Range(0, POOL_SIZE);
+			return m_instantiatedAudioSources[rnd_index];
 		}
 
 		AudioSource s =  Instantiate<AudioSource>(audioSourcePrefab);

@@ -13,6 +13,10 @@ public class DebugLogMail : MonoBehaviour {
         m_email = email;
         Application.logMessageReceived += HandleLog;
     }
+
+    void OnDestroy () {
+        Application.logMessageReceived -= HandleLog;
+    }
     
     static void HandleLog (string logString, string stackTrace, LogType type) {
         m_logs = m_logs + type.ToString() + ": " + logString;

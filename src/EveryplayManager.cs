@@ -230,10 +230,11 @@ public class EveryplayManager : MonoBehaviour
     /// <summary>
     /// Removes all events from Everyplay.
     /// </summary>
-    void Destroy()
+    void OnDestroy()
     {
         RemoveEvents();
         RemoveRecordEvents();
+        GlobalEventSystem.GlobalEventSystem<Utils.CustomEvents.GamePausedEvent>.EventHappened -= OnGamePaused;
     }
 
     /// <summary>
@@ -324,7 +325,9 @@ public class EveryplayManager : MonoBehaviour
         if (isLessonRace)
         {
             // Added for each race and removed in OnRaceEnded, so pause handling covers the race
-            // that is being recorded.
+            // that is being recorded; removed first too, as a race whose recording was turned off
+            // ends without OnRaceEnded.
+            GlobalEventSystem.GlobalEventSystem<Utils.CustomEvents.GamePausedEvent>.EventHappened -= OnGamePaused;
             GlobalEventSystem.GlobalEventSystem<Utils.CustomEvents.GamePausedEvent>.EventHappened += OnGamePaused;
             StartRecording();
         }

@@ -47,6 +47,11 @@ public class RaceIndicatorRenderer : MonoBehaviour
         }
     }
 
+    protected virtual void OnDisable()
+    {
+        if (m_carNitro != null) m_carNitro.NitroValueChangedEvent -= OnNitroValueChanged;
+    }
+
     void OnNitroValueChanged(CarNitro carNitro)
     {
         // The fill follows nitroRatio directly.

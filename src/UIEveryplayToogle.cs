@@ -36,6 +36,7 @@ public class UIEveryplayToogle : UIEveryplayElementBase {
 					SetToggles(true);
 				},
 				() => {
+					SetToggles(EveryplayManager.isOn);
 				} 
 			);
 		}

@@ -49,6 +49,7 @@ public class UIPenaltyCardContext : ShareScreenshotPanelBase
         DependencyInjector.MakeDependenciesInjected(this);
 
         m_canShare = true;
+        m_screenshot = null;
 
         RaceScores raceScores = DynamicModelManager.Get<RaceScores>();
 

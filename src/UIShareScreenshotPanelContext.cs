@@ -8,6 +8,7 @@ public class UIShareScreenshotPanelContext : ShareScreenshotPanelBase
     public InputField inputField;
 
     private string m_screenshotPath;
+    private Sprite m_sprite;
 
     public UIShareScreenshotPanelContext()
     {
@@ -67,6 +68,12 @@ public class UIShareScreenshotPanelContext : ShareScreenshotPanelBase
         // the game downsizes texture to optimize memory.
         // So we change screenshot sprite back to its original size after minimizing the game, to make the screenshot as to be when it was taken;
 
+        // The texture and sprite made for the last showing are freed first.
+        if (m_sprite != null)
+        {
+            Destroy(m_sprite.texture);
+            Destroy(m_sprite);
+        }
         byte[] bytes = File.ReadAllBytes(m_screenshotPath);
         // The 2x2 size is only a starting value; LoadImage resizes the texture to match the PNG.
         Texture2D texture = new Texture2D(2, 2);
@@ -74,6 +81,6 @@ public class UIShareScreenshotPanelContext : ShareScreenshotPanelBase
 
         // Vector2.zero puts the sprite pivot at the bottom-left corner.
         Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), Vector2.zero);
-        screenshotImage.sprite = sprite;
+        screenshotImage.sprite = m_sprite = sprite;
     }
 }

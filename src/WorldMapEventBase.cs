@@ -47,7 +47,7 @@ public class WorldMapEventBase: IWorldMapEvent
 		// Stops any pending activation so a repeated Execute does not activate twice.
 		Cancel();
 		m_delay = delay;
-		// Subscribed on every Execute, while Granted removes it once; Cancel leaves it attached.
+		// Subscribed on every Execute; Granted and Cancel remove it.
 		GlobalEventSystem.GlobalEventSystem<RewardGrantedEvent>.EventHappened += OnRewardGranted;
 		m_coroutine = TimeController.RunCoroutine(instant ? CoroutineUtilities.CallOnNextFrame(Activate) : CoroutineUtilities.CallAfterSeconds(delay, Activate));
 	}
@@ -55,6 +55,7 @@ public class WorldMapEventBase: IWorldMapEvent
 
 	public virtual void Cancel()
 	{
+		GlobalEventSystem.GlobalEventSystem<RewardGrantedEvent>.EventHappened -= OnRewardGranted;
 		if(m_coroutine != null)
 		{
 			TimeController.EndCoroutine(m_coroutine);

@@ -81,6 +81,7 @@ public class GarageTests
 		Money.AddMoney(1000);
 		shop.OnPaint();
 		Owner.Get<UIModalWindowContext>().yesButton.onClick.Invoke();
+		templates[1].toggle.isOn = true;
 		shop.Back();
 		Assert.Equal(200, Money.totalMoney);
 		Assert.Equal(Color.blue, car.GetCarColor());

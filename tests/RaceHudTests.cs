@@ -211,8 +211,11 @@ public class RaceHudTests
 		var second = pool.GetFreeAudioSource();
 		Assert.NotSame(first, second);
 		Assert.Same(pool.transform, second.transform.parent);
-		for (int i = 0; i < 4; i++) pool.GetFreeAudioSource().Play();
+		for (int i = 0; i < 3; i++) pool.GetFreeAudioSource().Play();
+		var idle = pool.GetFreeAudioSource();
 		Assert.Equal(AudioSourcePool.POOL_SIZE, pool.transform.childCount);
+		for (int i = 0; i < 20; i++) Assert.Same(idle, pool.GetFreeAudioSource());
+		idle.Play();
 		Assert.True(pool.GetFreeAudioSource().isPlaying);
 	}
 

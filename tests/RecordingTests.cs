@@ -41,6 +41,13 @@ public class RecordingTests
 		Assert.False(Owner.IsActive<UIEmptyPanelContext>() || Owner.IsActive<UIBottomGarageRowContext>() || Owner.IsActive<UISelectCarContext>());
 		Assert.Equal(Screen.width, share.screenshotImage.sprite.texture.width);
 		Assert.Equal("Look at my car!", share.inputField.text);
+		// Coming back to the app reloads the image and frees the one shown before.
+		Sprite shown = share.screenshotImage.sprite;
+		EngineLoop.SetApplicationFocus(false);
+		EngineLoop.SetApplicationFocus(true);
+		Boot.Frames(0.1f);
+		Assert.False(shown || shown.texture);
+		Assert.True(share.screenshotImage.sprite.texture);
 
 		share.OnShare();
 		var modal = Owner.Get<UIModalWindowContext>();
@@ -76,7 +83,10 @@ public class RecordingTests
 		Boot.Frames(1.2f);
 		Owner.Get<UIModalWindowContext>().yesButton.onClick.Invoke();
 		Assert.False(Owner.IsActive<UIPenaltyCardContext>());
+		// A card shown again takes a screenshot of what it shows now.
 		Owner.Push<UIPenaltyCardContext>().OnShare();
+		Assert.False(Owner.IsActive<UIModalWindowContext>());
+		Boot.Frames(0.1f);
 		Assert.True(Owner.IsActive<UIModalWindowContext>());
 	}
 
@@ -118,6 +128,12 @@ public class RecordingTests
 		Assert.True(Everyplay.IsRecording());
 		Boot.Frames(0.2f);
 		Assert.False(Everyplay.IsRecording());
+
+		// A destroyed manager records no later race.
+		Object.Destroy(EveryplayManager.instance);
+		Boot.Frames(0.1f);
+		Boot.CampaignRace(2);
+		Assert.False(Everyplay.IsRecording());
 	}
 
 	[Fact]
@@ -151,6 +167,9 @@ public class RecordingTests
 		var modal = Owner.Get<UIModalWindowContext>();
 		modal.noButton.onClick.Invoke();
 		Assert.False(EveryplayManager.isOn);
+		Assert.False(toggle.onToggle.isOn);
+		Assert.True(toggle.offToggle.isOn);
+		toggle.onToggle.isOn = true;
 		toggle.OnToogleChange(true);
 		modal.yesButton.onClick.Invoke();
 		Assert.True(EveryplayManager.isOn);

@@ -51,6 +51,13 @@ public class SpecialRaceTests
 		Boot.CampaignRace(5);
 		RaceGameCtx.instance.raceManager.Finish(1, 40f);
 		Assert.Empty(Stages(RaceType.RandomRace).Intersect(random));
+		// A stage type found only first in the last chapter takes that stage's reward.
+		DependencyInjector.Resolve<DB.BaseModel>().GetById<StageMetaGrom>(101).stageType = StageType.TimeTrial;
+		for (int i = 0; i < 20; i++)
+		{
+			SpecialRaces.RandomRaces.RandomRace.instance.Reset();
+			Assert.All(Stages(RaceType.RandomRace).Where(s => s.stageType == StageType.TimeTrial), s => Assert.Equal(800, s.reward.actualCoins));
+		}
 
 		DependencyInjector.Resolve<NavigationHistoryManager>().Back();
 		Boot.Frames(61);

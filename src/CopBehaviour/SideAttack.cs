@@ -37,7 +37,7 @@ namespace CopBehaviour
 
         public override void Exit()
         {
-            base.Enter();
+            base.Exit();
             // Releases the steering override so later states steer normally.
             cop.baseCar.aiAgent.forceSteer = null;
 

@@ -145,8 +145,7 @@ namespace SpecialRaces
 			do
 			{
 				List<StageMetaGrom> stages = chapterSystem.GetStages(chapter);
-				// Index 0 of each chapter is never checked, because the loop stops at i > 0.
-				for (int i = stages.Count - 1; i > 0; i--)
+				for (int i = stages.Count - 1; i >= 0; i--)
 				{
 					StageMetaGrom stage = stages[i];
 					if (stage.stageType == stageType)

@@ -65,11 +65,11 @@ namespace Tutors
 
 		private IEnumerator ToNextState()
 		{
-			// The single-mode load of the empty scene drops the race scene before unused assets
-			// are freed.
+			// The single-mode load of the empty scene, done on the next frame, drops the race
+			// scene before unused assets are freed.
 			SceneManager.LoadScene(EmptyScene, LoadSceneMode.Single);
-			Resources.UnloadUnusedAssets();
 			yield return null;
+			Resources.UnloadUnusedAssets();
 			StartFSM<UpgradesTutorFSM>(); // start the next tutorial 
 			yield return null;
 			States.Change<GarageGUIState>();

@@ -107,12 +107,11 @@ namespace PelvaLix.Internal
             bool isSmallSpeed = false;
 
             // Clamping the step keeps one long frame from producing a huge acceleration estimate
-            // and a jump in distance; it also keeps the division below finite only while dt stays
-            // above zero.
+            // and a jump in distance; a zero step keeps the last estimate.
             dt = Math.Min(dt, 0.1f); // to fix editor performance spikes
 
             // estimate acceleration
-            Vector3 accel = (velocity - m_oldTargetVel) / dt;
+            Vector3 accel = dt > 0 ? (velocity - m_oldTargetVel) / dt : m_oldTargetAccel;
             // Low-pass filter on acceleration; at 60 fps the blend factor is 1/60*20 = 0.33, so a
             // spike reaches the camera over several frames.
             accel = Vector3.Lerp(m_oldTargetAccel, accel, Mathf.Clamp01(dt * 20));

@@ -73,6 +73,7 @@ namespace UI.Context
             // The selection is kept so that OnPaint charges for the colour now shown on the car,
             // not for the one first shown.
             m_lastSelectedColor = paintTemplate.linkedCarColor;
+            m_hasBoughtNewColor = false;
             m_customizeCarComponent.SetCarColor(paintTemplate.linkedCarColor);
             paintCostText.text = paintTemplate.linkedCarColor.coinsCost.ToString("D");
         }
@@ -113,8 +114,10 @@ namespace UI.Context
             settings.SetCustomColor(m_lastSelectedColor);           
             playerCars.SetSettingsForCar(carId, settings);
             
-            // Setting this flag stops OnDeactivate from putting back the original colour.
+            // Setting this flag stops OnDeactivate from putting back the original colour, which is
+            // now the bought one.
             m_hasBoughtNewColor = true;
+            m_originalCarColor = m_customizeCarComponent.GetCarColor();
             m_moneyManager.SubMoney(m_lastSelectedColor.coinsCost, MoneyManager.MoneyDecreasedReason.CarPainted);
         }
 

@@ -66,6 +66,7 @@ namespace UI.SmallComponents {
 
 		public void SetDisabled() {
 			m_enabled = false;
+			DOTween.Kill(image, false);
 			this.gameObject.SetActive(false);
 		}
 

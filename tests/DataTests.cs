@@ -100,7 +100,7 @@ public class DataTests
 		Assert.Null(xRace.GetStagesInfo(100));
 	}
 
-	// J13: with the summed limits below MAX_NODES, every replacement stage finds a free node.
+	// With the summed limits below MAX_NODES, every replacement stage finds a free node.
 	[Fact]
 	public void ReplacementSpecialStagesFindFreeNodes()
 	{
@@ -111,7 +111,7 @@ public class DataTests
 		Assert.Equal(nodes.Count, nodes.Distinct().Count());
 	}
 
-	// J14: the car picked for a random race is saved.
+	// The car picked for a random race is saved.
 	[Fact]
 	public void CarPickedForARandomRaceIsKeptOverARestart()
 	{
@@ -123,7 +123,7 @@ public class DataTests
 		Assert.Equal(1, Saves.Get<CarSelectionSaveData>().lastCarSelectedId);
 	}
 
-	// J15: with no car selected yet, a preview rates the car 0.
+	// With no car selected yet, a preview rates the car 0.
 	[Fact]
 	public void PreviewWithNoCarSelectedRatesItZero()
 	{

@@ -32,7 +32,6 @@ public class EconomyTests
 
 	static void Yes() => Owner.Get<UIModalWindowContext>().yesButton.onClick.Invoke();
 
-	// J1
 	[Fact]
 	public void OpeningAContainerSpendsItPutsItsLootInTheInventoryAndSavesItsRolls()
 	{
@@ -77,7 +76,6 @@ public class EconomyTests
 		return card;
 	}
 
-	// J2
 	[Fact]
 	public void DropListShowsTheContainersItemsAndOdds()
 	{
@@ -93,7 +91,6 @@ public class EconomyTests
 		Assert.Equal(12, ContainerUtils.CalcContainerItemProbability(meta, "car_part_Turbo_3"));
 	}
 
-	// J3
 	[Fact]
 	public void BuyingAContainerPaysGoldAndOpensIt()
 	{
@@ -112,7 +109,6 @@ public class EconomyTests
 		Assert.False(ContainerCard(3).Init(Model.GetById<StoreItemMetaGrom>(3), 0, Owner.transform));
 	}
 
-	// J4
 	[Fact]
 	public void HeldContainersOpenOneByOneOnTheMap()
 	{
@@ -157,7 +153,6 @@ public class EconomyTests
 		Assert.Equal(1, Inv.GetCount("container_3"));
 	}
 
-	// J5
 	[Fact]
 	public void ItemDropWinsExactlyItsWinsOutOfAttempts()
 	{
@@ -173,7 +168,6 @@ public class EconomyTests
 		Assert.Equal("CONTAINERcontainer_1", ItemDropSource.GetContainerTag("container_1"));
 	}
 
-	// J6
 	[Fact]
 	public void DrawingsPanelShowsProgressAndGetsTheCarOnceCollected()
 	{
@@ -204,7 +198,6 @@ public class EconomyTests
 		Assert.Equal(0, Inv.GetCount("car_drawing_3"));
 	}
 
-	// J7
 	[Fact]
 	public void CarPartsProgressAndBuyingTheMissingOnes()
 	{
@@ -238,7 +231,6 @@ public class EconomyTests
 		Assert.Equal("Wrong price", Owner.Get<UIModalWindowContext>().captionText.text);
 	}
 
-	// J8
 	[Fact]
 	public void PartsAndSpareDrawingsConvertToCash()
 	{
@@ -255,7 +247,6 @@ public class EconomyTests
 		Assert.Equal((750, 0, 20), (Money.totalMoney, Inv.GetCount("car_drawing_1"), Inv.GetCount("car_drawing_2")));
 	}
 
-	// J9
 	[Fact]
 	public void LevelUpOnTheMapGrantsOnceAndShowsTheReward()
 	{
@@ -296,7 +287,6 @@ public class EconomyTests
 		Assert.Null(LevelUpRewardCommand.GrantReward(7, out items));
 	}
 
-	// J10
 	[Fact]
 	public void BossRewardIsQueuedKeptOverARestartAndShownOnTheMap()
 	{
@@ -322,7 +312,6 @@ public class EconomyTests
 		Assert.True(States.IsCurrent<WorldMapState>() && Owner.GetTopContextItem() is UIMapContext);
 	}
 
-	// J11
 	[Fact]
 	public void ChapterRewardIsQueuedOncePerChapterAndOpensThePrePack()
 	{
@@ -350,7 +339,6 @@ public class EconomyTests
 		Assert.Equal((true, false, 1), (chapters.IsChapterUnlocked(1), chapters.IsChapterUnlocked(2), chapters.GetLastUnlockedChapterId()));
 	}
 
-	// J12
 	[Fact]
 	public void SyncRewardIsGivenOnceUntilReset()
 	{
@@ -365,7 +353,6 @@ public class EconomyTests
 		Assert.Equal(10000, Money.totalMoney);
 	}
 
-	// J33
 	[Fact]
 	public void BannersOpenTheShopOnTheirTab()
 	{
@@ -382,7 +369,6 @@ public class EconomyTests
 		Assert.Equal(StoreItemType.Containers, Owner.Get<UIShopContext>().storeItemType);
 	}
 
-	// J34
 	[Fact]
 	public void ContainerImageShowsTheSpriteOfItsType()
 	{

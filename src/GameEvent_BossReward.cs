@@ -26,7 +26,7 @@ public class GameEvent_BossReward : GameNotifyEvent
     {
         // Base 2000 plus the stage id, so later boss stages rank slightly higher among events of
         // this kind.
-        return 200 * 10 + m_bossStageId;
+        return GameNotifications.PRIORITY_BOSS_REWARD + m_bossStageId;
     }
 
     public override GameEventSaveData GetSaveData()

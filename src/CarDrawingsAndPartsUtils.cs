@@ -68,18 +68,15 @@ public static class CarDrawingsAndPartsUtils
 		// Drawing items are keyed "car_drawing_<carId>"; GetCarIdByStringId parses the same format
 		// back.
 		var drawingsId = "car_drawing_" + carId;
-		var targetItem = Inventory.instance.GetItem(drawingsId);
-		var drawings = targetItem as InventoryItemCarDrawing;
-
-		return drawings;
+		return Inventory.instance.GetItem(drawingsId) as InventoryItemCarDrawing;
 	}
 
 	public static int GetDrawingsMaxCount(int carId)
 	{
 		if (!m_carDrawingsMax.ContainsKey(carId))
 		{
-			var grom = GetCarMetaGrom(carId);
-			m_carDrawingsMax[carId] = grom != null ? grom.drawingsCount : -1;
+			var carMeta = GetCarMetaGrom(carId);
+			m_carDrawingsMax[carId] = carMeta != null ? carMeta.drawingsCount : -1;
 		}
 
 		return m_carDrawingsMax[carId];
@@ -129,9 +126,9 @@ public static class CarDrawingsAndPartsUtils
 
 	public static string GetCarName(int carId)
 	{
-		var grom = GetCarMetaGrom(carId);
+		var carMeta = GetCarMetaGrom(carId);
 
-		return grom != null ? grom.name : string.Empty;
+		return carMeta != null ? carMeta.name : string.Empty;
 	}
 
 	public static PlayerCarMetaGrom GetCarMetaGrom(int carId)
@@ -354,21 +351,21 @@ public static class CarDrawingsAndPartsUtils
 		var inventory = Inventory.instance;
 		var count = 0;
 
-		var parts = inventory.FindAll(item =>
+		var drawings = inventory.FindAll(item =>
 			InventoryUtils.ItemPredicate<InventoryItemCarDrawing>(item, drawing => CarServiceManager.IsCarOwned(drawing.carId)));
-		for (var i = 0; i < parts.Count; i++)
+		for (var i = 0; i < drawings.Count; i++)
 		{
-			var item = parts[i];
+			var item = drawings[i];
 			count += item.count;
 			inventory.Remove(item, false, false);
 		}
 
 		// Owned cars' items are already gone, so this pass only meets unowned cars.
-		parts = inventory.FindAll(item =>
+		drawings = inventory.FindAll(item =>
 			InventoryUtils.ItemPredicate<InventoryItemCarDrawing>(item, drawing => GetExtraCarDrawingCount(drawing.carId) > 0));
-		for (var i = 0; i < parts.Count; i++)
+		for (var i = 0; i < drawings.Count; i++)
 		{
-			var item = parts[i] as InventoryItemCarDrawing;
+			var item = drawings[i] as InventoryItemCarDrawing;
 			if (item != null)
 			{
 				var extraCount = GetExtraCarDrawingCount(item.carId);

@@ -147,13 +147,13 @@ public class ContainerUtils
 				var generatedItem = InventoryUtils.Create(item.name, item.count, true);
 				if (generatedItem != null)
 				{
-					generatedItem = FilterContainerItem(generatedItem, skipFilterWarning, out var extraCacheItem);
+					generatedItem = FilterContainerItem(generatedItem, skipFilterWarning, out var extraCashItem);
 					generatedItem.SetGachaChance(cell.CalcChance(j));
 					results.Add(generatedItem);
 
-					if (extraCacheItem != null)
+					if (extraCashItem != null)
 					{
-						results.Add(extraCacheItem);
+						results.Add(extraCashItem);
 					}
 				}
 			}
@@ -216,12 +216,12 @@ public class ContainerUtils
 				var invItem = InventoryUtils.Create(InventoryUtils.GenerateRandomIfNeed(item.name), item.count);
 				if (invItem != null)
 				{
-					invItem = FilterContainerItem(invItem, false, out var extraCacheItem);
+					invItem = FilterContainerItem(invItem, false, out var extraCashItem);
 					results.Add(invItem);
 
-					if (extraCacheItem != null)
+					if (extraCashItem != null)
 					{
-						results.Add(extraCacheItem);
+						results.Add(extraCashItem);
 					}
 				}
 			}
@@ -241,11 +241,11 @@ public class ContainerUtils
 	/// <summary>
 	/// Turns drawings the player can't use into soft currency at the owned-car rate. Owned car: the
 	/// whole stack. Otherwise only what exceeds remaining need: need 3, got 5 keeps 3 and yields 2
-	/// * rate as extraCache.
+	/// * rate as extraCash.
 	/// </summary>
-	public static InventoryItem FilterContainerItem(InventoryItem item, bool skipFilterWarning, out InventoryItem extraCache)
+	public static InventoryItem FilterContainerItem(InventoryItem item, bool skipFilterWarning, out InventoryItem extraCash)
 	{
-		extraCache = null;
+		extraCash = null;
 
 		if(item.type == InventoryItemType.CarDrawing)
 		{
@@ -276,13 +276,13 @@ public class ContainerUtils
 						var cash = new InventoryItem(InventoryItemType.Soft, stackCount);
 						if(item.count == 0)
 						{
-							// If nothing is left the item itself becomes cash and extraCache stays
+							// If nothing is left the item itself becomes cash and extraCash stays
 							// null.
 							item = cash;
 						}
 						else
 						{
-							extraCache = cash;
+							extraCash = cash;
 						}
 					}
 				}
@@ -332,9 +332,7 @@ public class ContainerUtils
 		}
 
 		var model = DependencyInjector.Resolve<BaseModel>();
-		var containerMetaGrom = model.Get<ContainerMetaGrom>(c => c.stringId == containerStringId);
-
-		return containerMetaGrom;
+		return model.Get<ContainerMetaGrom>(c => c.stringId == containerStringId);
 	}
 
 	public static List<ContainerMetaGrom> GetAllUserContainers()
@@ -368,13 +366,11 @@ public class ContainerUtils
 	/// </summary>
 	public static string MakePrePackContainerNameForChapter(int chapterId, int chapterStep = 5)
 	{
-		var companyId = chapterId + 1;
-		var modOfCampId = companyId % chapterStep;
-		var extra = modOfCampId == 0 ? 0 : 1;
-		var containerIndex = companyId / chapterStep + extra;
-		var containerId = ContainerIDs.GetContainerPrePack_1_52(containerIndex);
-
-		return containerId;
+		var chapterNumber = chapterId + 1;
+		var remainder = chapterNumber % chapterStep;
+		var extra = remainder == 0 ? 0 : 1;
+		var containerIndex = chapterNumber / chapterStep + extra;
+		return ContainerIDs.GetContainerPrePack_1_52(containerIndex);
 	}
 
 	public static void SilentOpenAllContainerToInventory()
@@ -397,9 +393,7 @@ public class ContainerUtils
 	{
 		var model = DependencyInjector.Resolve<BaseModel>();
 
-		var storeItem = model.Get<StoreItemMetaGrom>(item => item.itemType == StoreItemType.Containers && item.container == container.id);
-
-		return storeItem;
+		return model.Get<StoreItemMetaGrom>(item => item.itemType == StoreItemType.Containers && item.container == container.id);
 	}
 
 	public static void OpenContainer(ContextOwner contextOwner, string stringId)

@@ -32,8 +32,8 @@ namespace Command
                 if (chapterCompletionSaveData.IsRewardEventCompleted(raceChainId))
                     return;
 
-                Custom.ChapterManager cmgr =  DependencyInjector.Resolve<Custom.ChapterManager>();
-                var stages = cmgr.GetStages(raceChainId);
+                Custom.ChapterManager chapterManager =  DependencyInjector.Resolve<Custom.ChapterManager>();
+                var stages = chapterManager.GetStages(raceChainId);
                 var bossStages = stages.FindAll(IsBossStage);
                 // Only the final boss stage of the chain triggers the reward; a stage missing from
                 // the list gives index -1, which matches only when the list is empty.
@@ -61,9 +61,7 @@ namespace Command
         static bool IsBossStage(StageMetaGrom stage)
         {
             // A boss stage is a duel against exactly one rival.
-            var isBoss = stage.stageType == StageType.Duel && stage.GetRivalsCount() == 1;
-
-            return isBoss;
+            return stage.stageType == StageType.Duel && stage.GetRivalsCount() == 1;
         }
 
     }

@@ -41,10 +41,10 @@ namespace SaveData {
         /// tachometerOn is not a parameter and stays unchanged. After every assignment, one
         /// DataInvalidatedEvent is raised so the data can be saved.
         /// </summary>
-        public void Set(SteeringType steering, bool horizonTiltOn, AccelerationType acceleration, TransmissionType transmition, BrakeType brake, bool handbrakeOn) {
+        public void Set(SteeringType steering, bool horizonTiltOn, AccelerationType acceleration, TransmissionType transmissionType, BrakeType brake, bool handbrakeOn) {
             this.handbrakeOn = handbrakeOn;
             this.horizonTiltOn = horizonTiltOn;
-            transmissionType = transmition;
+            this.transmissionType = transmissionType;
             this.brake = brake;
             this.steering = steering;
             this.acceleration = acceleration;
@@ -57,7 +57,7 @@ namespace SaveData {
         /// labelled autoShift.
         /// </summary>
         private string DescribeForAnalytics(){
-            string analytis = string.Join("; ", new string[] {
+            return string.Join("; ", new string[] {
                     "autoShift: " + transmissionType.ToString(),
                     "acceleration: " + acceleration.ToString(),
                     "handbrakeOn: " + handbrakeOn,
@@ -66,8 +66,6 @@ namespace SaveData {
                     "brake: " + brake.ToString(),
                     "steering: " + steering.ToString(),
                 });
-
-            return analytis;
         }
     }
 }

@@ -328,16 +328,16 @@ namespace SpecialRaces
         }
 
 
-        protected virtual StageMetaGrom GetAvailableStage(StageType stageType, List<SpecialRaceStageInfo> stageMetaGroms)
+        protected virtual StageMetaGrom GetAvailableStage(StageType stageType, List<SpecialRaceStageInfo> stagesInfo)
         {
-            if (stageMetaGroms == null) return null;
+            if (stagesInfo == null) return null;
 
             List<int> stageIds = new List<int>();
 
 
             // FindAll is called only for the side effect of collecting distinct ids of the
             // requested type. Its returned list is discarded.
-            stageMetaGroms.FindAll(delegate (SpecialRaceStageInfo target) {
+            stagesInfo.FindAll(delegate (SpecialRaceStageInfo target) {
                 if (target.type == stageType)
                 {
                     if (!stageIds.Contains(target.id)) stageIds.Add(target.id);
@@ -353,7 +353,7 @@ namespace SpecialRaces
             return GetStageMetaByID(id);
         }
         
-        protected virtual StageMetaGrom GetAvailableStage(StageType stageType, List<int> stageMetaGroms, List<StageType> exceptStageTypes = null)
+        protected virtual StageMetaGrom GetAvailableStage(StageType stageType, List<int> stageMetaIds, List<StageType> exceptStageTypes = null)
         {
             StageMetaGrom availableStage = null;
 
@@ -362,7 +362,7 @@ namespace SpecialRaces
             int limit = 3000;
             do
             {
-                int id = stageMetaGroms.Count > 0 ? stageMetaGroms.RandomItem() : 1;
+                int id = stageMetaIds.Count > 0 ? stageMetaIds.RandomItem() : 1;
 
                 availableStage = GetStageMetaByID(id);
 
@@ -415,9 +415,7 @@ namespace SpecialRaces
                 FindAll(delegate (SpecialRaceStageMeta target) { return target.raceType == this.raceType; });
 
 
-            SpecialRaceStageMeta stageMetaInfo = stages.Find(predicate);
-
-            return stageMetaInfo;
+            return stages.Find(predicate);
 
         }
 
@@ -437,9 +435,7 @@ namespace SpecialRaces
                 FindAll(delegate (SpecialRaceTargetMeta target) { return target.raceType == this.raceType; });
 
 
-            SpecialRaceTargetMeta targetInfo = targets.Find(predicate);
-
-            return targetInfo;
+            return targets.Find(predicate);
 
         }
 
@@ -620,15 +616,15 @@ namespace SpecialRaces
                 stages.Sort((s1, s2) => { return (int)(s1.openTimeLeft - s2.openTimeLeft); });
 
 
-                HashSet<SpecialRaceEstimate> elements = new HashSet<SpecialRaceEstimate>();
+                HashSet<SpecialRaceEstimate> estimates = new HashSet<SpecialRaceEstimate>();
                 foreach (SpecialRaceStageData current in stages)
                 {
                     // Entries are collected in a HashSet, so whatever order the sort produced is
                     // not promised to survive when the set is enumerated. Rounding up means a
                     // stage with 0.2 seconds left still reports 1 second, never 0.
-                    elements.Add(new SpecialRaceEstimate() { raceType = current.raceType, timeInSeconds = Mathf.CeilToInt(current.openTimeLeft) });
+                    estimates.Add(new SpecialRaceEstimate() { raceType = current.raceType, timeInSeconds = Mathf.CeilToInt(current.openTimeLeft) });
                 }
-                return elements;
+                return estimates;
             }
             // Returns null rather than an empty set when no stage in the filtered race types is
             // still waiting to open, so callers must check for null.

@@ -208,8 +208,7 @@ namespace UI.Context
 
                 m_instantiatedPaintTemplates[i].gameObject.SetActive(true);
 
-                var paintTemplateComponent = m_instantiatedPaintTemplates[i];
-                paintTemplateComponent.LinkToCarColor(colors[i], this, m_playerManager);
+                m_instantiatedPaintTemplates[i].LinkToCarColor(colors[i], this, m_playerManager);
 
                 // Если это тот цвет, в который крашена наша машинка на данный момент, то активируем галку для этого цвета
                 if (m_originalCarColor == m_instantiatedPaintTemplates[i].linkedCarColor.color)

@@ -12,7 +12,7 @@ public class CarSpeedConstraints
     /// </summary>
     public CarSpeedConstraints(StageMetaGrom stageMeta)
     {
-        var addSpeeds = new List<float>();
+        var speedCaps = new List<float>();
         // A zero aiAddSpeed means no relative cap; a negative value gives a cap below the player's
         // base top speed.
         if (stageMeta.aiAddSpeed != 0f)
@@ -23,22 +23,22 @@ public class CarSpeedConstraints
             {
                 float playerTopSpeed = RaceGameCtx.instance.playerCar.baseCar.dynoParams.topSpeedMPS;
                 playerTopSpeed += CarUtils.KPH2MPS(stageMeta.aiAddSpeed);
-                addSpeeds.Add(playerTopSpeed);
+                speedCaps.Add(playerTopSpeed);
             }
         }
 
         if (stageMeta.aiMaxSpeed > 0f)
         {
             float speedMPS = CarUtils.KPH2MPS(stageMeta.aiMaxSpeed);
-            addSpeeds.Add(speedMPS);
+            speedCaps.Add(speedMPS);
         }
 
         maxSpeedMPS = -1f;
-        if (addSpeeds.Count > 0)
+        if (speedCaps.Count > 0)
         {
             // Example: player top speed plus the added speed gives 50 m/s, aiMaxSpeed gives 45
             // m/s, so the cap is 45 m/s.
-            maxSpeedMPS = addSpeeds.Min();
+            maxSpeedMPS = speedCaps.Min();
         }
     }
 

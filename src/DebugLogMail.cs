@@ -31,7 +31,7 @@ public class DebugLogMail : MonoBehaviour {
 
          // EscapeURL turns spaces into '+', which mailto bodies show literally, so they become
          // %20.
-         var EscapedURL = WWW.EscapeURL (m_logs).Replace ("+", "%20");
-         Application.OpenURL("mailto:" + m_email + "?subject=CXHR_LOG&body=" + EscapedURL);
+         var escapedBody = WWW.EscapeURL (m_logs).Replace ("+", "%20");
+         Application.OpenURL("mailto:" + m_email + "?subject=CXHR_LOG&body=" + escapedBody);
      }
 }

@@ -13,9 +13,9 @@ public class EnableChildren : MonoBehaviour
 
         for (int i = 0; i < count; ++i)
         {
-            var item = transform.GetChild(i);
-            if (!item.gameObject.activeSelf)
-                item.gameObject.SetActive(true);
+            var child = transform.GetChild(i);
+            if (!child.gameObject.activeSelf)
+                child.gameObject.SetActive(true);
         }
     }
 }

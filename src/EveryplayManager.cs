@@ -321,8 +321,8 @@ public class EveryplayManager : MonoBehaviour
     {
         // Recording begins only when the tutorial stage is complete or tutorials are skipped; the
         // pause listener is added only in that case.
-        bool isLessonRace = Tutors.TutorialHelper.IsSkipTutorialsOrKeyCompleted(TutorialKeys.TutorialStage);
-        if (isLessonRace)
+        bool isTutorialStageDone = Tutors.TutorialHelper.IsSkipTutorialsOrKeyCompleted(TutorialKeys.TutorialStage);
+        if (isTutorialStageDone)
         {
             // Added for each race and removed in OnRaceEnded, so pause handling covers the race
             // that is being recorded; removed first too, as a race whose recording was turned off

@@ -9,21 +9,21 @@ public static class GOPool
         // child becomes the template.
         if (pool.Count == 0)
         {
-            var temp = root.GetComponentInChildren<T>(true);
-            if (temp == null)
+            var template = root.GetComponentInChildren<T>(true);
+            if (template == null)
             {
                 Debug.LogErrorFormat("[Pool] Not found {0} Object in Root {1}", typeof(T).ToString(), root.name, root.gameObject);
                 return;
             }
-            AllocateInit.Call(temp);
-            pool.Add(temp);
+            AllocateInit.Call(template);
+            pool.Add(template);
         }
 
         // Clones copy pool[0] under its parent, so the pool only grows and never shrinks.
         while (allocateCount > pool.Count)
         {
-            var root_item = pool[0];
-            var item = Object.Instantiate(root_item, root_item.transform.parent, false);
+            var template = pool[0];
+            var item = Object.Instantiate(template, template.transform.parent, false);
             AllocateInit.Call(item);
             pool.Add(item);
         }

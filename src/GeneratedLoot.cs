@@ -49,15 +49,15 @@ public class GeneratedLoot
 	{
 		for (var i = 0; i < items.Count; i++)
 		{
-			var item1 = items[i];
+			var kept = items[i];
 			for (var j = i + 1; j < items.Count; j++)
 			{
-				var item2 = items[j];
-				if (IsSameItems(item1, item2))
+				var duplicate = items[j];
+				if (IsSameItems(kept, duplicate))
 				{
-					item1.count += item2.count;
-					item1.SetGachaChance(item1.GetGachaCance() + item2.GetGachaCance());
-					item1.seen |= item2.seen;
+					kept.count += duplicate.count;
+					kept.SetGachaChance(kept.GetGachaCance() + duplicate.GetGachaCance());
+					kept.seen |= duplicate.seen;
 
 					// j-- keeps the next item from being skipped after removal.
 					items.RemoveAt(j--);
@@ -82,10 +82,10 @@ public class GeneratedLoot
 		// Cash appended here is filtered too; soft items pass through unchanged.
 		for (var i = 0; i < m_items.Count; i++)
 		{
-			m_items[i] = ContainerUtils.FilterContainerItem(m_items[i], false, out var extraCacheItem);
-			if (extraCacheItem != null)
+			m_items[i] = ContainerUtils.FilterContainerItem(m_items[i], false, out var extraCashItem);
+			if (extraCashItem != null)
 			{
-				m_items.Add(extraCacheItem);
+				m_items.Add(extraCashItem);
 			}
 		}
 
@@ -111,7 +111,7 @@ public class GeneratedLoot
 
 		var str = "[Gacha-Loot] " + type + ": ";
 		// Items are listed only for a non-default container type.
-		if (type != default(ContainerType))
+		if (type != ContainerType.None)
 		{
 			foreach (var item in m_items)
 			{

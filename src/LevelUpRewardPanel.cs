@@ -63,8 +63,8 @@ public class LevelUpRewardPanel : MonoBehaviour
 
     void AddCarItems(int level)
     {
-        List<int> cars = CarServiceManager.GetAvailableCarIds(level);
-        foreach (int id in cars)
+        List<int> carIds = CarServiceManager.GetAvailableCarIds(level);
+        foreach (int id in carIds)
         {
             AddCarItem(id);
         }

@@ -10,9 +10,9 @@ public class MonologueContextBaseImpl : BaseContext
 	public Image characterImage;
 	public TextMeshProUGUI messageText;
 
-	public virtual void SetData(int monologueID, Sprite characterSprite, string characterName, string Message)
+	public virtual void SetData(int monologueID, Sprite characterSprite, string characterName, string message)
 	{
 		characterImage.sprite = characterSprite;
-		messageText.text = LocDB.Get(Message);
+		messageText.text = LocDB.Get(message);
 	}
 }

@@ -116,15 +116,15 @@ public class PlayerLevelUpManager : MonoBehaviour
     /// </summary>
     public static List<int> GetAvailableCarIds(int level)
     {
-        BaseModel m_model = DependencyInjector.Resolve<BaseModel>();
-        List<PlayerCarMetaGrom> carCarMetaItems = m_model.QueryAll<PlayerCarMetaGrom>().FindAll(target => target.isVisible && target.level == level);
+        BaseModel model = DependencyInjector.Resolve<BaseModel>();
+        List<PlayerCarMetaGrom> carMetas = model.QueryAll<PlayerCarMetaGrom>().FindAll(target => target.isVisible && target.level == level);
         List<int> carIds = new List<int>();
 
-        foreach (PlayerCarMetaGrom carCarMetaItem in carCarMetaItems)
+        foreach (PlayerCarMetaGrom carMeta in carMetas)
         {
-            if (!carIds.Contains(carCarMetaItem.id))
+            if (!carIds.Contains(carMeta.id))
             {
-                carIds.Add(carCarMetaItem.id);
+                carIds.Add(carMeta.id);
             }
         }
 

@@ -102,9 +102,9 @@ public class UICarOverviewPanelContext : BaseContext {
 
     private void FillInfo(CarInfoCarrier carInfo) {
         carSpecsWindow.SetAllValues(carInfo);
-        DB.Meta.PlayerCarMetaGrom carGrom = m_model.GetById<DB.Meta.PlayerCarMetaGrom>(carInfo.carId);
+        DB.Meta.PlayerCarMetaGrom carMeta = m_model.GetById<DB.Meta.PlayerCarMetaGrom>(carInfo.carId);
         // Unknown classes fall back to the Touring icon.
-        switch (carGrom.carClass)
+        switch (carMeta.carClass)
         {
             case CarClass.JDM:
                 carClass.sprite = carClassJP;
@@ -132,19 +132,19 @@ public class UICarOverviewPanelContext : BaseContext {
     private int GetSellCost() {
         // Requires a selected car; .Value throws otherwise.
         int currentCarId = m_carSelection.currentCarId.Value;
-        var carGrom =  m_model.GetById<PlayerCarMetaGrom>(currentCarId);
+        var carMeta =  m_model.GetById<PlayerCarMetaGrom>(currentCarId);
 
 	    int sellCost = 0;
-        if (carGrom.creditsCost > 0)
+        if (carMeta.creditsCost > 0)
         {
-            sellCost = carGrom.creditsCost;
+            sellCost = carMeta.creditsCost;
         }
         else
         {
-            sellCost = carGrom.goldCost * DB.Globals.GlobalParams.instance.general.coinsToGoldFactor;
+            sellCost = carMeta.goldCost * DB.Globals.GlobalParams.instance.general.coinsToGoldFactor;
         }
-		foreach (UpgradeName upgrade in UpgradeMetaGrom.genuineUpgradeNames) {
-			var upgradesList = m_carUpgradeService.GetInstalledUpgrades<IUpgrade>(currentCarId, upgrade);
+		foreach (UpgradeName upgradeName in UpgradeMetaGrom.genuineUpgradeNames) {
+			var upgradesList = m_carUpgradeService.GetInstalledUpgrades<IUpgrade>(currentCarId, upgradeName);
 			for (int iUpgrade = 0; iUpgrade < upgradesList.Count; iUpgrade++) {
 				sellCost += upgradesList[iUpgrade].creditsCostInterfaceGetter;
 			}

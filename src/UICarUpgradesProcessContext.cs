@@ -34,8 +34,7 @@ public class UICarUpgradesProcessContext : BaseContext
         int upgradesCount = upgradesInfo == null ? 0 : upgradesInfo.Count;
         UIUtils.SetText(countText, upgradesCount.IntToStringAvoidAlloc(), updateIfEqual: false);
 
-        // True when there are no upgrades, so the name reads opposite to its value.
-        var hasItemsFlag = upgradesInfo == null || upgradesInfo.Count == 0;
+        var isEmpty = upgradesInfo == null || upgradesInfo.Count == 0;
 
         // Null is passed on as is; the panel must accept it.
         itemsPanel.Link(owner, upgradesInfo);
@@ -46,7 +45,7 @@ public class UICarUpgradesProcessContext : BaseContext
         }
 
         // Exactly one of the scroll list and the empty panel is shown.
-        UIUtils.SetActive(scrollRect, hasItemsFlag == false);
-        UIUtils.SetActive(emptyPanel, hasItemsFlag);
+        UIUtils.SetActive(scrollRect, isEmpty == false);
+        UIUtils.SetActive(emptyPanel, isEmpty);
     }
 }

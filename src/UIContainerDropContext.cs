@@ -10,7 +10,7 @@ public class UIContainerDropContext : BaseContext
 	public TextMeshProUGUI titleText;
 	public bool showCounts = true;
 
-	readonly List<InventoryItem> m_inventoryItemsitems	= new List<InventoryItem>();
+	readonly List<InventoryItem> m_inventoryItems	= new List<InventoryItem>();
 
 	public void Link(DB.Meta.ContainerMetaGrom containerMetaGrom)
 	{
@@ -23,14 +23,14 @@ public class UIContainerDropContext : BaseContext
 
 		// The list is reused and cleared on each link, so items from an earlier container do not
 		// remain.
-		m_inventoryItemsitems.Clear();
+		m_inventoryItems.Clear();
 		foreach (DB.Meta.SmallSerializables.ItemChance itemInfo in containerMetaGrom.items)
 		{
 			var item = InventoryUtils.Create(itemInfo.itemStringId, itemInfo.count);
-			m_inventoryItemsitems.Add(item);
+			m_inventoryItems.Add(item);
 		}
 
-		this.Link(m_inventoryItemsitems);
+		this.Link(m_inventoryItems);
 	}
 
 	public void Link(List<InventoryItem> inventoryItems)

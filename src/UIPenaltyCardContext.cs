@@ -75,9 +75,9 @@ public class UIPenaltyCardContext : ShareScreenshotPanelBase
 
         SaveData.SaveDataProxy saveDataManager = DI.DependencyInjector.Resolve<SaveData.SaveDataProxy>();
         SaveData.CarSelectionSaveData carSelection = saveDataManager.Get<SaveData.CarSelectionSaveData>();
-        int carSelectionId = carSelection.lastCarSelectedId;
+        int carId = carSelection.lastCarSelectedId;
 
-        m_photoPreview = UIUtils.LoadCarPreviewImage(carSelectionId, photo);
+        m_photoPreview = UIUtils.LoadCarPreviewImage(carId, photo);
     }
 
     public override void OnDeactivate()

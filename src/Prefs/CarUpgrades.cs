@@ -32,16 +32,16 @@ namespace Prefs {
 		/// </summary>
 		public List<NowInstallingUpgrade> nowInstalling = new List<NowInstallingUpgrade>();
 
-        public bool[] GetInstalledUpgrades(DB.Meta.UpgradeName t) {
-            bool[] boolRet = null;
-            installedUpgrades.TryGetValue((int)t, out boolRet);
+        public bool[] GetInstalledUpgrades(DB.Meta.UpgradeName upgradeName) {
+            bool[] installed = null;
+            installedUpgrades.TryGetValue((int)upgradeName, out installed);
             // A missing entry gives a new array of six false flags that is not stored, so writing
             // to it changes nothing.
-            return (null != boolRet) ? boolRet : new bool[6];
+            return (null != installed) ? installed : new bool[6];
         }
 
-        public void SetInstalledUpgrades(DB.Meta.UpgradeName t, bool[] avalibleList) {
-            installedUpgrades[(int)t] = avalibleList;
+        public void SetInstalledUpgrades(DB.Meta.UpgradeName upgradeName, bool[] installedLevels) {
+            installedUpgrades[(int)upgradeName] = installedLevels;
         }
 
         /// <summary>
@@ -49,9 +49,9 @@ namespace Prefs {
         /// present in both arrays are checked; for example, installed [T,T,F] with ids [11,12,13]
         /// gives 12.
         /// </summary>
-        public int GetLastInstalledUpgradeId(DB.Meta.UpgradeName t, int[] idsList)
+        public int GetLastInstalledUpgradeId(DB.Meta.UpgradeName upgradeName, int[] idsList)
         {
-            bool[] installed = GetInstalledUpgrades(t);
+            bool[] installed = GetInstalledUpgrades(upgradeName);
             for (int i = Mathf.Min(installed.Length, idsList.Length) - 1; i >= 0; --i)
             {
                 if (installed[i])

@@ -70,13 +70,13 @@ namespace SpecialRaces
 		{
 			// When no stage is open with attempts left, one random stage is opened so the race is
 			// never fully closed.
-			List<SpecialRaceStageData> availabledStages = m_stagesData.FindAll(stage => stage.openedAndHasAttempts);
-			if (availabledStages.Count == 0)
+			List<SpecialRaceStageData> openStagesWithAttempts = m_stagesData.FindAll(stage => stage.openedAndHasAttempts);
+			if (openStagesWithAttempts.Count == 0)
 			{
-				SpecialRaceStageData notOpenedStage = m_stagesData.RandomItem();
-				if (notOpenedStage != null)
+				SpecialRaceStageData randomStage = m_stagesData.RandomItem();
+				if (randomStage != null)
 				{
-					notOpenedStage.SetState(SpecialRaceStageStateType.Opened);
+					randomStage.SetState(SpecialRaceStageStateType.Opened);
 				}
 			}
 		}
@@ -119,8 +119,8 @@ namespace SpecialRaces
 		protected override SpecialRaceStageData CreateStageData(int chapterId)
 		{
 			SpecialRaceStageData stageData = CreateStageData(raceType);
-			// Picks from 7 map nodes, avoiding lastNode and nodes used by any race type.
-			stageData.nodeId = SpecialRacesUtils.GetFreeNodeId(7, lastNode);
+			// Picks from MAX_NODES map nodes, avoiding lastNode and nodes used by any race type.
+			stageData.nodeId = SpecialRacesUtils.GetFreeNodeId(MAX_NODES, lastNode);
 			DB.BaseModel model = DI.DependencyInjector.Resolve<DB.BaseModel>();
 			ISpecialRaceMeta specialRaceMeta = model.QueryAll<SpecialRaceMeta>().Find(target => target.raceType == raceType);
 			stageData.SetRaceMeta(specialRaceMeta);

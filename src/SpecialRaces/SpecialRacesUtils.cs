@@ -82,13 +82,11 @@ namespace SpecialRaces
 		public static void FilterUnusedSpecialRacesTimers()
 		{
 			SpecialRace xRace = SpecialRacesUtils.GetSpecialRace(RaceType.XRace);
-			// The variable names are swapped against the race types, but all three types are still
-			// checked.
-			SpecialRace monoRace = SpecialRacesUtils.GetSpecialRace(RaceType.RandomRace);
-			SpecialRace randomRace = SpecialRacesUtils.GetSpecialRace(RaceType.MonoRace);
+			SpecialRace randomRace = SpecialRacesUtils.GetSpecialRace(RaceType.RandomRace);
+			SpecialRace monoRace = SpecialRacesUtils.GetSpecialRace(RaceType.MonoRace);
 
-			var safeTimeTracker = DI.DependencyInjector.Resolve<TimeTracker>();
-			safeTimeTracker.FilterByName(timerName =>
+			var timeTracker = DI.DependencyInjector.Resolve<TimeTracker>();
+			timeTracker.FilterByName(timerName =>
 			{
 				if (timerName.StartsWith("SpecOpen") ||
 						timerName.StartsWith("SpecClose"))
@@ -121,11 +119,11 @@ namespace SpecialRaces
 		{
 			var specialRace = SpecialRacesUtils.GetSpecialRace(raceType);
 			var availableRaces = specialRace.GetAvailableStages().FindAll(race => race.raceType == raceType);
-			availableRaces.Sort(SortStages);
+			availableRaces.Sort(CompareStages);
 			return availableRaces;
 		}
 
-		static int SortStages(SpecialRaceStageData s1, SpecialRaceStageData s2)
+		static int CompareStages(SpecialRaceStageData s1, SpecialRaceStageData s2)
 		{
 			if (s1.openedAndHasAttempts && !s2.openedAndHasAttempts)
 			{

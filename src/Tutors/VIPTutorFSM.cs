@@ -60,16 +60,16 @@ namespace Tutors
 				return true;
 
 			//all stages must be completed
-			int stageId1 = StageMetaGrom.OrderAndRaceChainIdToStageId(TUTOR_STAGE_ORDER, TUTOR_CHAIN_ID);
-			StageMetaGrom stage1 = m_model.GetById<StageMetaGrom>(stageId1);
-			if(!UI.Helpers.StagesAvailability.IsCompleted(stage1))
+			int tutorStageId = StageMetaGrom.OrderAndRaceChainIdToStageId(TUTOR_STAGE_ORDER, TUTOR_CHAIN_ID);
+			StageMetaGrom tutorStage = m_model.GetById<StageMetaGrom>(tutorStageId);
+			if(!UI.Helpers.StagesAvailability.IsCompleted(tutorStage))
 				return false;
 
-			int stageId2 = StageMetaGrom.OrderAndRaceChainIdToStageId(TUTOR_STAGE_ORDER + 1, TUTOR_CHAIN_ID);
-			StageMetaGrom stage2 = m_model.GetById<StageMetaGrom>(stageId2);
+			int nextStageId = StageMetaGrom.OrderAndRaceChainIdToStageId(TUTOR_STAGE_ORDER + 1, TUTOR_CHAIN_ID);
+			StageMetaGrom nextStage = m_model.GetById<StageMetaGrom>(nextStageId);
 			// Whether the next stage is still new decides the new/old player branch and is kept
 			// for the monologue keys and the bonus hours.
-			m_startedAsNewPlayer = UI.Helpers.StagesAvailability.IsNew(stage2);
+			m_startedAsNewPlayer = UI.Helpers.StagesAvailability.IsNew(nextStage);
 
 			//this can be new player or old player
 			if (!m_startedAsNewPlayer)

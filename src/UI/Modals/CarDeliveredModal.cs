@@ -11,9 +11,9 @@ namespace UI.Modals {
         public static void Show(ContextOwner owner, int? carId) {
             if (carId != null) {
                 var baseModel = DependencyInjector.Resolve<BaseModel>();
-                var carGrom = baseModel.GetById<PlayerCarMetaGrom>(carId.Value);
-                if (carGrom != null) {
-                    UIModalWindowContext.ShowFormat(owner, null, "#ui_carDeliveredModal", "#ui_ok", null, carGrom.name);
+                var carMeta = baseModel.GetById<PlayerCarMetaGrom>(carId.Value);
+                if (carMeta != null) {
+                    UIModalWindowContext.ShowFormat(owner, null, "#ui_carDeliveredModal", "#ui_ok", null, carMeta.name);
                 }
             }
         }

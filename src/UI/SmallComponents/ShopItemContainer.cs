@@ -32,8 +32,8 @@ namespace UI.SmallComponents
             if (storeItem == null || storeItem.container <= 0)
                 return false;
                 
-            var meta = DI.DependencyInjector.Resolve<BaseModel>();
-            m_containerMetaGrom = meta.GetById<ContainerMetaGrom>(storeItem.container);
+            var model = DI.DependencyInjector.Resolve<BaseModel>();
+            m_containerMetaGrom = model.GetById<ContainerMetaGrom>(storeItem.container);
             m_containerType = m_containerMetaGrom.type;
             UpdateState();
             return true;

@@ -78,10 +78,10 @@ namespace UI.SmallComponents {
 				return;
 			}
 			
-			int raceChainLastRaceChainId = DB.Globals.GlobalParams.instance.tutorialParams.tutorialRaceChainId;
+			int tutorialRaceChainId = DB.Globals.GlobalParams.instance.tutorialParams.tutorialRaceChainId;
 			var raceChainId = RaceContextData.lastStage.raceChainId;
 
-			if (raceChainId != 0 && raceChainId != raceChainLastRaceChainId) {
+			if (raceChainId != 0 && raceChainId != tutorialRaceChainId) {
 				SetDisabled();
 				return;
 			}

@@ -22,13 +22,13 @@ namespace UI.Templates
         /// <summary>
         /// carClass must map to a valid index in both arrays, or this throws.
         /// </summary>
-        public void SetCarAcceptanceClass(CarClass carClass, bool shouldDisableCustomClassName = false)
+        public void SetCarAcceptanceClass(CarClass carClass, bool shouldDisableClassNameCaption = false)
         {
             int index = CarClassToIndex(carClass);
             m_image.sprite = carClassIcons[index];
             if (classNameCaption != null)
             {
-                classNameCaption.gameObject.SetActive(!shouldDisableCustomClassName);
+                classNameCaption.gameObject.SetActive(!shouldDisableClassNameCaption);
                 classNameCaption.text = carClassNames[index];
             }
         }

@@ -93,11 +93,11 @@ namespace UI.Helpers.Wrappers
             var navHistory = DI.DependencyInjector.Resolve<NavigationHistoryManager>();
             navHistory.AddAndExecuteStackActionToCurrentState((owner) =>
             {
-                UISpecialRacePreviewPanelContextBase raceChain = null;
+                UISpecialRacePreviewPanelContextBase previewPanel = null;
                 switch (m_data.raceType)
                 {
                   case RaceType.XRace:
-                      raceChain = owner.SubstitutePush<UIXRaceChainContext, UIXRacePreviewPanelContext>();
+                      previewPanel = owner.SubstitutePush<UIXRaceChainContext, UIXRacePreviewPanelContext>();
                       break;
                   case RaceType.RandomRace:
                       // RandomRace goes to car selection first, linked to a fresh wrapper that
@@ -107,13 +107,13 @@ namespace UI.Helpers.Wrappers
                       context.LinkToStage(new SpecialRaceMetaWrapper(m_data));
                       return;
                   case RaceType.MonoRace:
-                      raceChain = owner.SubstitutePush<UIMonoRaceChainContext, UIMonoRacePreviewPanelContext>();
+                      previewPanel = owner.SubstitutePush<UIMonoRaceChainContext, UIMonoRacePreviewPanelContext>();
                       break;
                 }
                 // Null when the race type has no case here, so nothing is linked.
-                if (raceChain != null)
+                if (previewPanel != null)
                 {
-                    raceChain.Link(m_data);
+                    previewPanel.Link(m_data);
                 }
             });
         }

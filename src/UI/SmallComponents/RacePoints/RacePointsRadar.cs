@@ -37,12 +37,12 @@ namespace UI.SmallComponents.RacePoints
             m_canvasGroup.alpha = 1f;
         }
 
-        void SetRadarArrowActive(RadarArrow a)
+        void SetRadarArrowActive(RadarArrow arrow)
         {
-            left.SetActive(a == RadarArrow.Left);
-            left2x.SetActive(a == RadarArrow.Left2x);
-            right.SetActive(a == RadarArrow.Right);
-            right2x.SetActive(a == RadarArrow.Right2x);
+            left.SetActive(arrow == RadarArrow.Left);
+            left2x.SetActive(arrow == RadarArrow.Left2x);
+            right.SetActive(arrow == RadarArrow.Right);
+            right2x.SetActive(arrow == RadarArrow.Right2x);
         }
 
         void OnEnable()
@@ -78,24 +78,24 @@ namespace UI.SmallComponents.RacePoints
             if (m_canvasGroup.alpha > Mathf.Epsilon)
             {
                 PositionOnTrack posOnTrack = RaceGameCtx.instance.playerCar.baseCar.positionOnTrack;
-                Vector2 d = m_racePointsManager.GetDistanceToNearestRacePoint(posOnTrack);
+                Vector2 distanceToPoint = m_racePointsManager.GetDistanceToNearestRacePoint(posOnTrack);
                 // Rounds up, so 12.1 shows as 13 and the distance never reads lower than it is.
-                distance.text = UIUtils.IntToStringAvoidAlloc(Mathf.CeilToInt(d.y));
+                distance.text = UIUtils.IntToStringAvoidAlloc(Mathf.CeilToInt(distanceToPoint.y));
 
                 // Below the near threshold no arrow shows; below the far one a single arrow;
                 // otherwise a double. A positive x points right.
-                float horz = Mathf.Abs(d.x);
+                float horz = Mathf.Abs(distanceToPoint.x);
                 if (horz < m_params.racePointHorzDistNear)
                 {
                     SetRadarArrowActive(RadarArrow.None);
                 }
                 else if (horz < m_params.racePointHorzDistFar)
                 {
-                    SetRadarArrowActive(d.x > 0.0f ? RadarArrow.Right : RadarArrow.Left);
+                    SetRadarArrowActive(distanceToPoint.x > 0.0f ? RadarArrow.Right : RadarArrow.Left);
                 }
                 else
                 {
-                    SetRadarArrowActive(d.x > 0.0f ? RadarArrow.Right2x : RadarArrow.Left2x);
+                    SetRadarArrowActive(distanceToPoint.x > 0.0f ? RadarArrow.Right2x : RadarArrow.Left2x);
                 }
             }
         }
